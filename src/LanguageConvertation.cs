@@ -1,0 +1,2849 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Windows.Forms;
+
+namespace ProgrammingLanguagesConverter
+{
+    static class LanguageConvertation
+    {
+        /// <summary>
+        /// Splits each source line into lexems. Text between dividers is looked up by name. A
+        /// divider marked "single" is held back so that it can join with the next divider or word
+        /// into a "double" lexem.
+        /// </summary>
+        public static List<Lexem> SyntaxAnalyzer(List<Lexem> sourceLangLex, List<string> sourceFile)
+        {
+            int textLexemEnd = 0; // Конец лексемы
+            int textLexemStart = 0; // Начало лексемы
+            string constLexem = null; // Первый символ возможной двойной лексемы
+            List<Lexem> dividers = new List<Lexem>(); // Делители
+            List<Lexem> returnLexemsList = new List<Lexem>(); // Лексемы с именами переменных, символов, строк и тд. 
+            foreach (Lexem l in sourceLangLex)
+            {
+                if (l.Type == LexemType.Divider)
+                {
+                    dividers.Add(l);
+                }            
+            }
+            dividers.Add(new Lexem("\n", LexemType.Divider, LexemSubType.carriageReturn));
+            for (int j = 0; j < sourceFile.Count(); j++) // Для каждой строки из файла-кода
+            {
+                // A newline is appended to every line, which also changes the caller's list. This
+                // makes the last word of a line end at a divider.
+                sourceFile[j] = sourceFile[j] + "\n";
+                // A single leading space is skipped. Runs of two or more spaces move the word
+                // start past them.
+                if (sourceFile[j].Length > 0 && sourceFile[j][0] == ' ')
+                    textLexemStart = 1;
+                else
+                    textLexemStart = 0;
+                textLexemEnd = 0;
+                for (int i = 0; i < sourceFile[j].Length; i++) // ищем совпадения символов с делителями; проходим каждый символ в этой строке
+                {
+                    if (i > 0 && sourceFile[j][i] == ' ' && sourceFile[j][i - 1] == ' ')
+                    {
+                        textLexemStart = i + 1;
+                    }
+                    else if (CheckLexemContaining(sourceFile[j][i], dividers))
+                    {
+                        Lexem extraLexem = new Lexem();
+                        textLexemEnd = i;
+                        // An empty span between two adjacent dividers produces no word lexem. This
+                        // also keeps FindLexemByName from seeing an empty name.
+                        if (i != textLexemStart)
+                        {
+                            extraLexem = FindLexemByName(sourceFile[j].Substring(textLexemStart, textLexemEnd - textLexemStart), sourceLangLex);
+                            if (constLexem != null)
+                            {
+                                Lexem temp = FindLexemByName(constLexem + extraLexem.Content, sourceLangLex);
+                                // If the held first char and this lexem do not form a known
+                                // two-character lexem, both are emitted separately in their
+                                // original order.
+                                if (temp.Ambiguousity == "double")
+                                {
+                                    returnLexemsList.Add(temp);
+                                }
+                                else
+                                {
+                                    returnLexemsList.Add(FindLexemByName(constLexem, sourceLangLex));
+                                    returnLexemsList.Add(extraLexem);
+                                }
+                                // constLexem is not reset per line, so a held divider at a line's
+                                // end pairs with the next line's first lexem.
+                                constLexem = null;
+                            }
+                            else
+                            {
+                                returnLexemsList.Add(extraLexem);
+                            }
+                        }
+                        string charAsString = new string(sourceFile[j][i], 1);
+                        Lexem extraLexem3 = FindLexemByName(charAsString, dividers);
+                        if (extraLexem3.Ambiguousity == "single")
+                        {
+                            constLexem = extraLexem3.Content;
+                        }
+                        else if (constLexem != null)
+                        {
+                            Lexem temp = FindLexemByName(constLexem + extraLexem3.Content, sourceLangLex);
+                            if (temp.Ambiguousity == "double")
+                            {
+                                returnLexemsList.Add(temp);
+                            }
+                            else
+                            {
+                                returnLexemsList.Add(FindLexemByName(constLexem, sourceLangLex));
+                                returnLexemsList.Add(extraLexem3);
+                            }
+                            constLexem = null;
+                        }
+                        else
+                        {
+                            if (extraLexem3.SubType == LexemSubType.stringOpen)
+                            {
+                                // A string-open lexem is emitted with empty content, so the
+                                // printed quote comes from the target table rather than the
+                                // source.
+                                extraLexem3.Content = "";
+                            }
+                            returnLexemsList.Add(extraLexem3);
+                        }
+                        textLexemStart = textLexemEnd = i + 1;
+                    }
+                }
+            }
+            return returnLexemsList;
+        }
+        /// <summary>
+        /// Translates the lexem stream by a single pass that relies on many state flags. Output is
+        /// built by appends and by inserts at remembered indexes, so every insert before a
+        /// remembered index shifts it. The code compensates with ++ on the index it inserts at.
+        /// </summary>
+        public static List<Lexem> LexemTranslate(List<Lexem> sourceFileLexem, ConvertableLanguage sourceLang, ConvertableLanguage requiredLang)
+        {
+            List<Lexem> returnFileLexems = new List<Lexem>();
+            List<Lexem> requiredLangLexems = requiredLang.MainLexems;
+            bool isVariableDef = false;
+            int variablesOutputLocation = 0;
+            LexemSubType currentTypeOfVariable = LexemSubType.any;
+            List<Lexem> variablesOutput = new List<Lexem>();
+            List<Lexem> variables = new List<Lexem>();
+            int languageLexemIndex = 0;
+            bool isConstDef = false;
+            bool f_additionalDefinitions = false;
+            List<Lexem> variablesAssign = new List<Lexem>();
+            bool f_isArrayDef = false;
+            bool f_isDim = false;
+            bool f_theSameAssign = false;
+            int arrayDefLocation = 0;
+            int f_prefencijaArray = 0;
+            int f_stampleOpen = 0;
+            int f_stampleClose = 0;
+            List<Lexem> arrayBounds = new List<Lexem>();
+            bool f_isIfStarted = false;
+            int f_indexPlaceForElse = 0;
+            bool f_isForLoop = false;
+            List<Lexem> forInitializingLexems = new List<Lexem>();
+            Stack<Lexem> forVariables = new Stack<Lexem>();
+            int f_forState = 0;
+            bool f_isRepeatStarted = false;
+            bool f_isRepeatFirstWord = false;
+            bool f_isRepeatEndStarted = false; //until
+            bool f_isRepeatBlockOpened = false;
+            bool f_isBasicDo = false;
+            string extraNotes = "";
+            bool f_isArrayIndex = false;
+            LexemSubType currentFunctionType = LexemSubType.any;
+            int blockDepth = 0;
+            bool f_badAfterProcedureAssign = false;
+            Lexem ifAssignIsAFunction = new Lexem();
+            bool f_isProgramHeader = false;
+            bool f_isProgramStarted = false;
+            bool f_isReadVariable = false;
+            bool f_isWriteVariable = false;
+            bool f_stringOpen = false;
+            bool f_brainForWriteLn = false;
+            int f_writeLn = 0;
+            bool f_isPreProc = false;
+            List<Lexem> forFromTo = new List<Lexem>();
+            foreach (Lexem lexemsToConvert in sourceFileLexem)
+            {
+                // For a non-Basic source a newline is only layout and passes straight through. In
+                // Basic it ends the statement, so it goes on to the statement-end handling below.
+                if (lexemsToConvert.Content == "\n" && sourceLang.Name != "Basic") // если мы \n, то вставляем \n
+                {
+                    if (f_isPreProc)
+                        f_isPreProc = false;
+                    returnFileLexems.Add(lexemsToConvert);
+                }
+                else
+                {
+                    // This is the deferred if-closer. An else from the source is inserted at the
+                    // remembered index and the closer is postponed again. Any other lexem makes
+                    // the remembered spot get "end" and appends a space and "if".
+                    if (f_indexPlaceForElse > 0) // расставляем "лишний" end if
+                    {
+                        if (lexemsToConvert.SubType == LexemSubType.algElse)
+                        {
+                            // The -1 state tells the next block end to emit "end if" directly, and
+                            // the 'i' pushed here keeps the extraNotes stack balanced for it.
+                            returnFileLexems.Insert(f_indexPlaceForElse, FindLexemWithSubType(LexemSubType.algElse, requiredLangLexems));
+                            f_indexPlaceForElse = -1;
+                            extraNotes = extraNotes + "i";
+                            continue;
+                        }
+                        else
+                        {
+                            returnFileLexems.Insert(f_indexPlaceForElse, FindLexemWithSubType(LexemSubType.algEnd, requiredLangLexems));
+                            returnFileLexems.Add(FindLexemWithSubType(LexemSubType.spaceSymbol, requiredLangLexems));
+                            returnFileLexems.Add(FindLexemWithSubType(LexemSubType.algIf, requiredLangLexems));
+                            f_indexPlaceForElse = 0;
+                        }
+                    }
+
+                    // рекрусия скобок (квадратных и круглых)
+                    if (lexemsToConvert.SubType == LexemSubType.squareStampleOpen)
+                        f_prefencijaArray++;
+                    else if (lexemsToConvert.SubType == LexemSubType.stampleOpenSymbol)
+                        f_stampleOpen++;
+                    else if (lexemsToConvert.SubType == LexemSubType.stampleCloseSymbol)
+                        f_stampleClose++;
+                    else if (lexemsToConvert.SubType == LexemSubType.blockStart)
+                    {
+                        // A block start cancels any pending square-bracket count, so array
+                        // indexing never spans into a block.
+                        f_prefencijaArray = 0;
+                        blockDepth++;
+                    }
+                    else if (lexemsToConvert.SubType == LexemSubType.blockEnd)
+                    {
+                        blockDepth--;
+                    }
+
+                    // пропускаем заголовок программы
+                    if (f_isProgramHeader)
+                    {
+                        if (lexemsToConvert.SubType == LexemSubType.blockStart)
+                        {
+                            f_isProgramHeader = false;
+                            isVariableDef = false;
+                            returnFileLexems.Add(FindLexemWithSubType(lexemsToConvert.SubType, requiredLangLexems));
+                        }
+                        else
+                        {
+                            if (lexemsToConvert.SubType == LexemSubType.endOfLine)
+                            {
+                                f_isProgramHeader = false;
+                            }
+                        }
+                        continue;
+                    }
+                    // Preprocessor lines are skipped until the next newline, which clears the flag
+                    // above.
+                    if (f_isPreProc)
+                        continue;
+                    if (sourceLang.Name == "Basic" && !f_isProgramStarted)
+                    {
+                        if(requiredLang.Name == "C")
+                        {
+                            // A Basic program has no explicit main. The first top-level lexem that
+                            // is not a function or procedure opens "void main() {" in C. Variables
+                            // collected before that point are then declared inside it.
+                            if (lexemsToConvert.SubType != LexemSubType.function && lexemsToConvert.SubType != LexemSubType.procedure)
+                            {
+                                returnFileLexems.Add(FindLexemWithSubType(LexemSubType.typeVoid, requiredLangLexems));
+                                returnFileLexems.Add(FindLexemWithSubType(LexemSubType.spaceSymbol, requiredLangLexems));
+                                returnFileLexems.Add(FindLexemWithSubType(LexemSubType.programStart, requiredLangLexems));
+                                returnFileLexems.Add(FindLexemWithSubType(LexemSubType.stampleOpenSymbol, requiredLangLexems));
+                                returnFileLexems.Add(FindLexemWithSubType(LexemSubType.stampleCloseSymbol, requiredLangLexems));
+                                returnFileLexems.Add(new Lexem("\n", LexemType.Divider, LexemSubType.carriageReturn));
+                                returnFileLexems.Add(FindLexemWithSubType(LexemSubType.blockStart, requiredLangLexems));
+                                returnFileLexems.Add(new Lexem("\n", LexemType.Divider, LexemSubType.carriageReturn));
+                                if (variables.Count > 0)
+                                {
+                                    foreach (Lexem lexemTemp in variables)
+                                    {
+                                        returnFileLexems.Add(FindLexemWithSubType(lexemTemp.SubType, requiredLangLexems));
+                                        returnFileLexems.Add(FindLexemWithSubType(LexemSubType.spaceSymbol, requiredLangLexems));
+                                        returnFileLexems.Add(new Lexem(lexemTemp.Content, LexemType.Variable, LexemSubType.variable));
+                                        returnFileLexems.Add(FindLexemWithSubType(LexemSubType.endOfLine, requiredLangLexems));
+                                        returnFileLexems.Add(FindLexemWithSubType(LexemSubType.spaceSymbol, requiredLangLexems));
+                                        // Each declaration also pushes one newline in at
+                                        // variablesOutputLocation, which is earlier in the list.
+                                        // Positions recorded before this point therefore shift by
+                                        // the number of variables.
+                                        returnFileLexems.Insert(variablesOutputLocation, new Lexem("\n", LexemType.Divider, LexemSubType.carriageReturn));
+                                    }
+                                    variables.Clear();
+                                }
+                                // languageLexemIndex marks where later declarations are inserted,
+                                // which is just after the opened main block.
+                                languageLexemIndex = returnFileLexems.Count;
+                                f_isProgramStarted = true;
+                            }
+                        }
+                        else if (requiredLang.Name == "Pascal")
+                        {
+                            // A Basic source going to Pascal opens the main begin at the first
+                            // lexem that is neither var nor procedure. Two newlines are inserted
+                            // at variablesOutputLocation around the begin.
+                            if (lexemsToConvert.SubType != LexemSubType.varBlock && lexemsToConvert.SubType != LexemSubType.procedure)
+                            {
+                                returnFileLexems.Insert(variablesOutputLocation, new Lexem("\n", LexemType.Divider, LexemSubType.carriageReturn));
+                                returnFileLexems.Add(FindLexemWithSubType(LexemSubType.blockStart, requiredLangLexems));
+                                returnFileLexems.Insert(variablesOutputLocation, new Lexem("\n", LexemType.Divider, LexemSubType.carriageReturn));
+                                f_isProgramStarted = true;
+                            }
+                        }
+                    }
+
+                    if (lexemsToConvert.Type == LexemType.Variable) // если прочитанная лексема - переменная
+                    {
+                        Lexem returnLexem = lexemsToConvert;
+                        if (!(currentTypeOfVariable == LexemSubType.any))
+                        {
+                            returnLexem.SubType = currentTypeOfVariable;
+                        }
+                        forFromTo.Add(returnLexem);
+
+                        if (isVariableDef == true)
+                        {
+                            if (f_additionalDefinitions == false)
+                            {
+                                // Pascal globals going to C are held back in variables and
+                                // declared inside main. Everything else goes to variablesOutput
+                                // and is flushed at the end of the declaration line.
+                                if (currentFunctionType == LexemSubType.any
+                                    && sourceLang.Name == "Pascal" && requiredLang.Name == "C")
+                                    variables.Add(lexemsToConvert);
+                                else
+                                    variablesOutput.Add(lexemsToConvert);
+                            }
+                        }
+                        else if (f_isArrayDef == true)
+                        {
+                            if (currentFunctionType == LexemSubType.any
+                                && sourceLang.Name == "Pascal" && requiredLang.Name == "C" && f_theSameAssign == false)
+                            {
+                                // This runs once per array definition. Every collected global gets
+                                // the '<' marker, so at main start the bound digits inserted next
+                                // can be told apart from plain variables.
+                                f_theSameAssign = true;
+                                for (int j = 0; j < variables.Count; j++)
+                                {
+                                    Lexem buffer = variables[j];
+                                    buffer.Content = "<" + variables[j].Content;
+                                    variables.RemoveAt(j);
+                                    variables.Insert(j, buffer);
+                                }
+                            }
+                            if (lexemsToConvert.SubType == LexemSubType.constant)
+                            {
+                                if (variables.Count > 0)
+                                {
+                                    // дописываем границы массива к соответствующим переменным
+                                    for (int l = 0; l < variables.Count; l++)
+                                    {
+                                        // Only '<'-marked array names take bounds. The first
+                                        // constant goes in at position 1, and the second at
+                                        // position 2 if position 1 already holds a digit. A bound
+                                        // with more than one digit shifts the name and breaks the
+                                        // later Substring(3) split.
+                                        if (variables[l].Content[0] == '<')
+                                        {
+                                            if (!Char.IsDigit( variables[l].Content[1]))
+                                            {
+                                                Lexem buffer = variables[l];
+                                                buffer.Content = buffer.Content.Insert(1, lexemsToConvert.Content);
+                                                variables.RemoveAt(l);
+                                                variables.Insert(l, buffer);
+                                            }
+                                            else if (!Char.IsDigit(variables[l].Content[2]))
+                                            {
+                                                Lexem buffer = variables[l];
+                                                buffer.Content = buffer.Content.Insert(2, lexemsToConvert.Content);
+                                                variables.RemoveAt(l);
+                                                variables.Insert(l, buffer);
+                                            }
+                                        }
+                                    }
+                                }
+
+                                if (sourceLang.BGapInArr == true && requiredLang.BGapInArr == false && arrayBounds.Count > 0) // если нужно расчитать размерность для Basic -> C например
+                                {
+                                    // The target needs an element count rather than an upper
+                                    // bound. The count is upper − lower + 1, so bounds 1 to 10
+                                    // give 10. arrayBounds[0] must already hold the lower bound,
+                                    // and the list is replaced by that single count.
+                                    int dimension = Convert.ToInt32(lexemsToConvert.Content) - Convert.ToInt32(arrayBounds[0].Content) + 1;
+                                    arrayBounds.Clear();
+                                    arrayBounds.Add(new Lexem(dimension.ToString(), LexemType.Variable, LexemSubType.constant));
+                                }
+                                else arrayBounds.Add(lexemsToConvert);
+                            }
+                            else
+                            {
+                                variablesOutput.Add(lexemsToConvert);
+                            }
+                        }
+                        else if (f_isForLoop)
+                        {
+                            Lexem forLexem = lexemsToConvert;
+                            // Inside a for header only the first variable keeps its role as the
+                            // loop variable. Later occurrences of the same name are skipped. Any
+                            // other variable becomes a "constant" slot, so it fills the bound
+                            // positions of the target for template.
+                            if (CheckLexemContaining(LexemSubType.variable, forInitializingLexems))
+                            {
+                                if (FindLexemWithSubType(LexemSubType.variable, forInitializingLexems).Content == lexemsToConvert.Content)
+                                    continue;
+                                forLexem.SubType = LexemSubType.constant;
+                            }
+                            forInitializingLexems.Add(forLexem);
+                        }
+                        else if (f_badAfterProcedureAssign)
+                        {
+                            variablesOutput.Add(lexemsToConvert);
+                        }
+                        else if (f_forState == -2)
+                        {
+                            // The variable that follows "next" is dropped, because the block
+                            // closer already ended the loop.
+                            f_forState = 0;
+                        }
+                        else if (f_isReadVariable)
+                        {
+                            if (requiredLang.Name == "C")
+                            {
+                                if (!f_stringOpen && f_prefencijaArray == 0)
+                                {
+                                    LexemSubType variableType = LexemSubType.any;
+                                    // The first entry with the same name supplies the type. The
+                                    // result is "%s" for a string or "%i" with "&" for an int. Any
+                                    // other type shows a message box and emits no format.
+                                    for (int i = 0; i < forFromTo.Count; i++)
+                                    {
+                                        if (forFromTo[i].Content == lexemsToConvert.Content)
+                                        {
+                                            variableType = forFromTo[i].SubType;
+                                            break;
+                                        }
+                                    }
+                                    switch (variableType)
+                                    {
+                                        case LexemSubType.typeString:
+                                            returnFileLexems.Add(new Lexem("\"%s\", ", LexemType.Variable, LexemSubType.any));
+                                            break;
+                                        case LexemSubType.type32sInt:
+                                            returnFileLexems.Add(new Lexem("\"%i\", &", LexemType.Variable, LexemSubType.any));
+                                            break;
+                                        default:
+                                            MessageBox.Show("fd");
+                                            break;
+                                    }
+                                }
+                            }
+                            returnFileLexems.Add(lexemsToConvert);
+                        }
+                        else if (f_isWriteVariable)
+                        {
+                            if (requiredLang.Name == "C")
+                            {
+                                if (!f_stringOpen && f_prefencijaArray == 0)
+                                {
+                                    LexemSubType variableType = LexemSubType.any;
+                                    for (int i = 0; i < forFromTo.Count; i++)
+                                    {
+                                        if (forFromTo[i].Content == lexemsToConvert.Content)
+                                        {
+                                            variableType = forFromTo[i].SubType;
+                                            break;
+                                        }
+                                    }
+                                    switch (variableType)
+                                    {
+                                        case LexemSubType.typeString:
+                                            // The string format goes in at f_writeLn, the index
+                                            // saved when the previous string literal closed. The
+                                            // int format is simply appended.
+                                            returnFileLexems.Insert(f_writeLn, new Lexem("\"%s", LexemType.Variable, LexemSubType.any));
+                                            break;
+                                        case LexemSubType.type32sInt:
+                                            returnFileLexems.Add(new Lexem("\"%i", LexemType.Variable, LexemSubType.any));
+                                            break;
+                                        default:
+                                            MessageBox.Show("fd");
+                                            break;
+                                    }
+                                    // writeln is rendered as printf with a trailing "\n" inside
+                                    // the format string.
+                                    if (f_brainForWriteLn)
+                                        returnFileLexems.Add(new Lexem(" \\n\", ", LexemType.Variable, LexemSubType.any));
+                                    else
+                                        returnFileLexems.Add(new Lexem("\", ", LexemType.Variable, LexemSubType.any));
+                                }
+                            }
+                            // Format specifiers coming from a C source are dropped, because they
+                            // are rebuilt from the variable type.
+                            if (sourceLang.Name == "C" && lexemsToConvert.Content[0] == '%')
+                                continue;
+                            returnFileLexems.Add(lexemsToConvert);
+                        }
+                        else
+                        {
+                            if (!f_isArrayIndex)
+                            {
+                                f_isArrayIndex = true;
+                                f_prefencijaArray = 0;
+                            }
+                            returnFileLexems.Add(lexemsToConvert);
+                        }
+                    }
+                    else if (lexemsToConvert.Type == LexemType.VarType)
+                    {
+                        currentTypeOfVariable = lexemsToConvert.SubType;
+                        if (sourceLang.Name == "C")
+                        {
+                            isVariableDef = true;
+                            variablesOutputLocation = languageLexemIndex;
+                        }
+                        else
+                        {
+                            // forFromTo doubles as the symbol table for format specifiers. Every
+                            // still-untyped entry takes the type just read.
+                            for (int i = 0; i < forFromTo.Count; i++)
+                            {
+                                if (forFromTo[i].SubType == LexemSubType.variable)
+                                {
+                                    Lexem buffer = forFromTo[i];
+                                    buffer.SubType = currentTypeOfVariable;
+                                    forFromTo.RemoveAt(i);
+                                    forFromTo.Insert(i, buffer);
+                                }
+                            }
+                            if (currentFunctionType == LexemSubType.any)
+                            {
+                                // A type lexem in a Pascal or Basic source comes after the names.
+                                // Names already collected without a type take this type, and the
+                                // VarType mark keeps them from being retyped by a later type on
+                                // another line.
+                                for (int i = 0; i < variables.Count; i++)
+                                {
+                                    if (!(variables[i].Type == LexemType.VarType))
+                                    {
+                                        Lexem buffer = variables[i];
+                                        variables.RemoveAt(i);
+                                        buffer.SubType = lexemsToConvert.SubType;
+                                        buffer.Type = LexemType.VarType;
+                                        variables.Insert(i, buffer);
+                                    }
+                                }
+                            }
+                        }
+                    }
+                    else if (lexemsToConvert.SubType == LexemSubType.algFor)
+                    {
+                        f_isForLoop = true;
+                    }
+                    else if (lexemsToConvert.SubType == LexemSubType.algIf)
+                    {
+                        // After "end" the keyword "if" belongs to "end if", whose closer was
+                        // already emitted, so it is swallowed.
+                        if (f_isDim)
+                        {
+                            f_isDim = false;
+                        }
+                        else
+                        {
+                            f_isIfStarted = true;
+                            returnFileLexems.Add(FindLexemWithSubType(LexemSubType.algIf, requiredLangLexems));
+                            returnFileLexems.Add(FindLexemWithSubType(LexemSubType.spaceSymbol, requiredLangLexems));
+                            if (requiredLang.BStrictlyStamples != false)
+                            {
+                                returnFileLexems.Add(FindLexemWithSubType(LexemSubType.stampleOpenSymbol,
+                                    requiredLangLexems));
+                            }
+                        }
+                    }
+                    else if (lexemsToConvert.SubType == LexemSubType.algEnd)
+                    {
+                        // f_isDim is shared: it marks "after end" for if, sub and function, and a
+                        // multi-dimensional array in progress for array definitions.
+                        f_isDim = true;
+                        returnFileLexems.Add(new Lexem("\n", LexemType.Divider, LexemSubType.carriageReturn));
+                        returnFileLexems.Add(FindLexemWithSubType(LexemSubType.blockEnd, requiredLangLexems));
+                        returnFileLexems.Add(new Lexem("\n", LexemType.Divider, LexemSubType.carriageReturn));
+                    }
+                    else if (lexemsToConvert.SubType == LexemSubType.algWhile)
+                    {
+                        if (f_isRepeatFirstWord)
+                        {
+                            // A while that follows a repeat body is the loop's closing condition.
+                            // The body block is closed, and the output is "loop until" for Basic
+                            // or "until" otherwise.
+                            if (requiredLang.BStrictlyBlockInRepeat != false)
+                            {
+                                returnFileLexems.Add(FindLexemWithSubType(LexemSubType.blockEnd, requiredLangLexems));
+                                returnFileLexems.Add(new Lexem("\n", LexemType.Divider, LexemSubType.any));
+                            }
+                            f_isRepeatEndStarted = true;
+                            if (requiredLang.Name == "Basic")
+                            {
+                                returnFileLexems.Add(FindLexemWithSubType(LexemSubType.algLoop, requiredLangLexems));
+                                returnFileLexems.Add(FindLexemWithSubType(LexemSubType.spaceSymbol, requiredLangLexems));
+                            }
+                            returnFileLexems.Add(FindLexemWithSubType(LexemSubType.algUntil, requiredLangLexems));
+                            if (requiredLang.BStrictlyStamples != false)
+                            {
+                                returnFileLexems.Add(FindLexemWithSubType(LexemSubType.spaceSymbol, requiredLangLexems));
+                                returnFileLexems.Add(FindLexemWithSubType(LexemSubType.stampleOpenSymbol,
+                                    requiredLangLexems));
+                            }
+                        }
+                        else
+                        {
+                            f_isRepeatStarted = true;
+                            returnFileLexems.Add(FindLexemWithSubType(LexemSubType.algWhile, requiredLangLexems));
+                            if (requiredLang.BStrictlyStamples != false)
+                            {
+                                returnFileLexems.Add(FindLexemWithSubType(LexemSubType.spaceSymbol, requiredLangLexems));
+                                returnFileLexems.Add(FindLexemWithSubType(LexemSubType.stampleOpenSymbol,
+                                    requiredLangLexems));
+                            }
+                            if (sourceLang.Name == "Basic")
+                                f_isBasicDo = false;
+                        }
+                    }
+                    else if (lexemsToConvert.SubType == LexemSubType.algRepeat)
+                    {
+                        f_isRepeatFirstWord = true;
+                        if (requiredLang.Name == "Basic")
+                            returnFileLexems.Add(FindLexemWithSubType(LexemSubType.algDo, requiredLangLexems));
+                        else
+                            returnFileLexems.Add(FindLexemWithSubType(LexemSubType.algRepeat, requiredLangLexems));
+                        if (requiredLang.BStrictlyBlockInRepeat != false)
+                        {
+                            returnFileLexems.Add(new Lexem("\n", LexemType.Divider, LexemSubType.any));
+                            returnFileLexems.Add(FindLexemWithSubType(LexemSubType.blockStart, requiredLangLexems));
+                        }
+                    }
+                    else if (lexemsToConvert.SubType == LexemSubType.algUntil)
+                    {
+                        if (requiredLang.BStrictlyBlockInRepeat != false)
+                        {
+                            returnFileLexems.Add(FindLexemWithSubType(LexemSubType.blockEnd, requiredLangLexems));
+                            returnFileLexems.Add(new Lexem("\n", LexemType.Divider, LexemSubType.any));
+                        }
+                        if (requiredLang.Name == "Basic")
+                        {
+                            returnFileLexems.Add(FindLexemWithSubType(LexemSubType.algLoop, requiredLangLexems));
+                            returnFileLexems.Add(FindLexemWithSubType(LexemSubType.spaceSymbol, requiredLangLexems));
+                        }
+                        returnFileLexems.Add(FindLexemWithSubType(LexemSubType.algUntil, requiredLangLexems));
+                        if (requiredLang.BStrictlyStamples != false)
+                        {
+                            returnFileLexems.Add(FindLexemWithSubType(LexemSubType.spaceSymbol, requiredLangLexems));
+                            returnFileLexems.Add(FindLexemWithSubType(LexemSubType.stampleOpenSymbol,
+                                requiredLangLexems));
+                        }
+                        f_isRepeatEndStarted = true;
+                    }
+                    else
+                    {
+                        if (lexemsToConvert.SubType == LexemSubType.algDo)
+                        {
+                            if (sourceLang.Name == "Basic")
+                            {
+                                f_isBasicDo = true;
+                                continue;
+                            }
+                        }
+                        else if (lexemsToConvert.SubType == LexemSubType.varBlock)
+                        {
+                            isConstDef = false;
+                            isVariableDef = true;
+                            variablesOutputLocation = languageLexemIndex;
+                            continue;
+                        }
+                        else if (lexemsToConvert.SubType == LexemSubType.constDef)
+                        {
+                            isConstDef = true;
+                            isVariableDef = true;
+                            variablesOutputLocation = languageLexemIndex;
+                            continue;
+                        }
+                        else if (lexemsToConvert.SubType == LexemSubType.algWend)
+                        {
+                            returnFileLexems.Add(FindLexemWithSubType(LexemSubType.blockEnd, requiredLangLexems));
+                            continue;
+                        }
+                        else if (lexemsToConvert.SubType == LexemSubType.endOfLine) // вот тут прям завершаем переменные
+                        {
+                            f_isReadVariable = false;
+                            f_isWriteVariable = false;
+                            f_writeLn = 0;
+                            // At a terminator, collected names are written at
+                            // variablesOutputLocation. A C source goes to Pascal as "name: type;"
+                            // per name and to Basic as "dim ... as ..." per name. A Pascal source
+                            // goes to C as one "type a, b;" line.
+                            if (isVariableDef)
+                            {
+                                if (sourceLang.Name == "C")
+                                {
+                                    if (requiredLang.Name == "Pascal")
+                                    {
+                                        foreach (Lexem variableLexem in variablesOutput)
+                                        {
+                                            returnFileLexems.Insert(variablesOutputLocation++, variableLexem);
+                                            returnFileLexems.Insert(variablesOutputLocation++, FindLexemWithSubType(LexemSubType.colonSymbol, requiredLangLexems));
+                                            returnFileLexems.Insert(variablesOutputLocation++, FindLexemWithSubType(currentTypeOfVariable, requiredLangLexems));
+                                            returnFileLexems.Insert(variablesOutputLocation++, FindLexemWithSubType(LexemSubType.endOfLine, requiredLangLexems));
+                                            returnFileLexems.Insert(variablesOutputLocation++, FindLexemWithSubType(LexemSubType.spaceSymbol, requiredLangLexems));
+                                        }
+                                    }
+                                    else if (requiredLang.Name == "Basic")
+                                    {
+                                        foreach (Lexem variableLexem in variablesOutput)
+                                        {
+                                            returnFileLexems.Insert(variablesOutputLocation++, FindLexemWithSubType(LexemSubType.varBlock, requiredLangLexems));
+                                            returnFileLexems.Insert(variablesOutputLocation++, FindLexemWithSubType(LexemSubType.spaceSymbol, requiredLangLexems));
+                                            returnFileLexems.Insert(variablesOutputLocation++, FindLexemWithSubType(LexemSubType.logicAs, requiredLangLexems));
+                                            returnFileLexems.Insert(variablesOutputLocation++, FindLexemWithSubType(LexemSubType.spaceSymbol, requiredLangLexems));
+                                            returnFileLexems.Insert(variablesOutputLocation++, FindLexemWithSubType(currentTypeOfVariable, requiredLangLexems));
+                                            returnFileLexems.Insert(variablesOutputLocation++, FindLexemWithSubType(LexemSubType.spaceSymbol, requiredLangLexems));
+                                            returnFileLexems.Insert(variablesOutputLocation++, variableLexem);
+                                            returnFileLexems.Insert(variablesOutputLocation++, new Lexem("\n", LexemType.Divider, LexemSubType.any));
+                                        }
+                                    }
+                                    currentTypeOfVariable = LexemSubType.any;
+                                    isVariableDef = false;
+                                    variablesOutput.Clear();
+                                    continue;
+                                }
+                                if (sourceLang.Name == "Pascal")
+                                {
+                                    if (requiredLang.Name == "C" && currentFunctionType != LexemSubType.any)
+                                    {
+                                        int insertLocation = variablesOutputLocation;
+                                        if (isConstDef)
+                                        {
+                                            returnFileLexems.Insert(insertLocation++, FindLexemWithSubType(LexemSubType.constDef, requiredLangLexems));
+                                            returnFileLexems.Insert(insertLocation++, FindLexemWithSubType(LexemSubType.spaceSymbol, requiredLangLexems));
+                                        }
+                                        returnFileLexems.Insert(insertLocation++, FindLexemWithSubType(currentTypeOfVariable, requiredLangLexems));
+                                        returnFileLexems.Insert(insertLocation++, FindLexemWithSubType(LexemSubType.spaceSymbol, requiredLangLexems));
+                                        for (int i = 0; i < variablesOutput.Count; i++)
+                                        {
+                                            returnFileLexems.Insert(insertLocation++, variablesOutput[i]);
+                                            if (i != variablesOutput.Count - 1)
+                                            {
+                                                returnFileLexems.Insert(insertLocation++, FindLexemWithSubType(LexemSubType.commaSymbol, requiredLangLexems));
+                                                returnFileLexems.Insert(insertLocation++, FindLexemWithSubType(LexemSubType.spaceSymbol, requiredLangLexems));
+                                            }
+                                        }
+                                        if (isConstDef)
+                                        {
+                                            returnFileLexems.Insert(insertLocation++, FindLexemWithSubType(LexemSubType.logicAssign, requiredLangLexems));
+                                            returnFileLexems.Insert(insertLocation++, FindLexemWithSubType(LexemSubType.spaceSymbol, requiredLangLexems));
+                                            // The initializer is emitted after Reverse(). Calling
+                                            // it twice across lines would flip the order back, but
+                                            // the list is cleared after use.
+                                            variablesAssign.Reverse();
+                                            foreach (Lexem assignLexem in variablesAssign)
+                                            {
+                                                returnFileLexems.Insert(insertLocation++, assignLexem);
+                                            }
+                                        }
+                                        returnFileLexems.Insert(insertLocation++, FindLexemWithSubType(lexemsToConvert.SubType, requiredLangLexems));
+                                        returnFileLexems.Insert(insertLocation, FindLexemWithSubType(LexemSubType.spaceSymbol, requiredLangLexems));
+                                    }
+                                    else if (requiredLang.Name == "Basic")
+                                    {
+                                        foreach (Lexem variableLexem in variablesOutput)
+                                        {
+                                            returnFileLexems.Insert(variablesOutputLocation++, FindLexemWithSubType(LexemSubType.varBlock, requiredLangLexems));
+                                            returnFileLexems.Insert(variablesOutputLocation++, FindLexemWithSubType(LexemSubType.spaceSymbol, requiredLangLexems));
+                                            returnFileLexems.Insert(variablesOutputLocation++, FindLexemWithSubType(LexemSubType.logicAs, requiredLangLexems));
+                                            returnFileLexems.Insert(variablesOutputLocation++, FindLexemWithSubType(LexemSubType.spaceSymbol, requiredLangLexems));
+                                            returnFileLexems.Insert(variablesOutputLocation++, FindLexemWithSubType(currentTypeOfVariable, requiredLangLexems));
+                                            returnFileLexems.Insert(variablesOutputLocation++, FindLexemWithSubType(LexemSubType.spaceSymbol, requiredLangLexems));
+                                            returnFileLexems.Insert(variablesOutputLocation++, variableLexem);
+                                            returnFileLexems.Insert(variablesOutputLocation++, new Lexem("\n", LexemType.Divider, LexemSubType.any));
+                                        }
+                                    }
+                                    f_additionalDefinitions = false;
+                                    variablesAssign.Clear();
+                                    variablesOutput.Clear();
+                                    continue;
+                                }
+                                // Declarations that flush nothing move the insertion point to the
+                                // current block position.
+                                variablesOutputLocation = languageLexemIndex;
+                            }
+                            else
+                            {
+                                if (f_isArrayDef)
+                                {
+                                    if (!f_isDim)
+                                    {
+                                        foreach (Lexem variableLexem in variablesOutput)
+                                        {
+                                            switch (requiredLang.Name)
+                                            {
+                                                case "C":
+                                                    returnFileLexems.Insert(variablesOutputLocation++, FindLexemWithSubType(currentTypeOfVariable, requiredLangLexems));
+                                                    returnFileLexems.Insert(variablesOutputLocation++, FindLexemWithSubType(LexemSubType.spaceSymbol, requiredLangLexems));
+                                                    returnFileLexems.Insert(variablesOutputLocation++, variableLexem);
+                                                    returnFileLexems.Insert(variablesOutputLocation++, FindLexemWithSubType(LexemSubType.squareStampleOpen, requiredLangLexems));
+                                                    returnFileLexems.Insert(variablesOutputLocation++, arrayBounds[0]);
+                                                    returnFileLexems.Insert(variablesOutputLocation++, arrayBounds[1]);
+                                                    returnFileLexems.Insert(variablesOutputLocation++, FindLexemWithSubType(LexemSubType.squareStampleClose, requiredLangLexems));
+                                                    returnFileLexems.Insert(variablesOutputLocation++, FindLexemWithSubType(LexemSubType.endOfLine, requiredLangLexems));
+                                                    returnFileLexems.Insert(variablesOutputLocation++, FindLexemWithSubType(LexemSubType.spaceSymbol, requiredLangLexems));
+                                                    break;
+                                                case "Pascal":
+                                                    returnFileLexems.Insert(variablesOutputLocation++, variableLexem);
+                                                    returnFileLexems.Insert(variablesOutputLocation++, FindLexemWithSubType(LexemSubType.colonSymbol, requiredLangLexems));
+                                                    returnFileLexems.Insert(variablesOutputLocation++, FindLexemWithSubType(LexemSubType.arrayType, requiredLangLexems));
+                                                    returnFileLexems.Insert(variablesOutputLocation++, FindLexemWithSubType(LexemSubType.squareStampleOpen, requiredLangLexems));
+                                                    returnFileLexems.Insert(variablesOutputLocation++, new Lexem("1", LexemType.Variable, LexemSubType.constant));
+                                                    returnFileLexems.Insert(variablesOutputLocation++, FindLexemWithSubType(LexemSubType.arrayRange, requiredLangLexems));
+                                                    returnFileLexems.Insert(variablesOutputLocation++, arrayBounds[0]);
+                                                    returnFileLexems.Insert(variablesOutputLocation++, FindLexemWithSubType(LexemSubType.squareStampleClose, requiredLangLexems));
+                                                    returnFileLexems.Insert(variablesOutputLocation++, FindLexemWithSubType(LexemSubType.spaceSymbol, requiredLangLexems));
+                                                    returnFileLexems.Insert(variablesOutputLocation++, FindLexemWithSubType(LexemSubType.algOf, requiredLangLexems));
+                                                    returnFileLexems.Insert(variablesOutputLocation++, FindLexemWithSubType(LexemSubType.spaceSymbol, requiredLangLexems));
+                                                    returnFileLexems.Insert(variablesOutputLocation++, FindLexemWithSubType(currentTypeOfVariable, requiredLangLexems));
+                                                    returnFileLexems.Insert(variablesOutputLocation++, FindLexemWithSubType(LexemSubType.endOfLine, requiredLangLexems));
+                                                    returnFileLexems.Insert(variablesOutputLocation++, FindLexemWithSubType(LexemSubType.spaceSymbol, requiredLangLexems));
+                                                    break;
+                                                case "Basic":
+                                                    returnFileLexems.Insert(variablesOutputLocation++, FindLexemWithSubType(LexemSubType.varBlock, requiredLangLexems));
+                                                    returnFileLexems.Insert(variablesOutputLocation++, FindLexemWithSubType(LexemSubType.spaceSymbol, requiredLangLexems));
+                                                    returnFileLexems.Insert(variablesOutputLocation++, variableLexem);
+                                                    returnFileLexems.Insert(variablesOutputLocation++, FindLexemWithSubType(LexemSubType.stampleOpenSymbol, requiredLangLexems));
+                                                    returnFileLexems.Insert(variablesOutputLocation++, new Lexem("1", LexemType.Variable, LexemSubType.constant));
+                                                    returnFileLexems.Insert(variablesOutputLocation++, FindLexemWithSubType(LexemSubType.spaceSymbol, requiredLangLexems));
+                                                    returnFileLexems.Insert(variablesOutputLocation++, FindLexemWithSubType(LexemSubType.algTo, requiredLangLexems));
+                                                    returnFileLexems.Insert(variablesOutputLocation++, FindLexemWithSubType(LexemSubType.spaceSymbol, requiredLangLexems));
+                                                    returnFileLexems.Insert(variablesOutputLocation++, arrayBounds[arrayBounds.Count - 1]);
+                                                    returnFileLexems.Insert(variablesOutputLocation++, FindLexemWithSubType(LexemSubType.stampleCloseSymbol, requiredLangLexems));
+                                                    returnFileLexems.Insert(variablesOutputLocation++, FindLexemWithSubType(LexemSubType.spaceSymbol, requiredLangLexems));
+                                                    returnFileLexems.Insert(variablesOutputLocation++, FindLexemWithSubType(LexemSubType.logicAs, requiredLangLexems));
+                                                    returnFileLexems.Insert(variablesOutputLocation++, FindLexemWithSubType(LexemSubType.spaceSymbol, requiredLangLexems));
+                                                    returnFileLexems.Insert(variablesOutputLocation++, FindLexemWithSubType(currentTypeOfVariable, requiredLangLexems));
+                                                    returnFileLexems.Insert(variablesOutputLocation++, new Lexem("\n", LexemType.Divider, LexemSubType.carriageReturn));
+                                                    break;
+                                            }
+                                        }
+                                    }
+                                    else
+                                    {
+                                        // For a multi-dimensional array only the last bound and
+                                        // the type are added. The type goes before the name, at
+                                        // the saved declaration position.
+                                        switch (requiredLang.Name)
+                                        {
+                                            case "C":
+                                                returnFileLexems.Insert(arrayDefLocation++, FindLexemWithSubType(LexemSubType.squareStampleOpen, requiredLangLexems));
+                                                returnFileLexems.Insert(arrayDefLocation++, arrayBounds[1]);
+                                                returnFileLexems.Insert(arrayDefLocation++, FindLexemWithSubType(LexemSubType.squareStampleClose, requiredLangLexems));
+                                                returnFileLexems.Insert(arrayDefLocation++, FindLexemWithSubType(LexemSubType.endOfLine, requiredLangLexems));
+                                                returnFileLexems.Insert(arrayDefLocation++, FindLexemWithSubType(LexemSubType.spaceSymbol, requiredLangLexems));
+                                                returnFileLexems.Insert(variablesOutputLocation, FindLexemWithSubType(currentTypeOfVariable, requiredLangLexems));
+                                                returnFileLexems.Insert(languageLexemIndex + 1, FindLexemWithSubType(LexemSubType.spaceSymbol, requiredLangLexems));
+                                                break;
+                                            case "Pascal":
+                                                returnFileLexems.Insert(arrayDefLocation++, FindLexemWithSubType(LexemSubType.commaSymbol, requiredLangLexems));
+                                                returnFileLexems.Insert(arrayDefLocation++, FindLexemWithSubType(LexemSubType.spaceSymbol, requiredLangLexems));
+                                                returnFileLexems.Insert(arrayDefLocation++, new Lexem("1", LexemType.Variable, LexemSubType.constant));
+                                                returnFileLexems.Insert(arrayDefLocation++, FindLexemWithSubType(LexemSubType.arrayRange, requiredLangLexems));
+                                                returnFileLexems.Insert(arrayDefLocation++, arrayBounds[0]);
+                                                returnFileLexems.Insert(arrayDefLocation++, FindLexemWithSubType(LexemSubType.squareStampleClose, requiredLangLexems));
+                                                returnFileLexems.Insert(arrayDefLocation++, FindLexemWithSubType(LexemSubType.spaceSymbol, requiredLangLexems));
+                                                returnFileLexems.Insert(arrayDefLocation++, FindLexemWithSubType(LexemSubType.algOf, requiredLangLexems));
+                                                returnFileLexems.Insert(arrayDefLocation++, FindLexemWithSubType(LexemSubType.spaceSymbol, requiredLangLexems));
+                                                returnFileLexems.Insert(arrayDefLocation++, FindLexemWithSubType(currentTypeOfVariable, requiredLangLexems));
+                                                returnFileLexems.Insert(arrayDefLocation++, FindLexemWithSubType(LexemSubType.endOfLine, requiredLangLexems));
+                                                returnFileLexems.Insert(arrayDefLocation++, FindLexemWithSubType(LexemSubType.spaceSymbol, requiredLangLexems));
+                                                break;
+                                            case "Basic":
+                                                returnFileLexems.Insert(arrayDefLocation++, FindLexemWithSubType(LexemSubType.commaSymbol, requiredLangLexems));
+                                                returnFileLexems.Insert(arrayDefLocation++, FindLexemWithSubType(LexemSubType.spaceSymbol, requiredLangLexems));
+                                                returnFileLexems.Insert(arrayDefLocation++, new Lexem("1", LexemType.Variable, LexemSubType.constant));
+                                                returnFileLexems.Insert(arrayDefLocation++, FindLexemWithSubType(LexemSubType.spaceSymbol, requiredLangLexems));
+                                                returnFileLexems.Insert(arrayDefLocation++, FindLexemWithSubType(LexemSubType.algTo, requiredLangLexems));
+                                                returnFileLexems.Insert(arrayDefLocation++, FindLexemWithSubType(LexemSubType.spaceSymbol, requiredLangLexems));
+                                                returnFileLexems.Insert(arrayDefLocation++, arrayBounds[arrayBounds.Count - 1]);
+                                                returnFileLexems.Insert(arrayDefLocation++, FindLexemWithSubType(LexemSubType.stampleCloseSymbol, requiredLangLexems));
+                                                returnFileLexems.Insert(arrayDefLocation++, new Lexem("\n", LexemType.Divider, LexemSubType.carriageReturn));
+                                                // The type slot is counted from languageLexemIndex.
+                                                // The +4 and +5 offsets assume that exactly "dim", a
+                                                // space, the name and '(' lie before it.
+                                                returnFileLexems.Insert(languageLexemIndex + 4, FindLexemWithSubType(currentTypeOfVariable, requiredLangLexems));
+                                                returnFileLexems.Insert(languageLexemIndex + 5, FindLexemWithSubType(LexemSubType.spaceSymbol, requiredLangLexems));
+                                                break;
+                                        }
+                                        f_prefencijaArray = 0;
+                                        arrayDefLocation = languageLexemIndex;
+                                        f_isDim = false;
+                                    }
+                                    f_isArrayDef = false;
+                                    if (sourceLang.Name == "Pascal")
+                                    {
+                                        isVariableDef = true;
+                                        variablesOutputLocation = languageLexemIndex;
+                                    }
+                                    variablesOutput.Clear();
+                                    arrayBounds.Clear();
+                                    continue;
+                                }
+                                if (f_isRepeatEndStarted)
+                                {
+                                    if (requiredLang.BStrictlyStamples != false)
+                                    {
+                                        returnFileLexems.Add(FindLexemWithSubType(LexemSubType.stampleCloseSymbol, requiredLangLexems));
+                                    }
+                                    f_isRepeatFirstWord = false;
+                                    f_isRepeatBlockOpened = false;
+                                    f_isRepeatEndStarted = false;
+                                }
+                                else if (f_isProgramHeader)
+                                {
+                                    f_isProgramHeader = false;
+                                    continue;
+                                }
+                            }
+                            f_isArrayIndex = false;
+                        }
+                        else if (lexemsToConvert.SubType == LexemSubType.carriageReturn)
+                        {
+                            // In Basic a read or write statement ends at the newline, so the call
+                            // parenthesis and terminator are added here.
+                            if (f_isReadVariable || f_isWriteVariable)
+                            {
+                                returnFileLexems.Add(FindLexemWithSubType(LexemSubType.stampleCloseSymbol, requiredLangLexems));
+                                returnFileLexems.Add(FindLexemWithSubType(LexemSubType.endOfLine, requiredLangLexems));
+                                f_isReadVariable = false;
+                                f_isWriteVariable = false;
+                                f_writeLn = 0;
+                            }
+                            if (isVariableDef)
+                            {
+                                if (requiredLang.Name == "Pascal")
+                                {
+                                    foreach (Lexem variableLexem in variablesOutput)
+                                    {
+                                        returnFileLexems.Insert(variablesOutputLocation++, variableLexem);
+                                        returnFileLexems.Insert(variablesOutputLocation++, FindLexemWithSubType(LexemSubType.colonSymbol, requiredLangLexems));
+                                        returnFileLexems.Insert(variablesOutputLocation++, FindLexemWithSubType(currentTypeOfVariable, requiredLangLexems));
+                                        returnFileLexems.Insert(variablesOutputLocation++, FindLexemWithSubType(LexemSubType.endOfLine, requiredLangLexems));
+                                        returnFileLexems.Insert(variablesOutputLocation++, FindLexemWithSubType(LexemSubType.spaceSymbol, requiredLangLexems));
+                                    }
+                                }
+                                else if (requiredLang.Name == "C")
+                                {
+                                    int insertLocation = variablesOutputLocation;
+                                    if (isConstDef)
+                                    {
+                                        returnFileLexems.Insert(insertLocation++, FindLexemWithSubType(LexemSubType.constDef, requiredLangLexems));
+                                        returnFileLexems.Insert(insertLocation++, FindLexemWithSubType(LexemSubType.spaceSymbol, requiredLangLexems));
+                                    }
+                                    returnFileLexems.Insert(insertLocation++, FindLexemWithSubType(currentTypeOfVariable, requiredLangLexems));
+                                    returnFileLexems.Insert(insertLocation++, FindLexemWithSubType(LexemSubType.spaceSymbol, requiredLangLexems));
+                                    for (int i = 0; i < variablesOutput.Count; i++)
+                                    {
+                                        returnFileLexems.Insert(insertLocation++, variablesOutput[i]);
+                                        if (i != variablesOutput.Count - 1)
+                                        {
+                                            returnFileLexems.Insert(insertLocation++, FindLexemWithSubType(LexemSubType.commaSymbol, requiredLangLexems));
+                                            returnFileLexems.Insert(insertLocation++, FindLexemWithSubType(LexemSubType.spaceSymbol, requiredLangLexems));
+                                        }
+                                    }
+                                    if (isConstDef)
+                                    {
+                                        returnFileLexems.Insert(insertLocation++, FindLexemWithSubType(LexemSubType.logicAssign, requiredLangLexems));
+                                        returnFileLexems.Insert(insertLocation++, FindLexemWithSubType(LexemSubType.spaceSymbol, requiredLangLexems));
+                                        variablesAssign.Reverse();
+                                        foreach (Lexem assignLexem in variablesAssign)
+                                        {
+                                            returnFileLexems.Insert(insertLocation++, assignLexem);
+                                        }
+                                    }
+                                    returnFileLexems.Insert(insertLocation++, FindLexemWithSubType(lexemsToConvert.SubType, requiredLangLexems));
+                                    returnFileLexems.Insert(insertLocation++, FindLexemWithSubType(LexemSubType.endOfLine, requiredLangLexems));
+                                }
+                                isVariableDef = false;
+                                variablesOutput.Clear();
+                                returnFileLexems.Add(lexemsToConvert);
+                                continue;
+                            }
+                            if (f_isArrayDef)
+                            {
+                                if (!f_isDim)
+                                {
+                                    foreach (Lexem variableLexem in variablesOutput)
+                                    {
+                                        switch (requiredLang.Name)
+                                        {
+                                            case "C":
+                                                returnFileLexems.Insert(arrayDefLocation++, FindLexemWithSubType(currentTypeOfVariable, requiredLangLexems));
+                                                returnFileLexems.Insert(arrayDefLocation++, FindLexemWithSubType(LexemSubType.spaceSymbol, requiredLangLexems));
+                                                returnFileLexems.Insert(arrayDefLocation++, variableLexem);
+                                                returnFileLexems.Insert(arrayDefLocation++, FindLexemWithSubType(LexemSubType.squareStampleOpen, requiredLangLexems));
+                                                // The C array size is the sum of the two collected
+                                                // bound constants, for example 1 and 5 giving 6.
+                                                // Both contents must parse as Int32, or Convert
+                                                // throws FormatException.
+                                                Lexem arraySize = new Lexem()
+                                                {
+                                                    Content = (Convert.ToInt32(arrayBounds[0].Content.ToString()) +
+                                                        Convert.ToInt32(arrayBounds[1].Content.ToString())).ToString(),
+                                                    Type = LexemType.Variable,
+                                                    SubType = LexemSubType.constant,
+                                                    Ambiguousity = "single"
+                                                };
+                                                returnFileLexems.Insert(arrayDefLocation++, arraySize);
+                                                returnFileLexems.Insert(arrayDefLocation++, FindLexemWithSubType(LexemSubType.squareStampleClose, requiredLangLexems));
+                                                returnFileLexems.Insert(arrayDefLocation++, FindLexemWithSubType(LexemSubType.endOfLine, requiredLangLexems));
+                                                returnFileLexems.Insert(arrayDefLocation++, FindLexemWithSubType(LexemSubType.spaceSymbol, requiredLangLexems));
+                                                break;
+                                            case "Pascal":
+                                                returnFileLexems.Insert(arrayDefLocation++, variableLexem);
+                                                returnFileLexems.Insert(arrayDefLocation++, FindLexemWithSubType(LexemSubType.colonSymbol, requiredLangLexems));
+                                                returnFileLexems.Insert(arrayDefLocation++, FindLexemWithSubType(LexemSubType.arrayType, requiredLangLexems));
+                                                returnFileLexems.Insert(arrayDefLocation++, FindLexemWithSubType(LexemSubType.squareStampleOpen, requiredLangLexems));
+                                                returnFileLexems.Insert(arrayDefLocation++, new Lexem("1", LexemType.Variable, LexemSubType.constant));
+                                                returnFileLexems.Insert(arrayDefLocation++, FindLexemWithSubType(LexemSubType.arrayRange, requiredLangLexems));
+                                                returnFileLexems.Insert(arrayDefLocation++, arrayBounds[0]);
+                                                returnFileLexems.Insert(arrayDefLocation++, FindLexemWithSubType(LexemSubType.squareStampleClose, requiredLangLexems));
+                                                returnFileLexems.Insert(arrayDefLocation++, FindLexemWithSubType(LexemSubType.spaceSymbol, requiredLangLexems));
+                                                returnFileLexems.Insert(arrayDefLocation++, FindLexemWithSubType(LexemSubType.algOf, requiredLangLexems));
+                                                returnFileLexems.Insert(arrayDefLocation++, FindLexemWithSubType(LexemSubType.spaceSymbol, requiredLangLexems));
+                                                returnFileLexems.Insert(arrayDefLocation++, FindLexemWithSubType(currentTypeOfVariable, requiredLangLexems));
+                                                returnFileLexems.Insert(arrayDefLocation++, FindLexemWithSubType(LexemSubType.endOfLine, requiredLangLexems));
+                                                returnFileLexems.Insert(arrayDefLocation++, FindLexemWithSubType(LexemSubType.spaceSymbol, requiredLangLexems));
+                                                break;
+                                        }
+                                    }
+                                }
+                                else
+                                {
+                                    switch (requiredLang.Name)
+                                    {
+                                        case "C":
+                                            returnFileLexems.Insert(arrayDefLocation++, FindLexemWithSubType(LexemSubType.squareStampleOpen, requiredLangLexems));
+                                            returnFileLexems.Insert(arrayDefLocation++, arrayBounds[1]);
+                                            returnFileLexems.Insert(arrayDefLocation++, FindLexemWithSubType(LexemSubType.squareStampleClose, requiredLangLexems));
+                                            returnFileLexems.Insert(arrayDefLocation++, FindLexemWithSubType(LexemSubType.endOfLine, requiredLangLexems));
+                                            returnFileLexems.Insert(arrayDefLocation++, FindLexemWithSubType(LexemSubType.spaceSymbol, requiredLangLexems));
+                                            returnFileLexems.Insert(variablesOutputLocation, FindLexemWithSubType(currentTypeOfVariable, requiredLangLexems));
+                                            returnFileLexems.Insert(variablesOutputLocation + 1, FindLexemWithSubType(LexemSubType.spaceSymbol, requiredLangLexems));
+                                            break;
+                                        case "Pascal":
+                                            returnFileLexems.Insert(arrayDefLocation++, FindLexemWithSubType(LexemSubType.commaSymbol, requiredLangLexems));
+                                            returnFileLexems.Insert(arrayDefLocation++, FindLexemWithSubType(LexemSubType.spaceSymbol, requiredLangLexems));
+                                            returnFileLexems.Insert(arrayDefLocation++, new Lexem("1", LexemType.Variable, LexemSubType.constant));
+                                            returnFileLexems.Insert(arrayDefLocation++, FindLexemWithSubType(LexemSubType.arrayRange, requiredLangLexems));
+                                            returnFileLexems.Insert(arrayDefLocation++, arrayBounds[arrayBounds.Count - 1]);
+                                            returnFileLexems.Insert(arrayDefLocation++, FindLexemWithSubType(LexemSubType.squareStampleClose, requiredLangLexems));
+                                            returnFileLexems.Insert(arrayDefLocation++, FindLexemWithSubType(LexemSubType.spaceSymbol, requiredLangLexems));
+                                            returnFileLexems.Insert(arrayDefLocation++, FindLexemWithSubType(LexemSubType.algOf, requiredLangLexems));
+                                            returnFileLexems.Insert(arrayDefLocation++, FindLexemWithSubType(LexemSubType.spaceSymbol, requiredLangLexems));
+                                            returnFileLexems.Insert(arrayDefLocation++, FindLexemWithSubType(currentTypeOfVariable, requiredLangLexems));
+                                            returnFileLexems.Insert(arrayDefLocation++, FindLexemWithSubType(LexemSubType.endOfLine, requiredLangLexems));
+                                            returnFileLexems.Insert(arrayDefLocation++, FindLexemWithSubType(LexemSubType.spaceSymbol, requiredLangLexems));
+                                            break;
+                                    }
+                                    f_prefencijaArray = 0;
+                                    arrayDefLocation = languageLexemIndex;
+                                    f_isDim = false;
+                                }
+                                f_isArrayDef = false;
+                                variablesOutput.Clear();
+                                arrayBounds.Clear();
+                                returnFileLexems.Add(lexemsToConvert);
+                                continue;
+                            }
+                            // The while condition ends at the newline. The condition parenthesis
+                            // is closed and a block is opened.
+                            if (f_isRepeatStarted)
+                            {
+                                returnFileLexems.Add(FindLexemWithSubType(LexemSubType.stampleCloseSymbol, requiredLangLexems));
+                                returnFileLexems.Add(new Lexem("\n", LexemType.Divider, LexemSubType.carriageReturn));
+                                returnFileLexems.Add(FindLexemWithSubType(LexemSubType.blockStart, requiredLangLexems));
+                                returnFileLexems.Add(new Lexem("\n", LexemType.Divider, LexemSubType.carriageReturn));
+                                f_isRepeatStarted = false;
+                            }
+                            else
+                            {
+                                if (f_isBasicDo)
+                                {
+                                    // A terminator is added only after a real statement lexem. It
+                                    // is never added after a space, a newline, a block brace, an
+                                    // else or a placeholder whose Type is the enum default.
+                                    if (returnFileLexems.Count > 0
+                                        && returnFileLexems[returnFileLexems.Count - 1].Type != default(LexemType)
+                                        && returnFileLexems[returnFileLexems.Count - 1].SubType != LexemSubType.spaceSymbol
+                                        && returnFileLexems[returnFileLexems.Count - 1].Content != "\n"
+                                        && returnFileLexems[returnFileLexems.Count - 1].SubType != LexemSubType.blockStart
+                                        && returnFileLexems[returnFileLexems.Count - 1].SubType != LexemSubType.blockEnd
+                                        && returnFileLexems[returnFileLexems.Count - 1].SubType != LexemSubType.algElse)
+                                    {
+                                        returnFileLexems.Add(FindLexemWithSubType(LexemSubType.endOfLine, requiredLangLexems));
+                                    }
+                                    returnFileLexems.Add(lexemsToConvert);
+                                    // A Basic "do" loop is rendered once as "repeat", newline,
+                                    // block start, newline when the target requires a block in
+                                    // repeat.
+                                    if (!f_isRepeatBlockOpened && requiredLang.BStrictlyBlockInRepeat)
+                                    {
+                                        returnFileLexems.Add(FindLexemWithSubType(LexemSubType.algRepeat, requiredLangLexems));
+                                        returnFileLexems.Add(lexemsToConvert);
+                                        returnFileLexems.Add(FindLexemWithSubType(LexemSubType.blockStart, requiredLangLexems));
+                                        returnFileLexems.Add(lexemsToConvert);
+                                        f_isRepeatBlockOpened = true;
+                                    }
+                                    continue;
+                                }
+                                if (f_isRepeatEndStarted)
+                                {
+                                    if (requiredLang.BStrictlyStamples != false)
+                                    {
+                                        returnFileLexems.Add(FindLexemWithSubType(LexemSubType.stampleCloseSymbol, requiredLangLexems));
+                                    }
+                                    f_isRepeatFirstWord = false;
+                                    f_isRepeatBlockOpened = false;
+                                    f_isRepeatEndStarted = false;
+                                }
+                            }
+                            if (returnFileLexems.Count > 0
+                                && returnFileLexems[returnFileLexems.Count - 1].Type != default(LexemType)
+                                && returnFileLexems[returnFileLexems.Count - 1].SubType != LexemSubType.spaceSymbol
+                                && returnFileLexems[returnFileLexems.Count - 1].Content != "\n"
+                                && returnFileLexems[returnFileLexems.Count - 1].SubType != LexemSubType.blockStart
+                                && returnFileLexems[returnFileLexems.Count - 1].SubType != LexemSubType.blockEnd
+                                && returnFileLexems[returnFileLexems.Count - 1].SubType != LexemSubType.algElse)
+                            {
+                                returnFileLexems.Add(FindLexemWithSubType(LexemSubType.endOfLine, requiredLangLexems));
+                            }
+                            returnFileLexems.Add(new Lexem("\n", LexemType.Divider, LexemSubType.carriageReturn));
+                        }
+                        else if (lexemsToConvert.SubType == LexemSubType.blockStart)
+                        {
+                            if (sourceLang.Name == "Pascal")
+                            {
+                                isVariableDef = false;
+                                isConstDef = false;
+                                // Only a Pascal block start at depth 1 outside any subprogram is
+                                // the main program. For C it becomes "void main() {" followed by
+                                // the deferred global declarations. A block start inside a
+                                // subprogram is inserted at variablesOutputLocation instead.
+                                if (requiredLang.Name == "C" && blockDepth == 1)
+                                {
+                                    // начало основной программы
+                                    if (currentFunctionType == LexemSubType.any)
+                                    {
+                                        returnFileLexems.Add(FindLexemWithSubType(LexemSubType.typeVoid, requiredLangLexems));
+                                        returnFileLexems.Add(FindLexemWithSubType(LexemSubType.spaceSymbol, requiredLangLexems));
+                                        returnFileLexems.Add(FindLexemWithSubType(LexemSubType.programStart, requiredLangLexems));
+                                        returnFileLexems.Add(FindLexemWithSubType(LexemSubType.stampleOpenSymbol, requiredLangLexems));
+                                        returnFileLexems.Add(FindLexemWithSubType(LexemSubType.stampleCloseSymbol, requiredLangLexems));
+                                        returnFileLexems.Add(new Lexem("\n", LexemType.Divider, LexemSubType.carriageReturn));
+                                        returnFileLexems.Add(FindLexemWithSubType(lexemsToConvert.SubType, requiredLangLexems));
+                                        returnFileLexems.Add(new Lexem("\n", LexemType.Divider, LexemSubType.carriageReturn));
+                                        if (variables.Count > 0)
+                                        {
+                                            foreach (Lexem lexemTemp in variables)
+                                            {
+                                                // A '<' prefix marks a global array collected from a
+                                                // Pascal source. Its content has the form '<', first
+                                                // bound digit, second bound digit, name. For
+                                                // example, "<15arr" gives the name "arr" via
+                                                // Substring(3) and the size 1+5 = 6. This only works
+                                                // when each bound is a single character.
+                                                if(lexemTemp.Content[0] == '<')
+                                                {
+                                                    Lexem balls = new Lexem();
+                                                    balls.Content = lexemTemp.Content.Substring(3);
+                                                    returnFileLexems.Add(FindLexemWithSubType(lexemTemp.SubType, requiredLangLexems));
+                                                    returnFileLexems.Add(FindLexemWithSubType(LexemSubType.spaceSymbol, requiredLangLexems));
+                                                    returnFileLexems.Add(new Lexem(balls.Content, LexemType.Variable, LexemSubType.variable));
+                                                    balls = new Lexem()
+                                                    {
+                                                        Content = (Convert.ToInt32(lexemTemp.Content[1].ToString()) +
+                                                            Convert.ToInt32(lexemTemp.Content[2].ToString())).ToString(),
+                                                        Type = LexemType.Variable,
+                                                        SubType = LexemSubType.constant,
+                                                        Ambiguousity = "single"
+                                                    };
+                                                    returnFileLexems.Add(FindLexemWithSubType(LexemSubType.squareStampleOpen, requiredLangLexems));
+                                                    returnFileLexems.Add(balls);
+                                                    returnFileLexems.Add(FindLexemWithSubType(LexemSubType.squareStampleClose, requiredLangLexems));
+                                                    returnFileLexems.Add(FindLexemWithSubType(LexemSubType.endOfLine, requiredLangLexems));
+                                                    returnFileLexems.Add(FindLexemWithSubType(LexemSubType.spaceSymbol, requiredLangLexems));
+                                                    returnFileLexems.Insert(variablesOutputLocation, new Lexem("\n", LexemType.Divider, LexemSubType.carriageReturn));
+                                                }
+                                                else
+                                                {
+                                                    returnFileLexems.Add(FindLexemWithSubType(lexemTemp.SubType, requiredLangLexems));
+                                                    returnFileLexems.Add(FindLexemWithSubType(LexemSubType.spaceSymbol, requiredLangLexems));
+                                                    returnFileLexems.Add(new Lexem(lexemTemp.Content, LexemType.Variable, LexemSubType.variable));
+                                                    returnFileLexems.Add(FindLexemWithSubType(LexemSubType.endOfLine, requiredLangLexems));
+                                                    returnFileLexems.Add(FindLexemWithSubType(LexemSubType.spaceSymbol, requiredLangLexems));
+                                                    returnFileLexems.Insert(variablesOutputLocation, new Lexem("\n", LexemType.Divider, LexemSubType.carriageReturn));
+                                                }
+                                            }
+                                            variables.Clear();
+                                        }
+                                        // Later insertions go one past the current end, which
+                                        // leaves room for the newline emitted right after.
+                                        languageLexemIndex = returnFileLexems.Count + 1;
+                                        continue;
+                                    }
+                                    returnFileLexems.Insert(variablesOutputLocation++, FindLexemWithSubType(lexemsToConvert.SubType, requiredLangLexems));
+                                    returnFileLexems.Insert(variablesOutputLocation, new Lexem("\n", LexemType.Divider, LexemSubType.carriageReturn));
+                                    continue;
+                                }
+                            }
+                        }
+                        else if (lexemsToConvert.SubType == LexemSubType.blockEnd) // если конец блока 
+                        {
+                            // если это конец функции/процедуры
+                            if (!(currentFunctionType == LexemSubType.any) && blockDepth == 0)
+                            {
+                                if (requiredLang.Name == "Basic")
+                                {
+                                    returnFileLexems.Add(FindLexemWithSubType(LexemSubType.algEnd, requiredLangLexems));
+                                    returnFileLexems.Add(FindLexemWithSubType(LexemSubType.spaceSymbol, requiredLangLexems));
+                                    if (currentFunctionType == LexemSubType.typeVoid)
+                                        returnFileLexems.Add(FindLexemWithSubType(LexemSubType.procedure, requiredLangLexems));
+                                    else
+                                        returnFileLexems.Add(FindLexemWithSubType(LexemSubType.function, requiredLangLexems));
+                                    returnFileLexems.Add(new Lexem("\n", LexemType.Divider, LexemSubType.carriageReturn));
+                                    languageLexemIndex = returnFileLexems.Count + 1;
+                                }
+                                else if (requiredLang.Name == "Pascal")
+                                {
+                                    languageLexemIndex = 0;
+                                }
+
+                                ifAssignIsAFunction = new Lexem();
+                                currentFunctionType = LexemSubType.any;
+                            }
+
+                            // extraNotes works as a stack of pending closers: 'i' for if, 'f' for
+                            // for and 'w' for while. Each block end pops only the last one, so
+                            // nested constructs close in reverse order.
+                            if (extraNotes.Length > 0)
+                            {
+                                switch (extraNotes[extraNotes.Length - 1])
+                                {         
+                                    // f_indexPlaceForElse has three states. 0 means nothing
+                                    // pending. A positive value is the output index where "end if"
+                                    // or "else" goes once the next lexem shows which one is
+                                    // needed. -1 means an else was already inserted and the "end
+                                    // if" is still owed.
+                                    case 'i':
+                                        if (f_indexPlaceForElse == -1)
+                                        {
+                                            returnFileLexems.Add(FindLexemWithSubType(LexemSubType.algEnd, requiredLangLexems));
+                                            returnFileLexems.Add(FindLexemWithSubType(LexemSubType.spaceSymbol, requiredLangLexems));
+                                            returnFileLexems.Add(FindLexemWithSubType(LexemSubType.algIf, requiredLangLexems));
+                                            f_indexPlaceForElse = 0;
+                                        }
+                                        else
+                                        {
+                                            // The output index is remembered here instead of
+                                            // emitting "end if" at once. The next lexem decides
+                                            // whether this spot gets an else or an end if.
+                                            f_indexPlaceForElse = returnFileLexems.Count;
+                                        }
+                                        extraNotes = extraNotes.Substring(0, extraNotes.Length - 1);
+                                        continue;
+                                    case 'f':
+                                        returnFileLexems.Add(FindLexemWithSubType(LexemSubType.algNext, requiredLangLexems));
+                                        returnFileLexems.Add(FindLexemWithSubType(LexemSubType.spaceSymbol, requiredLangLexems));
+                                        // forVariables holds the loop variables pushed when a
+                                        // Basic for header was written. A "next" pops them in
+                                        // nesting order. Popping with no matching push throws
+                                        // InvalidOperationException.
+                                        returnFileLexems.Add(forVariables.Pop());
+                                        extraNotes = extraNotes.Substring(0, extraNotes.Length - 1);
+                                        continue;
+                                    case 'w':
+                                        returnFileLexems.Add(FindLexemWithSubType(LexemSubType.algWend, requiredLangLexems));
+                                        returnFileLexems.Add(new Lexem("\n", LexemType.Divider, LexemSubType.carriageReturn));
+                                        extraNotes = extraNotes.Substring(0, extraNotes.Length - 1);
+                                        continue;
+                                }
+                            }
+                        }
+                        else if (lexemsToConvert.SubType == LexemSubType.mathEqual)
+                        {
+                            // For a Basic target, '==' is written with the single '=' lexem.
+                            if (requiredLang.Name == "Basic")
+                            {
+                                returnFileLexems.Add(FindLexemWithSubType(LexemSubType.logicAssign, requiredLangLexems));
+                                continue;
+                            }
+                        }
+                        else if (lexemsToConvert.SubType == LexemSubType.algNext)
+                        {
+                            // -1 changes to -2 so that exactly one following variable is dropped.
+                            if (f_forState == -1)
+                                f_forState = -2;
+                            returnFileLexems.Add(new Lexem("\n", LexemType.Divider, LexemSubType.carriageReturn));
+                            returnFileLexems.Add(FindLexemWithSubType(LexemSubType.blockEnd, requiredLangLexems));
+                            returnFileLexems.Add(new Lexem("\n", LexemType.Divider, LexemSubType.carriageReturn));
+                            continue;
+                        }
+                        else if (lexemsToConvert.SubType == LexemSubType.algLoop)
+                        {
+                            if (f_isBasicDo == true)
+                            {
+                                f_isBasicDo = false;
+                                f_isRepeatFirstWord = true;
+                            }
+                            else
+                            {
+                                returnFileLexems.Add(new Lexem("\n", LexemType.Divider, LexemSubType.carriageReturn));
+                                returnFileLexems.Add(FindLexemWithSubType(LexemSubType.blockEnd, requiredLangLexems));
+                                returnFileLexems.Add(new Lexem("\n", LexemType.Divider, LexemSubType.carriageReturn));
+                                continue;
+                            }
+                        }
+                        else if (lexemsToConvert.SubType == LexemSubType.procedure || lexemsToConvert.SubType == LexemSubType.function)
+                        {
+                            // In Basic, "end" sets f_isDim, so "end sub" or "end function" lands
+                            // here. It only resets the insertion point and the block depth.
+                            if (f_isDim)
+                            {
+                                if (requiredLang.Name == "C")
+                                    languageLexemIndex = returnFileLexems.Count;
+                                else
+                                    languageLexemIndex = 0;
+                                blockDepth = 0;
+                                continue;
+                            }
+                            if (requiredLang.Name == "Pascal")
+                            {
+                                variablesOutputLocation = languageLexemIndex;
+                                languageLexemIndex = 0;
+                                returnFileLexems.Insert(variablesOutputLocation++, new Lexem("\n", LexemType.Divider, LexemSubType.carriageReturn));
+                                returnFileLexems.Insert(variablesOutputLocation++, FindLexemWithSubType(lexemsToConvert.SubType, requiredLangLexems));
+                            }
+                            isVariableDef = false;
+                            // f_badAfterProcedureAssign makes the following lexems be read as a
+                            // subprogram header, with name, parameters and return type, until the
+                            // header ends.
+                            f_badAfterProcedureAssign = true;
+                            currentTypeOfVariable = LexemSubType.any;
+                            f_stampleOpen = 0;
+                            continue;
+                        }
+                        else if (lexemsToConvert.SubType == LexemSubType.programStart)
+                        {
+                            f_isProgramHeader = true;
+                            continue;
+                        }
+                        else if (lexemsToConvert.SubType == LexemSubType.returnWord)
+                        {
+                            // A return becomes an assignment to the function name for Pascal.
+                            if (requiredLang.Name == "Pascal")
+                            {
+                                returnFileLexems.Add(ifAssignIsAFunction);
+                                returnFileLexems.Add(FindLexemWithSubType(LexemSubType.spaceSymbol, requiredLangLexems));
+                                returnFileLexems.Add(
+                                    FindLexemWithSubType(LexemSubType.logicAssign, requiredLangLexems));
+                                continue;
+                            }
+                        }
+                        else if (lexemsToConvert.SubType == LexemSubType.logicAssign)
+                        {
+                            // присвоение имени функции превращается в return
+                            if (requiredLang.Name == "C")
+                            {
+                                // The Pascal convention of assigning to the function name becomes
+                                // a C return. The name may be the last output lexem, or the second
+                                // to last when a space follows it. The second check reads Count-2,
+                                // so the output must already hold at least two lexems.
+                                if (returnFileLexems[returnFileLexems.Count - 1].Content == ifAssignIsAFunction.Content)
+                                {
+                                    returnFileLexems.RemoveAt(returnFileLexems.Count - 1);
+                                    returnFileLexems.Add(FindLexemWithSubType(LexemSubType.returnWord, requiredLangLexems));
+                                    // Clearing the remembered function name means only the first
+                                    // such assignment is turned into return.
+                                    ifAssignIsAFunction = new Lexem();
+                                    continue;
+                                }
+                                if (returnFileLexems[returnFileLexems.Count - 2].Content == ifAssignIsAFunction.Content)
+                                {
+                                    returnFileLexems.RemoveAt(returnFileLexems.Count - 2);
+                                    returnFileLexems.Add(FindLexemWithSubType(LexemSubType.returnWord, requiredLangLexems));
+                                    ifAssignIsAFunction = new Lexem();
+                                    continue;
+                                }
+                            }
+                        }
+                        else if (lexemsToConvert.SubType == LexemSubType.algElse)
+                        {
+                            // A Basic else has no braces, so the if block is closed and a new one
+                            // opened around else.
+                            if (sourceLang.Name == "Basic")
+                            {
+                                returnFileLexems.Add(new Lexem("\n", LexemType.Divider, LexemSubType.carriageReturn));
+                                returnFileLexems.Add(FindLexemWithSubType(LexemSubType.blockEnd, requiredLangLexems));
+                                returnFileLexems.Add(new Lexem("\n", LexemType.Divider, LexemSubType.carriageReturn));
+                                returnFileLexems.Add(FindLexemWithSubType(lexemsToConvert.SubType, requiredLangLexems));
+                                returnFileLexems.Add(new Lexem("\n", LexemType.Divider, LexemSubType.carriageReturn));
+                                returnFileLexems.Add(FindLexemWithSubType(LexemSubType.blockStart, requiredLangLexems));
+                                returnFileLexems.Add(new Lexem("\n", LexemType.Divider, LexemSubType.carriageReturn));
+                                continue;
+                            }
+                        }
+                        else if (lexemsToConvert.SubType == LexemSubType.write || lexemsToConvert.SubType == LexemSubType.writeln)
+                        {
+                            f_prefencijaArray = 0;
+                            returnFileLexems.Add(FindLexemWithSubType(LexemSubType.write, requiredLangLexems));
+                            f_isWriteVariable = true;
+                            if (lexemsToConvert.SubType == LexemSubType.writeln)
+                            {
+                                f_brainForWriteLn = true;
+                            }
+                            f_stampleOpen = 0;
+                            f_stampleClose = 0;
+                            if (sourceLang.Name == "Basic")
+                            {
+                                returnFileLexems.Add(FindLexemWithSubType(LexemSubType.stampleOpenSymbol, requiredLangLexems));
+                            }
+                            continue;
+                        }
+                        else if (lexemsToConvert.SubType == LexemSubType.read || lexemsToConvert.SubType == LexemSubType.readln)
+                        {
+                            f_prefencijaArray = 0;
+                            returnFileLexems.Add(FindLexemWithSubType(LexemSubType.read, requiredLangLexems));
+                            f_isReadVariable = true;
+                            f_stampleOpen = 0;
+                            f_stampleClose = 0;
+                            if (sourceLang.Name == "Basic")
+                            {
+                                returnFileLexems.Add(FindLexemWithSubType(LexemSubType.stampleOpenSymbol, requiredLangLexems));
+                            }
+                            continue;
+                        }
+                        else if (lexemsToConvert.SubType == LexemSubType.preProc)
+                        {
+                            f_isPreProc = true;
+                            continue;
+                        }
+                        else if (lexemsToConvert.SubType == LexemSubType.programEnd)
+                        {
+                            continue;
+                        }
+
+                        if (f_isForLoop) // for (i = 0; i < 5; i++)
+                        {
+                            // The for header ends at the source template's last lexem, or at a
+                            // newline for Basic. The target template is then filled in order. The
+                            // variable slot takes the loop variable, and each constant slot takes
+                            // and removes the next bound. Other slots take the target lexem of the
+                            // same subtype.
+                            if (lexemsToConvert.SubType == sourceLang.ForLoopLexems[sourceLang.ForLoopLexems.Count - 1].SubType
+                                || (lexemsToConvert.Content == "\n" && sourceLang.Name == "Basic"))
+                            {
+                                foreach (Lexem lex in requiredLang.ForLoopLexems)
+                                {
+                                    if (lex.SubType == LexemSubType.variable)
+                                    {
+                                        if (forInitializingLexems.Count > 0 && forInitializingLexems[0].SubType == LexemSubType.variable)
+                                        {
+                                            if (requiredLang.Name == "Basic")
+                                            {
+                                                forVariables.Push(forInitializingLexems[0]);
+                                            }
+                                            returnFileLexems.Add(forInitializingLexems[0]);
+                                        }
+                                    }
+                                    else if (lex.SubType == LexemSubType.constant)
+                                    {
+                                        for (int j = 0; j < forInitializingLexems.Count; j++)
+                                        {
+                                            if (forInitializingLexems[j].SubType == LexemSubType.constant)
+                                            {
+                                                returnFileLexems.Add(forInitializingLexems[j]);
+                                                forInitializingLexems.RemoveAt(j);
+                                                break;
+                                            }
+                                        }
+                                    }
+                                    else
+                                    {
+                                        foreach (Lexem lex2 in requiredLangLexems)
+                                        {
+                                            if (lex.SubType == lex2.SubType)
+                                            {
+                                                returnFileLexems.Add(lex2);
+                                                break;
+                                            }
+                                        }
+                                    }
+                                }
+                                if (requiredLang.Name == "Basic")
+                                {
+                                    // A Basic target closes the loop with "next var" on a later
+                                    // block end, so an 'f' is pushed. Other targets record
+                                    // f_forState = -1 so that the variable after a Basic "next" is
+                                    // swallowed.
+                                    extraNotes = extraNotes + 'f';
+                                }
+                                else
+                                {
+                                    f_forState = -1;
+                                }
+                                
+                                if (sourceLang.Name == "Basic")
+                                {
+                                    returnFileLexems.Add(new Lexem("\n", LexemType.Divider, LexemSubType.carriageReturn));
+                                    returnFileLexems.Add(FindLexemWithSubType(LexemSubType.blockStart, requiredLangLexems));
+                                    returnFileLexems.Add(new Lexem("\n", LexemType.Divider, LexemSubType.carriageReturn));
+                                }
+                                forInitializingLexems = new List<Lexem>();
+                                f_isForLoop = false;
+                            }
+                        }
+                        else
+                        {
+                            if (f_isIfStarted) // если начался if: расставляем скобки, then, до тех пор пока не встречается blockStart
+                            {
+                                if (lexemsToConvert.SubType == LexemSubType.blockStart)
+                                {
+                                    if (requiredLang.BStrictlyStamples != false)
+                                    {
+                                        // The closing parenthesis goes two lexems back, before the
+                                        // line break and the block start already emitted, so the
+                                        // condition closes before "{". "then" or "do" is likewise
+                                        // placed before the block start.
+                                        returnFileLexems.Insert(returnFileLexems.Count - 2,
+                                            FindLexemWithSubType(LexemSubType.stampleCloseSymbol, requiredLangLexems));
+                                    }
+                                    if (requiredLang.BNeedCloser && !sourceLang.BNeedCloser)
+                                    {
+                                        returnFileLexems.Insert(returnFileLexems.Count - 1,
+                                            FindLexemWithSubType(LexemSubType.spaceSymbol, requiredLangLexems));
+                                        returnFileLexems.Insert(returnFileLexems.Count - 1,
+                                            FindLexemWithSubType(LexemSubType.algThen, requiredLangLexems));
+                                    }
+                                    if (requiredLang.Name == "Basic")
+                                    {
+                                        extraNotes = extraNotes + 'i';
+                                    }
+                                    f_isIfStarted = false;
+                                }
+                                else if (sourceLang.Name == "Basic")
+                                {
+                                    if (lexemsToConvert.SubType == LexemSubType.algThen)
+                                    {
+                                        if (requiredLang.BStrictlyStamples != false)
+                                        {
+                                            returnFileLexems.Add(
+                                                FindLexemWithSubType(LexemSubType.stampleCloseSymbol, requiredLangLexems));
+                                        }
+                                        if (requiredLang.BNeedCloser != false)
+                                        {
+                                            returnFileLexems.Add(
+                                                FindLexemWithSubType(LexemSubType.spaceSymbol, requiredLangLexems));
+                                            returnFileLexems.Add(
+                                                FindLexemWithSubType(LexemSubType.algThen, requiredLangLexems));
+                                        }
+                                        returnFileLexems.Add(new Lexem("\n", LexemType.Divider, LexemSubType.carriageReturn));
+                                        returnFileLexems.Add(FindLexemWithSubType(LexemSubType.blockStart, requiredLangLexems));
+                                        returnFileLexems.Add(new Lexem("\n", LexemType.Divider, LexemSubType.carriageReturn));
+                                        f_isIfStarted = false;
+                                        continue;
+                                    }
+                                    else if (lexemsToConvert.SubType == LexemSubType.logicAssign)
+                                    {
+                                        // Inside a Basic condition '=' is comparison, so it
+                                        // becomes the target's equality operator.
+                                        returnFileLexems.Add(FindLexemWithSubType(LexemSubType.mathEqual, requiredLangLexems));
+                                        continue;
+                                    }
+                                }
+                                else if (requiredLang.Name == "Basic")
+                                {
+                                    if (lexemsToConvert.SubType == LexemSubType.squareStampleOpen)
+                                    {
+                                        returnFileLexems.Add(
+                                            FindLexemWithSubType(LexemSubType.stampleOpenSymbol, requiredLangLexems));
+                                        continue;
+                                    }
+                                    else if (lexemsToConvert.SubType == LexemSubType.squareStampleClose)
+                                    {
+                                        returnFileLexems.Add(
+                                            FindLexemWithSubType(LexemSubType.stampleCloseSymbol, requiredLangLexems));
+                                        continue;
+                                    }
+                                }
+                            }
+                            else if (f_isRepeatStarted) // если начался while: расставляем скобки до тех пор пока не встречается blockStart
+                            {
+                                if (lexemsToConvert.SubType == LexemSubType.blockStart)
+                                {
+                                    if (requiredLang.BStrictlyStamples != false)
+                                    {
+                                        returnFileLexems.Insert(returnFileLexems.Count - 2,
+                                            FindLexemWithSubType(LexemSubType.stampleCloseSymbol, requiredLangLexems));
+                                    }
+                                    if (requiredLang.BNeedCloser && !sourceLang.BNeedCloser)
+                                    {
+                                        returnFileLexems.Insert(returnFileLexems.Count - 1,
+                                            FindLexemWithSubType(LexemSubType.spaceSymbol, requiredLangLexems));
+                                        returnFileLexems.Insert(returnFileLexems.Count - 1,
+                                            FindLexemWithSubType(LexemSubType.algDo, requiredLangLexems));
+                                    }
+                                    if (requiredLang.Name == "Basic")
+                                    {
+                                        extraNotes = extraNotes + "w";
+                                    }
+                                    f_isRepeatStarted = false;
+                                }
+                                else
+                                {
+                                    if (lexemsToConvert.SubType == LexemSubType.logicAssign && sourceLang.Name == "Basic")
+                                    {
+                                        returnFileLexems.Add(FindLexemWithSubType(LexemSubType.mathEqual, requiredLangLexems));
+                                        continue;
+                                    }
+                                    else if (lexemsToConvert.SubType == LexemSubType.algDo && requiredLang.Name == "Basic")
+                                    {
+                                        continue;
+                                    }
+                                }
+                                // Inside while and until conditions, array access is converted the
+                                // same way as in plain statements. Square brackets become
+                                // parentheses for Basic, and extra dimensions become commas for
+                                // Basic and Pascal or "][" for C.
+                                if (f_prefencijaArray > 0)
+                                {
+                                    if(lexemsToConvert.SubType == LexemSubType.stampleOpenSymbol)
+                                    {
+                                        if (sourceLang.Name == "Pascal" || sourceLang.Name == "C")
+                                        {
+                                            f_isArrayIndex = false;
+                                            continue;
+                                        }
+                                    }
+                                    else if (lexemsToConvert.SubType == LexemSubType.squareStampleOpen)
+                                    {
+                                        // f_prefencijaArray counts the '[' seen, so 1 is the
+                                        // opening of the first index and 2 or more is a further
+                                        // dimension.
+                                        if(f_prefencijaArray <2)
+                                        {
+                                            if (requiredLang.Name == "Basic")
+                                            {
+                                                returnFileLexems.Add(FindLexemWithSubType(LexemSubType.stampleOpenSymbol, requiredLangLexems));
+                                                continue;
+                                            }
+                                        }
+                                        else
+                                        {
+                                            if (requiredLang.Name == "Basic" || requiredLang.Name == "Pascal")
+                                            {
+                                                returnFileLexems.Add(FindLexemWithSubType(LexemSubType.commaSymbol, requiredLangLexems));
+                                                returnFileLexems.Add(FindLexemWithSubType(LexemSubType.spaceSymbol, requiredLangLexems));
+                                                continue;
+                                            }
+                                        }
+                                    }
+                                    else if (lexemsToConvert.SubType == LexemSubType.squareStampleClose)
+                                    {
+                                        if(sourceLang.Name != "C")
+                                        {
+                                            f_isArrayIndex = false;
+                                            f_prefencijaArray = 0;
+                                            if (requiredLang.Name == "Basic")
+                                            {
+                                                returnFileLexems.Add(FindLexemWithSubType(LexemSubType.stampleCloseSymbol, requiredLangLexems));
+                                                continue;
+                                            }
+                                        }
+                                        else
+                                        {
+                                            continue;
+                                        }
+                                    }
+                                    else if(lexemsToConvert.SubType == LexemSubType.commaSymbol)
+                                    {
+                                        if(requiredLang.Name == "C")
+                                        {
+                                            returnFileLexems.Add(FindLexemWithSubType(LexemSubType.squareStampleClose, requiredLangLexems));
+                                            returnFileLexems.Add(FindLexemWithSubType(LexemSubType.squareStampleOpen, requiredLangLexems));
+                                            continue;
+                                        }
+                                    }
+                                    else if (lexemsToConvert.SubType == LexemSubType.logicAssign)
+                                    {
+                                        f_isArrayIndex = false;
+                                        if(requiredLang.Name == "Pascal")
+                                        {
+                                            // At an assignment inside an index, the closing
+                                            // bracket goes before the lexem just emitted.
+                                            returnFileLexems.Insert(returnFileLexems.Count-1,FindLexemWithSubType(LexemSubType.squareStampleClose, requiredLangLexems));
+                                        }
+                                        else
+                                        {
+                                            returnFileLexems.Insert(returnFileLexems.Count - 1, FindLexemWithSubType(LexemSubType.stampleCloseSymbol, requiredLangLexems));
+                                        }
+                                    }
+                                }
+                            }
+                            else if (f_isRepeatFirstWord) // внутри repeat: условие until при необходимости инвертируется
+                            {
+                                if (f_isRepeatEndStarted && sourceLang.BInversedRepeat != requiredLang.BInversedRepeat)
+                                {
+                                    // Until and while conditions have opposite meaning when the
+                                    // two languages disagree on BInversedRepeat, so each
+                                    // comparison is inverted. '=' and '<>' swap, '>' becomes an
+                                    // equality lexem followed by '<', '<' becomes an equality
+                                    // lexem followed by '>', and/or swap, and 'not' is dropped.
+                                    switch (lexemsToConvert.SubType)
+                                    {
+                                        case LexemSubType.mathEqual:
+                                            returnFileLexems.Add(FindLexemWithSubType(LexemSubType.mathUnequal, requiredLangLexems));
+                                            break;
+                                        case LexemSubType.mathUnequal:
+                                            // A Basic target uses its assignment lexem as the
+                                            // equality sign, so that lexem is emitted instead of
+                                            // mathEqual.
+                                            if (requiredLang.Name == "Basic")
+                                                returnFileLexems.Add(FindLexemWithSubType(LexemSubType.logicAssign, requiredLangLexems));
+                                            else
+                                                returnFileLexems.Add(FindLexemWithSubType(LexemSubType.mathEqual, requiredLangLexems));
+                                            break;
+                                        case LexemSubType.mathMore:
+                                            if (requiredLang.Name == "Basic")
+                                                returnFileLexems.Add(FindLexemWithSubType(LexemSubType.logicAssign, requiredLangLexems));
+                                            else
+                                                returnFileLexems.Add(FindLexemWithSubType(LexemSubType.mathEqual, requiredLangLexems));
+                                            returnFileLexems.Add(FindLexemWithSubType(LexemSubType.mathLess, requiredLangLexems));
+                                            break;
+                                        case LexemSubType.mathLess:
+                                            if (requiredLang.Name == "Basic")
+                                                returnFileLexems.Add(FindLexemWithSubType(LexemSubType.logicAssign, requiredLangLexems));
+                                            else
+                                                returnFileLexems.Add(FindLexemWithSubType(LexemSubType.mathEqual, requiredLangLexems));
+                                            returnFileLexems.Add(FindLexemWithSubType(LexemSubType.mathMore, requiredLangLexems));
+                                            break;
+                                        case LexemSubType.logicAnd:
+                                            returnFileLexems.Add(FindLexemWithSubType(LexemSubType.logicOr, requiredLangLexems));
+                                            break;
+                                        case LexemSubType.logicOr:
+                                            returnFileLexems.Add(FindLexemWithSubType(LexemSubType.logicAnd, requiredLangLexems));
+                                            break;
+                                        case LexemSubType.logicNot:
+                                            break;
+                                        default:
+                                            returnFileLexems.Add(FindLexemWithSubType(lexemsToConvert.SubType, requiredLangLexems));
+                                            break;
+                                    }
+                                    continue;
+                                }
+                                // When the target has no block in repeat, the source braces inside
+                                // the loop are dropped.
+                                if (!requiredLang.BStrictlyBlockInRepeat
+                                    && (lexemsToConvert.SubType == LexemSubType.blockEnd || lexemsToConvert.SubType == LexemSubType.blockStart))
+                                    continue;
+                            }
+                            else
+                            {
+                                if (f_badAfterProcedureAssign) // заголовок подпрограммы: параметры и тип
+                                {
+                                    if (sourceLang.Name == "C")
+                                    {
+                                        if (requiredLang.Name == "Pascal")
+                                        {
+                                            if (lexemsToConvert.SubType == LexemSubType.commaSymbol)
+                                            {
+                                                returnFileLexems.Insert(variablesOutputLocation++, variablesOutput[0]);
+                                                returnFileLexems.Insert(variablesOutputLocation++, FindLexemWithSubType(LexemSubType.colonSymbol, requiredLangLexems));
+                                                returnFileLexems.Insert(variablesOutputLocation++, FindLexemWithSubType(currentTypeOfVariable, requiredLangLexems));
+                                                returnFileLexems.Insert(variablesOutputLocation++, FindLexemWithSubType(LexemSubType.endOfLine, requiredLangLexems));
+                                                returnFileLexems.Insert(variablesOutputLocation++, FindLexemWithSubType(LexemSubType.spaceSymbol, requiredLangLexems));
+                                                languageLexemIndex = variablesOutputLocation;
+                                                isVariableDef = false;
+                                                variablesOutput.Clear();
+                                            }
+                                            else if (lexemsToConvert.SubType == LexemSubType.stampleCloseSymbol)
+                                            {
+                                                if (isVariableDef)
+                                                {
+                                                    returnFileLexems.Insert(variablesOutputLocation++, variablesOutput[0]);
+                                                    returnFileLexems.Insert(variablesOutputLocation++, FindLexemWithSubType(LexemSubType.colonSymbol, requiredLangLexems));
+                                                    returnFileLexems.Insert(variablesOutputLocation++, FindLexemWithSubType(currentTypeOfVariable, requiredLangLexems));
+                                                    isVariableDef = false;
+                                                    variablesOutput.Clear();
+                                                }
+                                                returnFileLexems.Insert(variablesOutputLocation, lexemsToConvert);
+                                                f_badAfterProcedureAssign = false;
+                                                languageLexemIndex = returnFileLexems.Count + 1;
+                                            }
+                                        }
+                                        else if (requiredLang.Name == "Basic")
+                                        {
+                                            if (lexemsToConvert.SubType == LexemSubType.commaSymbol)
+                                            {
+                                                returnFileLexems.Insert(variablesOutputLocation++, variablesOutput[0]);
+                                                returnFileLexems.Insert(variablesOutputLocation++, FindLexemWithSubType(LexemSubType.spaceSymbol, requiredLangLexems));
+                                                returnFileLexems.Insert(variablesOutputLocation++, FindLexemWithSubType(LexemSubType.logicAs, requiredLangLexems));
+                                                returnFileLexems.Insert(variablesOutputLocation++, FindLexemWithSubType(LexemSubType.spaceSymbol, requiredLangLexems));
+                                                returnFileLexems.Insert(variablesOutputLocation++, FindLexemWithSubType(currentTypeOfVariable, requiredLangLexems));
+                                                returnFileLexems.Insert(variablesOutputLocation++, FindLexemWithSubType(LexemSubType.commaSymbol, requiredLangLexems));
+                                                returnFileLexems.Insert(variablesOutputLocation++, FindLexemWithSubType(LexemSubType.spaceSymbol, requiredLangLexems));
+                                                isVariableDef = false;
+                                                languageLexemIndex = variablesOutputLocation;
+                                                variablesOutput.Clear();
+                                            }
+                                            else if (lexemsToConvert.SubType == LexemSubType.stampleCloseSymbol)
+                                            {
+                                                if (isVariableDef)
+                                                {
+                                                    returnFileLexems.Insert(variablesOutputLocation++, variablesOutput[0]);
+                                                    returnFileLexems.Insert(variablesOutputLocation++, FindLexemWithSubType(LexemSubType.spaceSymbol, requiredLangLexems));
+                                                    returnFileLexems.Insert(variablesOutputLocation++, FindLexemWithSubType(LexemSubType.logicAs, requiredLangLexems));
+                                                    returnFileLexems.Insert(variablesOutputLocation++, FindLexemWithSubType(LexemSubType.spaceSymbol, requiredLangLexems));
+                                                    returnFileLexems.Insert(variablesOutputLocation++, FindLexemWithSubType(currentTypeOfVariable, requiredLangLexems));
+                                                    isVariableDef = false;
+                                                    variablesOutput.Clear();
+                                                }
+                                                returnFileLexems.Insert(variablesOutputLocation, lexemsToConvert);
+                                                f_badAfterProcedureAssign = false;
+                                                languageLexemIndex = returnFileLexems.Count + 1;
+                                            }
+                                        }
+                                    }
+                                    else if (sourceLang.Name == "Pascal")
+                                    {
+                                        if (requiredLang.Name == "C")
+                                        {
+                                            if (lexemsToConvert.SubType == LexemSubType.stampleOpenSymbol)
+                                            {
+                                                // The Pascal header is rebuilt into C order at the
+                                                // current end. The function name is remembered, and
+                                                // it is removed from forFromTo so it is not treated
+                                                // as a variable.
+                                                variablesOutputLocation = returnFileLexems.Count;
+                                                returnFileLexems.Insert(variablesOutputLocation++, variablesOutput[0]);
+                                                returnFileLexems.Insert(variablesOutputLocation++, FindLexemWithSubType(LexemSubType.spaceSymbol, requiredLangLexems));
+                                                returnFileLexems.Insert(variablesOutputLocation++, FindLexemWithSubType(LexemSubType.stampleOpenSymbol, requiredLangLexems));
+                                                ifAssignIsAFunction = variablesOutput[0]; // на случай, если присвоение в функции
+                                                for (int i = 0; i < forFromTo.Count; i++)
+                                                {
+                                                    if (forFromTo[i].Content == ifAssignIsAFunction.Content)
+                                                    {
+                                                        forFromTo.RemoveAt(i);
+                                                        break;
+                                                    }
+                                                }
+                                                variablesOutput.Clear();
+                                                currentTypeOfVariable = LexemSubType.any;
+                                            }
+                                            else if (lexemsToConvert.SubType == LexemSubType.stampleCloseSymbol)
+                                            {
+                                                if (variablesOutput.Count > 0)
+                                                {
+                                                    returnFileLexems.Insert(variablesOutputLocation++, FindLexemWithSubType(currentTypeOfVariable, requiredLangLexems));
+                                                    returnFileLexems.Insert(variablesOutputLocation++, FindLexemWithSubType(LexemSubType.spaceSymbol, requiredLangLexems));
+                                                    returnFileLexems.Insert(variablesOutputLocation++, variablesOutput[0]);
+                                                    variablesOutput.Clear();
+                                                }
+                                                returnFileLexems.Insert(variablesOutputLocation++, lexemsToConvert);
+                                                f_stampleOpen = 0;
+                                                currentTypeOfVariable = LexemSubType.any;
+                                            }
+                                            else if (lexemsToConvert.SubType == LexemSubType.endOfLine)
+                                            {
+                                                // The terminator outside the parentheses ends the
+                                                // header. The return type, or void when none was
+                                                // read, goes before the name, and it becomes
+                                                // currentFunctionType for later return handling. A
+                                                // terminator inside the parentheses separates
+                                                // parameter groups.
+                                                if (f_stampleOpen == 0)
+                                                {
+                                                    if (!(currentTypeOfVariable == LexemSubType.any))
+                                                    {
+                                                        returnFileLexems.Insert(variablesOutputLocation++, FindLexemWithSubType(currentTypeOfVariable, requiredLangLexems));
+                                                        returnFileLexems.Insert(variablesOutputLocation++, FindLexemWithSubType(LexemSubType.spaceSymbol, requiredLangLexems));
+                                                        currentFunctionType = currentTypeOfVariable;
+                                                    }
+                                                    else
+                                                    {
+                                                        returnFileLexems.Insert(variablesOutputLocation++, FindLexemWithSubType(LexemSubType.typeVoid, requiredLangLexems));
+                                                        returnFileLexems.Insert(variablesOutputLocation++, FindLexemWithSubType(LexemSubType.spaceSymbol, requiredLangLexems));
+                                                        currentFunctionType = LexemSubType.typeVoid;
+                                                    }
+                                                    returnFileLexems.Insert(variablesOutputLocation++, variablesOutput[0]);
+                                                    returnFileLexems.Insert(variablesOutputLocation++, FindLexemWithSubType(LexemSubType.stampleOpenSymbol, requiredLangLexems));
+                                                    returnFileLexems.Insert(variablesOutputLocation++, FindLexemWithSubType(LexemSubType.stampleCloseSymbol, requiredLangLexems));
+                                                    f_badAfterProcedureAssign = false;
+                                                    languageLexemIndex = returnFileLexems.Count + 1;
+                                                }
+                                                else
+                                                {
+                                                    if (variablesOutput.Count > 0)
+                                                    {
+                                                        returnFileLexems.Insert(variablesOutputLocation++, FindLexemWithSubType(currentTypeOfVariable, requiredLangLexems));
+                                                        returnFileLexems.Insert(variablesOutputLocation++, FindLexemWithSubType(LexemSubType.spaceSymbol, requiredLangLexems));
+                                                        returnFileLexems.Insert(variablesOutputLocation++, variablesOutput[0]);
+                                                        returnFileLexems.Insert(variablesOutputLocation++, FindLexemWithSubType(LexemSubType.commaSymbol, requiredLangLexems));
+                                                        returnFileLexems.Insert(variablesOutputLocation++, FindLexemWithSubType(LexemSubType.spaceSymbol, requiredLangLexems));
+                                                        variablesOutput.Clear();
+                                                    }
+                                                    currentTypeOfVariable = LexemSubType.any;
+                                                }
+                                            }
+                                        }
+                                        else if (requiredLang.Name == "Basic")
+                                        {
+                                            if (lexemsToConvert.SubType == LexemSubType.stampleOpenSymbol)
+                                            {
+                                                variablesOutputLocation = returnFileLexems.Count;
+                                                returnFileLexems.Add(variablesOutput[0]);
+                                                returnFileLexems.Add(FindLexemWithSubType(LexemSubType.spaceSymbol, requiredLangLexems));
+                                                returnFileLexems.Add(FindLexemWithSubType(LexemSubType.stampleOpenSymbol, requiredLangLexems));
+                                                ifAssignIsAFunction = variablesOutput[0]; // на случай, если присвоение в функции
+                                                for (int i = 0; i < forFromTo.Count; i++)
+                                                {
+                                                    if (forFromTo[i].Content == ifAssignIsAFunction.Content)
+                                                    {
+                                                        forFromTo.RemoveAt(i);
+                                                        break;
+                                                    }
+                                                }
+                                                variablesOutput.Clear();
+                                                currentTypeOfVariable = LexemSubType.any;
+                                            }
+                                            else if (lexemsToConvert.SubType == LexemSubType.stampleCloseSymbol)
+                                            {
+                                                if (variablesOutput.Count > 0)
+                                                {
+                                                    returnFileLexems.Add(variablesOutput[0]);
+                                                    returnFileLexems.Add(FindLexemWithSubType(LexemSubType.spaceSymbol, requiredLangLexems));
+                                                    returnFileLexems.Add(FindLexemWithSubType(LexemSubType.logicAs, requiredLangLexems));
+                                                    returnFileLexems.Add(FindLexemWithSubType(LexemSubType.spaceSymbol, requiredLangLexems));
+                                                    returnFileLexems.Add(FindLexemWithSubType(currentTypeOfVariable, requiredLangLexems));
+                                                    variablesOutput.Clear();
+                                                }
+                                                returnFileLexems.Add(lexemsToConvert);
+                                                f_stampleOpen = 0;
+                                                currentTypeOfVariable = LexemSubType.any;
+                                            }
+                                            else if (lexemsToConvert.SubType == LexemSubType.endOfLine)
+                                            {
+                                                if (f_stampleOpen == 0)
+                                                {
+                                                    if (!(currentTypeOfVariable == LexemSubType.any))
+                                                    {
+                                                        returnFileLexems.Insert(variablesOutputLocation++, FindLexemWithSubType(LexemSubType.function, requiredLangLexems));
+                                                        returnFileLexems.Insert(variablesOutputLocation, FindLexemWithSubType(LexemSubType.spaceSymbol, requiredLangLexems));
+                                                        returnFileLexems.Add(FindLexemWithSubType(LexemSubType.spaceSymbol, requiredLangLexems));
+                                                        returnFileLexems.Add(FindLexemWithSubType(LexemSubType.logicAs, requiredLangLexems));
+                                                        returnFileLexems.Add(FindLexemWithSubType(LexemSubType.spaceSymbol, requiredLangLexems));
+                                                        returnFileLexems.Add(FindLexemWithSubType(currentTypeOfVariable, requiredLangLexems));
+                                                        currentFunctionType = currentTypeOfVariable;
+                                                    }
+                                                    else
+                                                    {
+                                                        returnFileLexems.Insert(variablesOutputLocation++, FindLexemWithSubType(LexemSubType.procedure, requiredLangLexems));
+                                                        returnFileLexems.Insert(variablesOutputLocation, FindLexemWithSubType(LexemSubType.spaceSymbol, requiredLangLexems));
+                                                        currentFunctionType = LexemSubType.typeVoid;
+                                                    }
+                                                    f_badAfterProcedureAssign = false;
+                                                    languageLexemIndex = returnFileLexems.Count + 1;
+                                                }
+                                                else
+                                                {
+                                                    if (variablesOutput.Count > 0)
+                                                    {
+                                                        returnFileLexems.Add(variablesOutput[0]);
+                                                        returnFileLexems.Add(FindLexemWithSubType(LexemSubType.spaceSymbol, requiredLangLexems));
+                                                        returnFileLexems.Add(FindLexemWithSubType(LexemSubType.logicAs, requiredLangLexems));
+                                                        returnFileLexems.Add(FindLexemWithSubType(LexemSubType.spaceSymbol, requiredLangLexems));
+                                                        returnFileLexems.Add(FindLexemWithSubType(currentTypeOfVariable, requiredLangLexems));
+                                                        returnFileLexems.Add(FindLexemWithSubType(LexemSubType.commaSymbol, requiredLangLexems));
+                                                        returnFileLexems.Add(FindLexemWithSubType(LexemSubType.spaceSymbol, requiredLangLexems));
+                                                        variablesOutput.Clear();
+                                                    }
+                                                    currentTypeOfVariable = LexemSubType.any;
+                                                }
+                                            }
+                                        }
+                                    }
+                                    else if (sourceLang.Name == "Basic")
+                                    {
+                                        if (requiredLang.Name == "Pascal")
+                                        {
+                                            if (lexemsToConvert.SubType == LexemSubType.commaSymbol)
+                                            {
+                                                returnFileLexems.Insert(variablesOutputLocation++, variablesOutput[0]);
+                                                returnFileLexems.Insert(variablesOutputLocation++, FindLexemWithSubType(LexemSubType.colonSymbol, requiredLangLexems));
+                                                returnFileLexems.Insert(variablesOutputLocation++, FindLexemWithSubType(currentTypeOfVariable, requiredLangLexems));
+                                                returnFileLexems.Insert(variablesOutputLocation++, FindLexemWithSubType(LexemSubType.endOfLine, requiredLangLexems));
+                                                returnFileLexems.Insert(variablesOutputLocation++, FindLexemWithSubType(LexemSubType.spaceSymbol, requiredLangLexems));
+                                                languageLexemIndex = variablesOutputLocation;
+                                                variablesOutput.Clear();
+                                            }
+                                            else if (lexemsToConvert.SubType == LexemSubType.stampleOpenSymbol)
+                                            {
+                                                returnFileLexems.Insert(variablesOutputLocation++, FindLexemWithSubType(LexemSubType.spaceSymbol, requiredLangLexems));
+                                                returnFileLexems.Insert(variablesOutputLocation++, variablesOutput[0]);
+                                                returnFileLexems.Insert(variablesOutputLocation++, lexemsToConvert);
+                                                isVariableDef = false;
+                                                variablesOutput.Clear();
+                                            }
+                                            else if (lexemsToConvert.SubType == LexemSubType.stampleCloseSymbol)
+                                            {
+                                                if (variablesOutput.Count > 0)
+                                                {
+                                                    returnFileLexems.Insert(variablesOutputLocation++, variablesOutput[0]);
+                                                    returnFileLexems.Insert(variablesOutputLocation++, FindLexemWithSubType(LexemSubType.colonSymbol, requiredLangLexems));
+                                                    returnFileLexems.Insert(variablesOutputLocation++, FindLexemWithSubType(currentTypeOfVariable, requiredLangLexems));
+                                                    isVariableDef = false;
+                                                    variablesOutput.Clear();
+                                                }
+                                                returnFileLexems.Insert(variablesOutputLocation++, lexemsToConvert);
+                                            }
+                                            else if (lexemsToConvert.SubType == LexemSubType.carriageReturn)
+                                            {
+                                                returnFileLexems.Insert(variablesOutputLocation++, FindLexemWithSubType(LexemSubType.colonSymbol, requiredLangLexems));
+                                                returnFileLexems.Insert(variablesOutputLocation++, FindLexemWithSubType(currentTypeOfVariable, requiredLangLexems));
+                                                returnFileLexems.Insert(variablesOutputLocation++, FindLexemWithSubType(LexemSubType.endOfLine, requiredLangLexems));
+                                                returnFileLexems.Insert(variablesOutputLocation++, lexemsToConvert);
+                                                returnFileLexems.Insert(variablesOutputLocation++, FindLexemWithSubType(LexemSubType.blockStart, requiredLangLexems));
+                                                returnFileLexems.Insert(variablesOutputLocation++, lexemsToConvert);
+                                                languageLexemIndex = returnFileLexems.Count + 1;
+                                                f_badAfterProcedureAssign = false;
+                                                currentFunctionType = currentTypeOfVariable;
+                                            }
+                                        }
+                                        else if (requiredLang.Name == "C")
+                                        {
+                                            if (lexemsToConvert.SubType == LexemSubType.commaSymbol)
+                                            {
+                                                returnFileLexems.Add(FindLexemWithSubType(currentTypeOfVariable, requiredLangLexems));
+                                                returnFileLexems.Add(FindLexemWithSubType(LexemSubType.spaceSymbol, requiredLangLexems));
+                                                returnFileLexems.Add(variablesOutput[0]);
+                                                returnFileLexems.Add(FindLexemWithSubType(LexemSubType.commaSymbol, requiredLangLexems));
+                                                returnFileLexems.Add(FindLexemWithSubType(LexemSubType.spaceSymbol, requiredLangLexems));
+                                                variablesOutput.Clear();
+                                                currentTypeOfVariable = LexemSubType.any;
+                                            }
+                                            else if (lexemsToConvert.SubType == LexemSubType.stampleOpenSymbol)
+                                            {
+                                                languageLexemIndex = returnFileLexems.Count;
+                                                returnFileLexems.Add(FindLexemWithSubType(LexemSubType.spaceSymbol, requiredLangLexems));
+                                                returnFileLexems.Add(variablesOutput[0]);
+                                                returnFileLexems.Add(lexemsToConvert);
+                                                isVariableDef = false;
+                                                variablesOutput.Clear();
+                                                currentTypeOfVariable = LexemSubType.any;
+                                            }
+                                            else if (lexemsToConvert.SubType == LexemSubType.stampleCloseSymbol)
+                                            {
+                                                if (variablesOutput.Count > 0)
+                                                {
+                                                    returnFileLexems.Add(FindLexemWithSubType(currentTypeOfVariable, requiredLangLexems));
+                                                    returnFileLexems.Add(FindLexemWithSubType(LexemSubType.spaceSymbol, requiredLangLexems));
+                                                    returnFileLexems.Add(variablesOutput[0]);
+                                                    currentTypeOfVariable = LexemSubType.any;
+                                                    variablesOutput.Clear();
+                                                }
+                                                returnFileLexems.Add(lexemsToConvert);
+                                            }
+                                            else if (lexemsToConvert.SubType == LexemSubType.carriageReturn)
+                                            {
+                                                // A return type read after Basic parameters is
+                                                // inserted back at languageLexemIndex, the position
+                                                // recorded when the parenthesis opened.
+                                                if (!(currentTypeOfVariable == LexemSubType.any))
+                                                {
+                                                    returnFileLexems.Add(new Lexem("\n", LexemType.Divider, LexemSubType.carriageReturn));
+                                                    returnFileLexems.Insert(languageLexemIndex, FindLexemWithSubType(currentTypeOfVariable, requiredLangLexems));
+                                                    returnFileLexems.Add(FindLexemWithSubType(LexemSubType.spaceSymbol, requiredLangLexems));
+                                                    currentTypeOfVariable = LexemSubType.any;
+                                                }
+                                                else
+                                                {
+                                                    returnFileLexems.Add(new Lexem("\n", LexemType.Divider, LexemSubType.carriageReturn));
+                                                    returnFileLexems.Insert(languageLexemIndex, FindLexemWithSubType(LexemSubType.spaceSymbol, requiredLangLexems));
+                                                    returnFileLexems.Add(FindLexemWithSubType(LexemSubType.spaceSymbol, requiredLangLexems));
+                                                    currentTypeOfVariable = LexemSubType.any;
+                                                }
+                                                returnFileLexems.Add(new Lexem("\n", LexemType.Divider, LexemSubType.carriageReturn));
+                                                returnFileLexems.Add(FindLexemWithSubType(LexemSubType.blockStart, requiredLangLexems));
+                                                returnFileLexems.Add(new Lexem("\n", LexemType.Divider, LexemSubType.carriageReturn));
+                                                f_badAfterProcedureAssign = false;
+                                                // currentTypeOfVariable was reset to any just above,
+                                                // so this test is always true and
+                                                // currentFunctionType ends up void.
+                                                if (currentTypeOfVariable == LexemSubType.any)
+                                                    currentFunctionType = LexemSubType.typeVoid;
+                                                else
+                                                    currentFunctionType = currentTypeOfVariable;
+                                            }
+                                        }
+                                    }
+                                    continue;
+                                }
+                                // An array element access was opened by the variable just before.
+                                // Brackets are translated until the closer resets f_isArrayIndex.
+                                if (f_isArrayIndex) // обращение к элементу массива
+                                {
+                                    if (f_prefencijaArray > 0)
+                                    {
+                                        if (lexemsToConvert.SubType == LexemSubType.stampleOpenSymbol)
+                                        {
+                                            if (sourceLang.Name == "Pascal" || sourceLang.Name == "C")
+                                            {
+                                                f_isArrayIndex = false;
+                                                continue;
+                                            }
+                                        }
+                                        else if (lexemsToConvert.SubType == LexemSubType.squareStampleOpen)
+                                        {
+                                            if (f_prefencijaArray < 2)
+                                            {
+                                                if (requiredLang.Name == "Basic")
+                                                {
+                                                    returnFileLexems.Add(FindLexemWithSubType(LexemSubType.stampleOpenSymbol, requiredLangLexems));
+                                                    continue;
+                                                }
+                                            }
+                                            else
+                                            {
+                                                if (requiredLang.Name == "Basic" || requiredLang.Name == "Pascal")
+                                                {
+                                                    returnFileLexems.Add(FindLexemWithSubType(LexemSubType.commaSymbol, requiredLangLexems));
+                                                    returnFileLexems.Add(FindLexemWithSubType(LexemSubType.spaceSymbol, requiredLangLexems));
+                                                    continue;
+                                                }
+                                            }
+                                        }
+                                        else if (lexemsToConvert.SubType == LexemSubType.squareStampleClose)
+                                        {
+                                            if (sourceLang.Name != "C")
+                                            {
+                                                f_isArrayIndex = false;
+                                                f_prefencijaArray = 0;
+                                                if (requiredLang.Name == "Basic")
+                                                {
+                                                    returnFileLexems.Add(FindLexemWithSubType(LexemSubType.stampleCloseSymbol, requiredLangLexems));
+                                                    continue;
+                                                }
+                                            }
+                                            else
+                                            {
+                                                continue;
+                                            }
+                                        }
+                                        else if (lexemsToConvert.SubType == LexemSubType.commaSymbol)
+                                        {
+                                            if (requiredLang.Name == "C")
+                                            {
+                                                returnFileLexems.Add(FindLexemWithSubType(LexemSubType.squareStampleClose, requiredLangLexems));
+                                                returnFileLexems.Add(FindLexemWithSubType(LexemSubType.squareStampleOpen, requiredLangLexems));
+                                                continue;
+                                            }
+                                        }
+                                        else if (lexemsToConvert.SubType == LexemSubType.logicAssign)
+                                        {
+                                            f_isArrayIndex = false;
+                                            if (requiredLang.Name == "Pascal")
+                                            {
+                                                returnFileLexems.Insert(returnFileLexems.Count - 1, FindLexemWithSubType(LexemSubType.squareStampleClose, requiredLangLexems));
+                                            }
+                                            else
+                                            {
+                                                returnFileLexems.Insert(returnFileLexems.Count - 1, FindLexemWithSubType(LexemSubType.stampleCloseSymbol, requiredLangLexems));
+                                            }
+                                        }
+                                    }
+                                    else
+                                    {
+                                        if (lexemsToConvert.SubType == LexemSubType.stampleOpenSymbol)
+                                        {
+                                            // A Basic index uses parentheses. With no '[' seen,
+                                            // '(' after a variable becomes '[' in the target.
+                                            if (sourceLang.Name == "Basic")
+                                            {
+                                                returnFileLexems.Add(FindLexemWithSubType(LexemSubType.squareStampleOpen, requiredLangLexems));
+                                                continue;
+                                            }
+                                        }
+                                        else if (lexemsToConvert.SubType == LexemSubType.stampleCloseSymbol)
+                                        {
+                                            f_isArrayIndex = false;
+                                            f_prefencijaArray = 0;
+                                            returnFileLexems.Add(FindLexemWithSubType(LexemSubType.stampleCloseSymbol, requiredLangLexems));
+                                            continue;
+                                        }
+                                    }
+                                }
+                                else if (isVariableDef) // в объявлениях переменных
+                                {
+                                    if (f_additionalDefinitions)
+                                    {
+                                        // C initializer braces and Pascal parentheses are swapped,
+                                        // so array initializers change bracket style.
+                                        if (lexemsToConvert.SubType == LexemSubType.blockStart)
+                                            variablesAssign.Add(FindLexemWithSubType(LexemSubType.stampleOpenSymbol, requiredLangLexems));
+                                        else if (lexemsToConvert.SubType == LexemSubType.blockEnd)
+                                            variablesAssign.Add(FindLexemWithSubType(LexemSubType.stampleCloseSymbol, requiredLangLexems));
+                                        else if (lexemsToConvert.SubType == LexemSubType.stampleOpenSymbol)
+                                            variablesAssign.Add(FindLexemWithSubType(LexemSubType.blockStart, requiredLangLexems));
+                                        else if (lexemsToConvert.SubType == LexemSubType.stampleCloseSymbol)
+                                            variablesAssign.Add(FindLexemWithSubType(LexemSubType.blockEnd, requiredLangLexems));
+                                        else
+                                            variablesAssign.Add(FindLexemWithSubType(lexemsToConvert.SubType, requiredLangLexems));
+                                        continue;
+                                    }
+                                    if (sourceLang.Name == "C")
+                                    {
+                                        // An initializer starts here. Later lexems go to
+                                        // variablesAssign and are written after the names when the
+                                        // line ends.
+                                        if (lexemsToConvert.SubType == LexemSubType.logicAssign)
+                                        {
+                                            f_additionalDefinitions = true;
+                                        }
+                                        else if (lexemsToConvert.SubType == LexemSubType.squareStampleOpen)
+                                        {
+                                            f_isArrayDef = true;
+                                            arrayDefLocation = languageLexemIndex;
+                                            isVariableDef = false;
+                                        }
+                                        else if (lexemsToConvert.SubType == LexemSubType.stampleOpenSymbol)
+                                        {
+                                            // In a C declaration, a '(' after the name turns it
+                                            // into a subprogram. void maps to procedure and any
+                                            // other type to function. The name and '(' are
+                                            // inserted at variablesOutputLocation, before the
+                                            // return-type part already emitted.
+                                            if (!f_isProgramHeader)
+                                            {
+                                                isVariableDef = false;
+                                                f_badAfterProcedureAssign = true;
+                                                f_stampleOpen = 1;
+                                                currentFunctionType = currentTypeOfVariable;
+                                                if (currentTypeOfVariable == LexemSubType.typeVoid)
+                                                {
+                                                    returnFileLexems.Add(FindLexemWithSubType(LexemSubType.procedure, requiredLangLexems));
+                                                    variablesOutputLocation = returnFileLexems.Count;
+                                                    returnFileLexems.Add(FindLexemWithSubType(LexemSubType.endOfLine, requiredLangLexems));
+                                                }
+                                                else
+                                                {
+                                                    returnFileLexems.Add(FindLexemWithSubType(LexemSubType.function, requiredLangLexems));
+                                                    variablesOutputLocation = returnFileLexems.Count;
+                                                    if (requiredLang.Name == "Pascal")
+                                                        returnFileLexems.Add(
+                                                            FindLexemWithSubType(LexemSubType.colonSymbol,
+                                                                requiredLangLexems));
+                                                    else if (requiredLang.Name == "Basic")
+                                                    {
+                                                        returnFileLexems.Add(
+                                                            FindLexemWithSubType(LexemSubType.spaceSymbol,
+                                                                requiredLangLexems));
+                                                        returnFileLexems.Add(
+                                                            FindLexemWithSubType(LexemSubType.logicAs, requiredLangLexems));
+                                                        returnFileLexems.Add(
+                                                            FindLexemWithSubType(LexemSubType.spaceSymbol, requiredLangLexems));
+                                                    }
+                                                    returnFileLexems.Add(FindLexemWithSubType(currentTypeOfVariable, requiredLangLexems));
+                                                    returnFileLexems.Add(
+                                                        FindLexemWithSubType(LexemSubType.endOfLine, requiredLangLexems));
+                                                }
+                                                returnFileLexems.Insert(variablesOutputLocation++, 
+                                                    FindLexemWithSubType(LexemSubType.spaceSymbol, requiredLangLexems));
+                                                returnFileLexems.Insert(variablesOutputLocation++, variablesOutput[0]);
+                                                returnFileLexems.Insert(variablesOutputLocation++, lexemsToConvert);
+                                                languageLexemIndex = variablesOutputLocation;
+                                                ifAssignIsAFunction = variablesOutput[0]; // на случай, если присвоение в функции
+
+                                                for (int i = 0; i < forFromTo.Count; i++)
+                                                {
+                                                    if (forFromTo[i].Content == ifAssignIsAFunction.Content)
+                                                    {
+                                                        forFromTo.RemoveAt(i);
+                                                        break;
+                                                    }
+                                                }
+                                                variablesOutput.Clear();
+                                            }
+                                        }
+                                    }
+                                    else if (sourceLang.Name == "Pascal")
+                                    {
+                                        if (lexemsToConvert.SubType == LexemSubType.blockStart)
+                                        {
+                                            isVariableDef = false;
+                                            isConstDef = false;
+                                            returnFileLexems.Add(FindLexemWithSubType(lexemsToConvert.SubType, requiredLangLexems));
+                                        }
+                                        else if (lexemsToConvert.SubType == LexemSubType.mathEqual)
+                                        {
+                                            f_additionalDefinitions = true;
+                                        }
+                                        else if (lexemsToConvert.SubType == LexemSubType.squareStampleOpen)
+                                        {
+                                            f_isArrayDef = true;
+                                            arrayDefLocation = languageLexemIndex;
+                                            isVariableDef = false;
+                                        }
+                                    }
+                                    else if (sourceLang.Name == "Basic")
+                                    {
+                                        if (lexemsToConvert.SubType == LexemSubType.stampleOpenSymbol)
+                                        {
+                                            f_isArrayDef = true;
+                                            arrayDefLocation = languageLexemIndex;
+                                            isVariableDef = false;
+                                        }
+                                    }
+                                    continue;
+                                }
+                                else if (f_isArrayDef) // объявление массива: размерности
+                                {
+                                    // A comma or a second '[' starts another dimension. The first
+                                    // one writes the names and the first bound. Later ones add
+                                    // only a bound, which is why f_isDim is set.
+                                    if (lexemsToConvert.SubType == LexemSubType.commaSymbol
+                                        || (lexemsToConvert.SubType == LexemSubType.squareStampleOpen && f_prefencijaArray > 1))
+                                    {
+                                        if (!f_isDim)
+                                        {
+                                            switch (requiredLang.Name)
+                                            {
+                                                case "C":
+                                                    for (int i = 0; i < variablesOutput.Count; i++)
+                                                    {
+                                                        returnFileLexems.Insert(arrayDefLocation++, variablesOutput[i]);
+                                                        if (i != variablesOutput.Count - 1)
+                                                            returnFileLexems.Insert(arrayDefLocation++, FindLexemWithSubType(LexemSubType.commaSymbol, requiredLangLexems));
+                                                    }
+                                                    returnFileLexems.Insert(arrayDefLocation++, FindLexemWithSubType(LexemSubType.squareStampleOpen, requiredLangLexems));
+                                                    returnFileLexems.Insert(arrayDefLocation++, arrayBounds[1]);
+                                                    returnFileLexems.Insert(arrayDefLocation++, FindLexemWithSubType(LexemSubType.squareStampleClose, requiredLangLexems));
+                                                    break;
+                                                case "Pascal":
+                                                    for (int i = 0; i < variablesOutput.Count; i++)
+                                                    {
+                                                        returnFileLexems.Insert(arrayDefLocation++, variablesOutput[i]);
+                                                        if (i != variablesOutput.Count - 1)
+                                                            returnFileLexems.Insert(arrayDefLocation++, FindLexemWithSubType(LexemSubType.commaSymbol, requiredLangLexems));
+                                                    }
+                                                    returnFileLexems.Insert(arrayDefLocation++, FindLexemWithSubType(LexemSubType.colonSymbol, requiredLangLexems));
+                                                    returnFileLexems.Insert(arrayDefLocation++, FindLexemWithSubType(LexemSubType.arrayType, requiredLangLexems));
+                                                    returnFileLexems.Insert(arrayDefLocation++, FindLexemWithSubType(LexemSubType.squareStampleOpen, requiredLangLexems));
+                                                    returnFileLexems.Insert(arrayDefLocation++, new Lexem("1", LexemType.Variable, LexemSubType.constant));
+                                                    returnFileLexems.Insert(arrayDefLocation++, FindLexemWithSubType(LexemSubType.arrayRange, requiredLangLexems));
+                                                    returnFileLexems.Insert(arrayDefLocation++, arrayBounds[arrayBounds.Count - 1]);
+                                                    break;
+                                                case "Basic":
+                                                    returnFileLexems.Insert(arrayDefLocation++, FindLexemWithSubType(LexemSubType.varBlock, requiredLangLexems));
+                                                    returnFileLexems.Insert(arrayDefLocation++, FindLexemWithSubType(LexemSubType.spaceSymbol, requiredLangLexems));
+                                                    returnFileLexems.Insert(arrayDefLocation++, FindLexemWithSubType(LexemSubType.logicAs, requiredLangLexems));
+                                                    returnFileLexems.Insert(arrayDefLocation++, FindLexemWithSubType(LexemSubType.spaceSymbol, requiredLangLexems));
+                                                    for (int i = 0; i < variablesOutput.Count; i++)
+                                                    {
+                                                        returnFileLexems.Insert(arrayDefLocation++, variablesOutput[i]);
+                                                        if (i != variablesOutput.Count - 1)
+                                                            returnFileLexems.Insert(arrayDefLocation++, FindLexemWithSubType(LexemSubType.commaSymbol, requiredLangLexems));
+                                                    }
+                                                    returnFileLexems.Insert(arrayDefLocation++, FindLexemWithSubType(LexemSubType.spaceSymbol, requiredLangLexems));
+                                                    returnFileLexems.Insert(arrayDefLocation++, FindLexemWithSubType(LexemSubType.stampleOpenSymbol, requiredLangLexems));
+                                                    returnFileLexems.Insert(arrayDefLocation++, new Lexem("1", LexemType.Variable, LexemSubType.constant));
+                                                    returnFileLexems.Insert(arrayDefLocation++, FindLexemWithSubType(LexemSubType.spaceSymbol, requiredLangLexems));
+                                                    returnFileLexems.Insert(arrayDefLocation++, FindLexemWithSubType(LexemSubType.algTo, requiredLangLexems));
+                                                    returnFileLexems.Insert(arrayDefLocation++, FindLexemWithSubType(LexemSubType.spaceSymbol, requiredLangLexems));
+                                                    returnFileLexems.Insert(arrayDefLocation++, arrayBounds[0]);
+                                                    break;
+                                            }
+                                            // From here on the array definition is
+                                            // multi-dimensional, so the closing code only appends
+                                            // the last bound.
+                                            f_isDim = true;
+                                        }
+                                        else
+                                        {
+                                            switch (requiredLang.Name)
+                                            {
+                                                case "C":
+                                                    returnFileLexems.Insert(arrayDefLocation++, FindLexemWithSubType(LexemSubType.squareStampleOpen, requiredLangLexems));
+                                                    returnFileLexems.Insert(arrayDefLocation++, arrayBounds[1]);
+                                                    returnFileLexems.Insert(arrayDefLocation++, FindLexemWithSubType(LexemSubType.squareStampleClose, requiredLangLexems));
+                                                    break;
+                                                case "Pascal":
+                                                    returnFileLexems.Insert(arrayDefLocation++, FindLexemWithSubType(LexemSubType.commaSymbol, requiredLangLexems));
+                                                    returnFileLexems.Insert(arrayDefLocation++, FindLexemWithSubType(LexemSubType.spaceSymbol, requiredLangLexems));
+                                                    returnFileLexems.Insert(arrayDefLocation++, new Lexem("1", LexemType.Variable, LexemSubType.constant));
+                                                    returnFileLexems.Insert(arrayDefLocation++, FindLexemWithSubType(LexemSubType.arrayRange, requiredLangLexems));
+                                                    returnFileLexems.Insert(arrayDefLocation++, arrayBounds[arrayBounds.Count - 1]);
+                                                    break;
+                                                case "Basic":
+                                                    returnFileLexems.Insert(arrayDefLocation++, FindLexemWithSubType(LexemSubType.commaSymbol, requiredLangLexems));
+                                                    returnFileLexems.Insert(arrayDefLocation++, FindLexemWithSubType(LexemSubType.spaceSymbol, requiredLangLexems));
+                                                    returnFileLexems.Insert(arrayDefLocation++, FindLexemWithSubType(LexemSubType.spaceSymbol, requiredLangLexems));
+                                                    returnFileLexems.Insert(arrayDefLocation++, new Lexem("1", LexemType.Variable, LexemSubType.constant));
+                                                    returnFileLexems.Insert(arrayDefLocation++, FindLexemWithSubType(LexemSubType.spaceSymbol, requiredLangLexems));
+                                                    returnFileLexems.Insert(arrayDefLocation++, FindLexemWithSubType(LexemSubType.algTo, requiredLangLexems));
+                                                    returnFileLexems.Insert(arrayDefLocation++, FindLexemWithSubType(LexemSubType.spaceSymbol, requiredLangLexems));
+                                                    returnFileLexems.Insert(arrayDefLocation++, arrayBounds[0]);
+                                                    break;
+                                            }
+                                        }
+                                        arrayBounds.Clear();
+                                    }
+                                    continue;
+                                }
+                                else if (f_isReadVariable) // read string
+                                {
+                                    // The string-open subtype toggles f_stringOpen. On the closing
+                                    // quote a C target records the output index, which tells the
+                                    // next string format where to go.
+                                    if (lexemsToConvert.SubType == LexemSubType.stringOpen)
+                                    {
+                                        if (f_stringOpen)
+                                        {
+                                            if (requiredLang.Name == "C")
+                                                f_writeLn = returnFileLexems.Count;
+                                            f_stringOpen = false;
+                                        }
+                                        else
+                                            f_stringOpen = true;
+                                    }
+                                    if (requiredLang.Name == "Basic")
+                                    {
+                                        // Only the outer parentheses of a read or write call turn
+                                        // into spaces for Basic. Nested parentheses are kept.
+                                        if (lexemsToConvert.SubType == LexemSubType.stampleOpenSymbol && f_stampleOpen < 2)
+                                        {
+                                            returnFileLexems.Add(FindLexemWithSubType(LexemSubType.spaceSymbol, requiredLangLexems));
+                                            continue;
+                                        }
+                                        if (lexemsToConvert.SubType == LexemSubType.stampleCloseSymbol && f_stampleClose < 2)
+                                        {
+                                            returnFileLexems.Add(FindLexemWithSubType(LexemSubType.spaceSymbol, requiredLangLexems));
+                                            continue;
+                                        }
+                                    }
+                                    // For a C source, string literal contents in scanf are format
+                                    // text and are dropped.
+                                    if (sourceLang.Name == "C" && f_stringOpen)
+                                        continue;
+                                    if (f_prefencijaArray > 0)
+                                    {
+                                        if (lexemsToConvert.SubType == LexemSubType.stampleOpenSymbol)
+                                        {
+                                            if (sourceLang.Name == "Pascal" || sourceLang.Name == "C")
+                                            {
+                                                f_isArrayIndex = false;
+                                                continue;
+                                            }
+                                        }
+                                        else if (lexemsToConvert.SubType == LexemSubType.squareStampleOpen)
+                                        {
+                                            if (f_prefencijaArray < 2)
+                                            {
+                                                if (requiredLang.Name == "Basic")
+                                                {
+                                                    returnFileLexems.Add(FindLexemWithSubType(LexemSubType.stampleOpenSymbol, requiredLangLexems));
+                                                    continue;
+                                                }
+                                            }
+                                            else
+                                            {
+                                                if (requiredLang.Name == "Basic" || requiredLang.Name == "Pascal")
+                                                {
+                                                    returnFileLexems.Add(FindLexemWithSubType(LexemSubType.commaSymbol, requiredLangLexems));
+                                                    returnFileLexems.Add(FindLexemWithSubType(LexemSubType.spaceSymbol, requiredLangLexems));
+                                                    continue;
+                                                }
+                                            }
+                                        }
+                                        else if (lexemsToConvert.SubType == LexemSubType.squareStampleClose)
+                                        {
+                                            if (sourceLang.Name != "C")
+                                            {
+                                                f_isArrayIndex = false;
+                                                f_prefencijaArray = 0;
+                                                if (requiredLang.Name == "Basic")
+                                                {
+                                                    returnFileLexems.Add(FindLexemWithSubType(LexemSubType.stampleCloseSymbol, requiredLangLexems));
+                                                    continue;
+                                                }
+                                            }
+                                            else
+                                            {
+                                                continue;
+                                            }
+                                        }
+                                        else if (lexemsToConvert.SubType == LexemSubType.commaSymbol)
+                                        {
+                                            if (requiredLang.Name == "C")
+                                            {
+                                                returnFileLexems.Add(FindLexemWithSubType(LexemSubType.squareStampleClose, requiredLangLexems));
+                                                returnFileLexems.Add(FindLexemWithSubType(LexemSubType.squareStampleOpen, requiredLangLexems));
+                                                continue;
+                                            }
+                                        }
+                                        else if (lexemsToConvert.SubType == LexemSubType.logicAssign)
+                                        {
+                                            f_isArrayIndex = false;
+                                            if (requiredLang.Name == "Pascal")
+                                            {
+                                                returnFileLexems.Insert(returnFileLexems.Count - 1, FindLexemWithSubType(LexemSubType.squareStampleClose, requiredLangLexems));
+                                            }
+                                            else
+                                            {
+                                                returnFileLexems.Insert(returnFileLexems.Count - 1, FindLexemWithSubType(LexemSubType.stampleCloseSymbol, requiredLangLexems));
+                                            }
+                                        }
+                                    }
+                                }
+                                else if (f_isWriteVariable) // write (
+                                {
+                                    if (lexemsToConvert.SubType == LexemSubType.stringOpen)
+                                    {
+                                        if (f_stringOpen)
+                                        {
+                                            if (requiredLang.Name == "C")
+                                                f_writeLn = returnFileLexems.Count;
+                                            f_stringOpen = false;
+                                        }
+                                        else
+                                            f_stringOpen = true;
+                                    }
+                                    if (requiredLang.Name == "Basic")
+                                    {
+                                        if (lexemsToConvert.SubType == LexemSubType.stampleOpenSymbol && f_stampleOpen < 2)
+                                        {
+                                            returnFileLexems.Add(FindLexemWithSubType(LexemSubType.spaceSymbol, requiredLangLexems));
+                                            continue;
+                                        }
+                                        if (lexemsToConvert.SubType == LexemSubType.stampleCloseSymbol && f_stampleClose < 2)
+                                        {
+                                            returnFileLexems.Add(FindLexemWithSubType(LexemSubType.spaceSymbol, requiredLangLexems));
+                                            continue;
+                                        }
+                                        // Basic separates print items with ';', so argument commas
+                                        // outside strings are rewritten.
+                                        if (lexemsToConvert.SubType == LexemSubType.commaSymbol)
+                                        {
+                                            if (!(f_stringOpen))
+                                            {
+                                                returnFileLexems.Add(FindLexemWithSubType(LexemSubType.spaceSymbol, requiredLangLexems));
+                                                returnFileLexems.Add(new Lexem(";", LexemType.Divider, LexemSubType.any));
+                                                returnFileLexems.Add(FindLexemWithSubType(LexemSubType.spaceSymbol, requiredLangLexems));
+                                            }
+                                            continue;
+                                        }
+                                    }
+                                    if (f_prefencijaArray > 0)
+                                    {
+                                        if (lexemsToConvert.SubType == LexemSubType.stampleOpenSymbol)
+                                        {
+                                            if (sourceLang.Name == "Pascal" || sourceLang.Name == "C")
+                                            {
+                                                f_isArrayIndex = false;
+                                                continue;
+                                            }
+                                        }
+                                        else if (lexemsToConvert.SubType == LexemSubType.squareStampleOpen)
+                                        {
+                                            if (f_prefencijaArray < 2)
+                                            {
+                                                if (requiredLang.Name == "Basic")
+                                                {
+                                                    returnFileLexems.Add(FindLexemWithSubType(LexemSubType.stampleOpenSymbol, requiredLangLexems));
+                                                    continue;
+                                                }
+                                            }
+                                            else
+                                            {
+                                                if (requiredLang.Name == "Basic" || requiredLang.Name == "Pascal")
+                                                {
+                                                    returnFileLexems.Add(FindLexemWithSubType(LexemSubType.commaSymbol, requiredLangLexems));
+                                                    returnFileLexems.Add(FindLexemWithSubType(LexemSubType.spaceSymbol, requiredLangLexems));
+                                                    continue;
+                                                }
+                                            }
+                                        }
+                                        else if (lexemsToConvert.SubType == LexemSubType.squareStampleClose)
+                                        {
+                                            if (sourceLang.Name != "C")
+                                            {
+                                                f_isArrayIndex = false;
+                                                f_prefencijaArray = 0;
+                                                if (requiredLang.Name == "Basic")
+                                                {
+                                                    returnFileLexems.Add(FindLexemWithSubType(LexemSubType.stampleCloseSymbol, requiredLangLexems));
+                                                    continue;
+                                                }
+                                            }
+                                            else
+                                            {
+                                                continue;
+                                            }
+                                        }
+                                        else if (lexemsToConvert.SubType == LexemSubType.commaSymbol)
+                                        {
+                                            if (requiredLang.Name == "C")
+                                            {
+                                                returnFileLexems.Add(FindLexemWithSubType(LexemSubType.squareStampleClose, requiredLangLexems));
+                                                returnFileLexems.Add(FindLexemWithSubType(LexemSubType.squareStampleOpen, requiredLangLexems));
+                                                continue;
+                                            }
+                                        }
+                                        else if (lexemsToConvert.SubType == LexemSubType.logicAssign)
+                                        {
+                                            f_isArrayIndex = false;
+                                            if (requiredLang.Name == "Pascal")
+                                            {
+                                                returnFileLexems.Insert(returnFileLexems.Count - 1, FindLexemWithSubType(LexemSubType.squareStampleClose, requiredLangLexems));
+                                            }
+                                            else
+                                            {
+                                                returnFileLexems.Insert(returnFileLexems.Count - 1, FindLexemWithSubType(LexemSubType.stampleCloseSymbol, requiredLangLexems));
+                                            }
+                                        }
+                                    }
+                                }
+                            }
+
+                            // Default path: the lexem is replaced by the target lexem with the
+                            // same subtype, or by an empty placeholder that is later removed.
+                            returnFileLexems.Add(FindLexemWithSubType(lexemsToConvert.SubType, requiredLangLexems));
+                        }
+                    }
+                }                
+            }
+            // Итоговая правка под целевой язык
+            switch (requiredLang.Name)
+            {
+                case "Pascal":
+                    {
+                        // The Pascal header takes slots 0–3: keyword, space, name and terminator.
+                        // The newline at index 6 counts those four inserted lexems, so it lands
+                        // after the first two lexems of the translated body.
+                        returnFileLexems.Insert(0, FindLexemWithSubType(LexemSubType.programStart, requiredLangLexems));
+                        returnFileLexems.Insert(1, FindLexemWithSubType(LexemSubType.spaceSymbol, requiredLangLexems));
+                        returnFileLexems.Insert(2, new Lexem("program_1", LexemType.Variable, LexemSubType.any));
+                        returnFileLexems.Insert(3, FindLexemWithSubType(LexemSubType.endOfLine, requiredLangLexems));
+                        returnFileLexems.Insert(6, new Lexem("\n", LexemType.Divider, LexemSubType.carriageReturn));
+                        if (sourceLang.Name == "Basic")
+                        {
+                            returnFileLexems.Add(FindLexemWithSubType(LexemSubType.blockEnd, requiredLangLexems));
+                        }
+                        returnFileLexems.Add(FindLexemWithSubType(LexemSubType.programEnd, requiredLangLexems));
+                        int endOfLineLocation = 0;
+                        bool f_variableFirstMet = false;
+                        bool f_variableDefinitionCompleted = false;
+                        bool f_isSubDef = false;
+                        int varBlockLocation = 0;
+                        for (int i = 0; i < returnFileLexems.Count; i++)
+                        {
+                            // Every block end after the first one since the last else gets a
+                            // terminator inserted right after the previous block end. The i++
+                            // skips over that inserted element. An else resets the flag, so the
+                            // end before an else gets no terminator.
+                            if (returnFileLexems[i].SubType == LexemSubType.blockEnd)
+                            {
+                                if (f_variableFirstMet)
+                                {
+                                    returnFileLexems.Insert(endOfLineLocation,
+                                         FindLexemWithSubType(LexemSubType.endOfLine, requiredLangLexems));
+                                    i++;
+                                }
+                                else
+                                    f_variableFirstMet = true;
+                                endOfLineLocation = i + 1;
+                            }
+                            else if (returnFileLexems[i].SubType == LexemSubType.algElse)
+                            {
+                                f_variableFirstMet = false;
+                            }
+                            else if (returnFileLexems[i].SubType == LexemSubType.procedure || returnFileLexems[i].SubType == LexemSubType.function)
+                            {
+                                f_isSubDef = true;
+                            }
+                            else if (returnFileLexems[i].SubType == LexemSubType.endOfLine)
+                            {
+                                if (f_isSubDef)
+                                {
+                                    f_isSubDef = false;
+                                    f_variableDefinitionCompleted = false;
+                                }
+                            }
+                            // A var keyword is inserted before the first "name :" pair. It is
+                            // inserted again after each procedure or function header ends with its
+                            // terminator, so every subprogram gets its own var block.
+                            if (f_variableDefinitionCompleted == false)
+                            {
+                                if (returnFileLexems[i].SubType == LexemSubType.variable)
+                                {
+                                    varBlockLocation = i;
+                                    // This reads i+1, so it relies on a variable never being the
+                                    // last lexem. The program end lexem appended above guarantees
+                                    // that for this pass.
+                                    if (returnFileLexems[i + 1].SubType == LexemSubType.colonSymbol)
+                                    {
+                                        // перед первым объявлением переменных вставляем блок var
+                                        returnFileLexems.Insert(varBlockLocation++,
+                                            new Lexem("\n", LexemType.Divider, LexemSubType.carriageReturn));
+                                        returnFileLexems.Insert(varBlockLocation++,
+                                            FindLexemWithSubType(LexemSubType.varBlock, requiredLangLexems));
+                                        returnFileLexems.Insert(varBlockLocation++,
+                                            new Lexem("\n", LexemType.Divider, LexemSubType.carriageReturn));
+                                        f_variableDefinitionCompleted = true;
+                                    }
+                                }
+                            }
+                        }
+                        break;
+                    }
+                case "C":
+                    {
+                        // удаление ; после закрывающей скобки блока
+                        for (int i = 0; i < returnFileLexems.Count; i++)
+                        {
+                            // C block closers take no trailing semicolon, so a terminator directly
+                            // after a block end is dropped. This reads i+1 and relies on a block
+                            // end not being the last lexem.
+                            if (returnFileLexems[i].SubType == LexemSubType.blockEnd)
+                            {
+                                if (returnFileLexems[i + 1].SubType == LexemSubType.endOfLine)
+                                {
+                                    returnFileLexems.RemoveAt(i + 1);
+                                }
+                            }
+                        }
+                        // добавление конца программы
+                        if (sourceLang.Name == "Basic")
+                        {
+                            // A Basic source has no closing brace for the main function opened by
+                            // the translator, so one is appended here.
+                            returnFileLexems.Add(FindLexemWithSubType(LexemSubType.blockEnd, requiredLangLexems));
+                        }
+                        break;
+                    }
+            }
+
+            // удаление пустых лексем и лишних переносов
+            int index = 1;
+            // This removes empty-content lexems, which include every placeholder from
+            // FindLexemWithSubType, and any newline or space directly after a newline. index stays
+            // in place after a removal so the element that shifted into that slot is checked too.
+            // The first lexem is never examined.
+            for (int i = 1; i < returnFileLexems.Count; i++)
+            {
+                if(returnFileLexems[index].Content == "" || returnFileLexems[index].Content == null)
+                {
+                    returnFileLexems.RemoveAt(index);
+                }
+                else if ((returnFileLexems[index].Content == "\n" || returnFileLexems[index].Content == " ")
+                    && returnFileLexems[index - 1].Content == "\n")
+                {
+                    returnFileLexems.RemoveAt(index);
+                }
+                else
+                    index++;
+            }
+            
+            return returnFileLexems;
+        }
+
+        /// <summary>
+        /// Поиск подходящей лексемы по имени
+        /// </summary>
+        /// <param name="name"> Имя, которое необходимо найти </param>
+        /// <param name="sourceLangLex"> Лексемы языка, в котором собираемся искать </param>
+        private static Lexem FindLexemByName(string name, List<Lexem> sourceLangLex)
+        {
+            foreach (Lexem l in sourceLangLex)
+            {
+                // Keywords match case-insensitively. An unknown word starting with a digit becomes
+                // a constant and anything else becomes a variable. An empty name throws
+                // IndexOutOfRangeException on name[0].
+                if (name.ToLower() == l.Content.ToLower())
+                {
+                    return l;
+                }
+            }
+            if (Char.IsDigit(name[0]))
+            {
+                return new Lexem(name, LexemType.Variable, LexemSubType.constant);
+            }
+            return new Lexem(name, LexemType.Variable, LexemSubType.variable);
+        }
+        private static Lexem FindLexemByName(char name, List<Lexem> sourceLangLex)
+        {
+            string tmpConst = null;
+            // Concatenating null with a char yields a one-character string.
+            tmpConst = tmpConst + name;
+            return FindLexemByName(tmpConst, sourceLangLex);
+        }
+        private static bool CheckLexemContaining(char name, List<Lexem> sourceLangLex)
+        {
+            string tmpConst = null;
+            tmpConst = tmpConst + name;
+            foreach (Lexem l in sourceLangLex)
+            {
+                // Divider matching is case-sensitive, unlike FindLexemByName.
+                if (tmpConst == l.Content)
+                {
+                    return true;
+                }
+
+            }
+            return false;
+        }
+        private static bool CheckLexemContaining(string name, List<Lexem> sourceLangLex)
+        {
+            foreach (Lexem l in sourceLangLex)
+            {
+                if (name == l.Content)
+                {
+                    return true;
+                }
+            }
+            return false;
+        }
+        private static bool CheckLexemContaining(LexemSubType lst, List<Lexem> sourceLangLex)
+        {
+            foreach (Lexem l in sourceLangLex)
+            {
+                if (lst == l.SubType)
+                {
+                    return true;
+                }
+            }
+            return false;
+        }
+        private static Lexem FindLexemWithSubType(LexemSubType lst, List<Lexem> inputLexem)
+        {
+            foreach (Lexem l in inputLexem)
+            {
+                if (lst == l.SubType)
+                    return l;
+            }
+            // A subtype missing from the target table yields an empty-content placeholder rather
+            // than an exception. The final cleanup pass removes such placeholders, so unsupported
+            // constructs silently disappear from the output.
+            return new Lexem("", LexemType.Variable, LexemSubType.any);
+        }
+    }
+}
