@@ -51,7 +51,7 @@ namespace ProgrammingLanguagesConverter
                         textLexemEnd = i;
                         // An empty span between two adjacent dividers produces no word lexem. This
                         // also keeps FindLexemByName from seeing an empty name.
-                        if (i != textLexemStart)
+                        if (i > textLexemStart)
                         {
                             extraLexem = FindLexemByName(sourceFile[j].Substring(textLexemStart, textLexemEnd - textLexemStart), sourceLangLex);
                             if (constLexem != null)
@@ -80,22 +80,22 @@ namespace ProgrammingLanguagesConverter
                         }
                         string charAsString = new string(sourceFile[j][i], 1);
                         Lexem extraLexem3 = FindLexemByName(charAsString, dividers);
-                        if (extraLexem3.Ambiguousity == "single")
+                        // The held divider is tried first, so a second "single" completes it.
+                        if (constLexem != null && FindLexemByName(constLexem + extraLexem3.Content, sourceLangLex).Ambiguousity == "double")
                         {
+                            returnLexemsList.Add(FindLexemByName(constLexem + extraLexem3.Content, sourceLangLex));
+                            constLexem = null;
+                        }
+                        else if (extraLexem3.Ambiguousity == "single")
+                        {
+                            if (constLexem != null)
+                                returnLexemsList.Add(FindLexemByName(constLexem, sourceLangLex));
                             constLexem = extraLexem3.Content;
                         }
                         else if (constLexem != null)
                         {
-                            Lexem temp = FindLexemByName(constLexem + extraLexem3.Content, sourceLangLex);
-                            if (temp.Ambiguousity == "double")
-                            {
-                                returnLexemsList.Add(temp);
-                            }
-                            else
-                            {
-                                returnLexemsList.Add(FindLexemByName(constLexem, sourceLangLex));
-                                returnLexemsList.Add(extraLexem3);
-                            }
+                            returnLexemsList.Add(FindLexemByName(constLexem, sourceLangLex));
+                            returnLexemsList.Add(extraLexem3);
                             constLexem = null;
                         }
                         else

@@ -103,4 +103,22 @@ namespace ProgrammingLanguagesConverter
         Variable,
         VarType
     };
+
+    //Лексема: значение, которое копируется при присваивании
+    struct Lexem
+    {
+        public string Content { get; set; }
+        public LexemType Type { get; set; }
+        public LexemSubType SubType { get; set; }
+        //"single" - может начинать двойную лексему, "double" - двойная лексема
+        public string Ambiguousity { get; set; }
+
+        public Lexem(string content, LexemType type, LexemSubType subType)
+        {
+            Content = content;
+            Type = type;
+            SubType = subType;
+            Ambiguousity = null;
+        }
+    }
 }
