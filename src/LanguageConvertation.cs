@@ -166,6 +166,9 @@ namespace ProgrammingLanguagesConverter
             bool f_brainForWriteLn = false;
             int f_writeLn = 0;
             bool f_isPreProc = false;
+            bool f_isScanfFormat = false;
+            List<string> basicArrayNames = new List<string>(); // Basic's arrays, to tell an index from a call
+            bool f_isBasicIndex = false;
             List<Lexem> forFromTo = new List<Lexem>();
             foreach (Lexem lexemsToConvert in sourceFileLexem)
             {
@@ -180,8 +183,8 @@ namespace ProgrammingLanguagesConverter
                 else
                 {
                     // This is the deferred if-closer. An else from the source is inserted at the
-                    // remembered index and the closer is postponed again. Any other lexem makes
-                    // the remembered spot get "end" and appends a space and "if".
+                    // remembered index and the closer is postponed again. A space waits for the
+                    // next lexem; any other lexem makes the remembered spot get "end if".
                     if (f_indexPlaceForElse > 0) // расставляем "лишний" end if
                     {
                         if (lexemsToConvert.SubType == LexemSubType.algElse)
@@ -193,11 +196,11 @@ namespace ProgrammingLanguagesConverter
                             extraNotes = extraNotes + "i";
                             continue;
                         }
-                        else
+                        else if (lexemsToConvert.SubType != LexemSubType.spaceSymbol)
                         {
                             returnFileLexems.Insert(f_indexPlaceForElse, FindLexemWithSubType(LexemSubType.algEnd, requiredLangLexems));
-                            returnFileLexems.Add(FindLexemWithSubType(LexemSubType.spaceSymbol, requiredLangLexems));
-                            returnFileLexems.Add(FindLexemWithSubType(LexemSubType.algIf, requiredLangLexems));
+                            returnFileLexems.Insert(f_indexPlaceForElse + 1, FindLexemWithSubType(LexemSubType.spaceSymbol, requiredLangLexems));
+                            returnFileLexems.Insert(f_indexPlaceForElse + 2, FindLexemWithSubType(LexemSubType.algIf, requiredLangLexems));
                             f_indexPlaceForElse = 0;
                         }
                     }
@@ -247,10 +250,11 @@ namespace ProgrammingLanguagesConverter
                     {
                         if(requiredLang.Name == "C")
                         {
-                            // A Basic program has no explicit main. The first top-level lexem that
-                            // is not a function or procedure opens "void main() {" in C. Variables
-                            // collected before that point are then declared inside it.
-                            if (lexemsToConvert.SubType != LexemSubType.function && lexemsToConvert.SubType != LexemSubType.procedure)
+                            // A Basic program has no explicit main. The first top-level word
+                            // outside the functions and procedures opens "void main() {" in C.
+                            // Variables collected before that point are then declared inside it.
+                            if (lexemsToConvert.SubType != LexemSubType.function && lexemsToConvert.SubType != LexemSubType.procedure
+                                && lexemsToConvert.Type != LexemType.Divider && !f_badAfterProcedureAssign && currentFunctionType == LexemSubType.any)
                             {
                                 returnFileLexems.Add(FindLexemWithSubType(LexemSubType.typeVoid, requiredLangLexems));
                                 returnFileLexems.Add(FindLexemWithSubType(LexemSubType.spaceSymbol, requiredLangLexems));
@@ -286,9 +290,11 @@ namespace ProgrammingLanguagesConverter
                         else if (requiredLang.Name == "Pascal")
                         {
                             // A Basic source going to Pascal opens the main begin at the first
-                            // lexem that is neither var nor procedure. Two newlines are inserted
-                            // at variablesOutputLocation around the begin.
-                            if (lexemsToConvert.SubType != LexemSubType.varBlock && lexemsToConvert.SubType != LexemSubType.procedure)
+                            // word that is neither var nor part of a procedure or function. Two
+                            // newlines are inserted at variablesOutputLocation around the begin.
+                            if (lexemsToConvert.SubType != LexemSubType.varBlock && lexemsToConvert.SubType != LexemSubType.procedure
+                                && lexemsToConvert.SubType != LexemSubType.function && lexemsToConvert.Type != LexemType.Divider
+                                && !f_badAfterProcedureAssign && currentFunctionType == LexemSubType.any)
                             {
                                 returnFileLexems.Insert(variablesOutputLocation, new Lexem("\n", LexemType.Divider, LexemSubType.carriageReturn));
                                 returnFileLexems.Add(FindLexemWithSubType(LexemSubType.blockStart, requiredLangLexems));
@@ -326,12 +332,15 @@ namespace ProgrammingLanguagesConverter
                             if (currentFunctionType == LexemSubType.any
                                 && sourceLang.Name == "Pascal" && requiredLang.Name == "C" && f_theSameAssign == false)
                             {
-                                // This runs once per array definition. Every collected global gets
-                                // the '<' marker, so at main start the bound digits inserted next
-                                // can be told apart from plain variables.
+                                // This runs once per array definition. The globals of this
+                                // definition, not yet typed, get the '<' marker, so at main start
+                                // the bound digits inserted next can be told apart from plain
+                                // variables.
                                 f_theSameAssign = true;
                                 for (int j = 0; j < variables.Count; j++)
                                 {
+                                    if (variables[j].Type == LexemType.VarType)
+                                        continue;
                                     Lexem buffer = variables[j];
                                     buffer.Content = "<" + variables[j].Content;
                                     variables.RemoveAt(j);
@@ -375,9 +384,8 @@ namespace ProgrammingLanguagesConverter
                                     // The target needs an element count rather than an upper
                                     // bound. The count is upper − lower + 1, so bounds 1 to 10
                                     // give 10. arrayBounds[0] must already hold the lower bound,
-                                    // and the list is replaced by that single count.
+                                    // and the count is added after it.
                                     int dimension = Convert.ToInt32(lexemsToConvert.Content) - Convert.ToInt32(arrayBounds[0].Content) + 1;
-                                    arrayBounds.Clear();
                                     arrayBounds.Add(new Lexem(dimension.ToString(), LexemType.Variable, LexemSubType.constant));
                                 }
                                 else arrayBounds.Add(lexemsToConvert);
@@ -444,6 +452,9 @@ namespace ProgrammingLanguagesConverter
                                     }
                                 }
                             }
+                            // scanf's format text from a C source is dropped.
+                            if (sourceLang.Name == "C" && f_stringOpen)
+                                continue;
                             returnFileLexems.Add(lexemsToConvert);
                         }
                         else if (f_isWriteVariable)
@@ -708,11 +719,11 @@ namespace ProgrammingLanguagesConverter
                                         {
                                             returnFileLexems.Insert(variablesOutputLocation++, FindLexemWithSubType(LexemSubType.varBlock, requiredLangLexems));
                                             returnFileLexems.Insert(variablesOutputLocation++, FindLexemWithSubType(LexemSubType.spaceSymbol, requiredLangLexems));
+                                            returnFileLexems.Insert(variablesOutputLocation++, variableLexem);
+                                            returnFileLexems.Insert(variablesOutputLocation++, FindLexemWithSubType(LexemSubType.spaceSymbol, requiredLangLexems));
                                             returnFileLexems.Insert(variablesOutputLocation++, FindLexemWithSubType(LexemSubType.logicAs, requiredLangLexems));
                                             returnFileLexems.Insert(variablesOutputLocation++, FindLexemWithSubType(LexemSubType.spaceSymbol, requiredLangLexems));
                                             returnFileLexems.Insert(variablesOutputLocation++, FindLexemWithSubType(currentTypeOfVariable, requiredLangLexems));
-                                            returnFileLexems.Insert(variablesOutputLocation++, FindLexemWithSubType(LexemSubType.spaceSymbol, requiredLangLexems));
-                                            returnFileLexems.Insert(variablesOutputLocation++, variableLexem);
                                             returnFileLexems.Insert(variablesOutputLocation++, new Lexem("\n", LexemType.Divider, LexemSubType.any));
                                         }
                                     }
@@ -764,11 +775,11 @@ namespace ProgrammingLanguagesConverter
                                         {
                                             returnFileLexems.Insert(variablesOutputLocation++, FindLexemWithSubType(LexemSubType.varBlock, requiredLangLexems));
                                             returnFileLexems.Insert(variablesOutputLocation++, FindLexemWithSubType(LexemSubType.spaceSymbol, requiredLangLexems));
+                                            returnFileLexems.Insert(variablesOutputLocation++, variableLexem);
+                                            returnFileLexems.Insert(variablesOutputLocation++, FindLexemWithSubType(LexemSubType.spaceSymbol, requiredLangLexems));
                                             returnFileLexems.Insert(variablesOutputLocation++, FindLexemWithSubType(LexemSubType.logicAs, requiredLangLexems));
                                             returnFileLexems.Insert(variablesOutputLocation++, FindLexemWithSubType(LexemSubType.spaceSymbol, requiredLangLexems));
                                             returnFileLexems.Insert(variablesOutputLocation++, FindLexemWithSubType(currentTypeOfVariable, requiredLangLexems));
-                                            returnFileLexems.Insert(variablesOutputLocation++, FindLexemWithSubType(LexemSubType.spaceSymbol, requiredLangLexems));
-                                            returnFileLexems.Insert(variablesOutputLocation++, variableLexem);
                                             returnFileLexems.Insert(variablesOutputLocation++, new Lexem("\n", LexemType.Divider, LexemSubType.any));
                                         }
                                     }
@@ -890,6 +901,7 @@ namespace ProgrammingLanguagesConverter
                                         f_isDim = false;
                                     }
                                     f_isArrayDef = false;
+                                    f_theSameAssign = false;
                                     if (sourceLang.Name == "Pascal")
                                     {
                                         isVariableDef = true;
@@ -919,6 +931,9 @@ namespace ProgrammingLanguagesConverter
                         }
                         else if (lexemsToConvert.SubType == LexemSubType.carriageReturn)
                         {
+                            bool f_isStatementClosed = !f_badAfterProcedureAssign && returnFileLexems.Count > 0
+                                && (returnFileLexems[returnFileLexems.Count - 1].SubType == LexemSubType.stampleCloseSymbol
+                                    || returnFileLexems[returnFileLexems.Count - 1].SubType == LexemSubType.squareStampleClose);
                             // In Basic a read or write statement ends at the newline, so the call
                             // parenthesis and terminator are added here.
                             if (f_isReadVariable || f_isWriteVariable)
@@ -992,8 +1007,9 @@ namespace ProgrammingLanguagesConverter
                                                 returnFileLexems.Insert(arrayDefLocation++, FindLexemWithSubType(LexemSubType.spaceSymbol, requiredLangLexems));
                                                 returnFileLexems.Insert(arrayDefLocation++, variableLexem);
                                                 returnFileLexems.Insert(arrayDefLocation++, FindLexemWithSubType(LexemSubType.squareStampleOpen, requiredLangLexems));
-                                                // The C array size is the sum of the two collected
-                                                // bound constants, for example 1 and 5 giving 6.
+                                                // The C array size is the lower bound plus the
+                                                // count, one past the upper bound, so the source's
+                                                // indices stay valid: 1 To 5 gives 6.
                                                 // Both contents must parse as Int32, or Convert
                                                 // throws FormatException.
                                                 Lexem arraySize = new Lexem()
@@ -1016,7 +1032,7 @@ namespace ProgrammingLanguagesConverter
                                                 returnFileLexems.Insert(arrayDefLocation++, FindLexemWithSubType(LexemSubType.squareStampleOpen, requiredLangLexems));
                                                 returnFileLexems.Insert(arrayDefLocation++, new Lexem("1", LexemType.Variable, LexemSubType.constant));
                                                 returnFileLexems.Insert(arrayDefLocation++, FindLexemWithSubType(LexemSubType.arrayRange, requiredLangLexems));
-                                                returnFileLexems.Insert(arrayDefLocation++, arrayBounds[0]);
+                                                returnFileLexems.Insert(arrayDefLocation++, arrayBounds[arrayBounds.Count - 1]);
                                                 returnFileLexems.Insert(arrayDefLocation++, FindLexemWithSubType(LexemSubType.squareStampleClose, requiredLangLexems));
                                                 returnFileLexems.Insert(arrayDefLocation++, FindLexemWithSubType(LexemSubType.spaceSymbol, requiredLangLexems));
                                                 returnFileLexems.Insert(arrayDefLocation++, FindLexemWithSubType(LexemSubType.algOf, requiredLangLexems));
@@ -1070,7 +1086,13 @@ namespace ProgrammingLanguagesConverter
                             // is closed and a block is opened.
                             if (f_isRepeatStarted)
                             {
-                                returnFileLexems.Add(FindLexemWithSubType(LexemSubType.stampleCloseSymbol, requiredLangLexems));
+                                if (requiredLang.BStrictlyStamples)
+                                    returnFileLexems.Add(FindLexemWithSubType(LexemSubType.stampleCloseSymbol, requiredLangLexems));
+                                else if (requiredLang.BNeedCloser)
+                                {
+                                    returnFileLexems.Add(FindLexemWithSubType(LexemSubType.spaceSymbol, requiredLangLexems));
+                                    returnFileLexems.Add(FindLexemWithSubType(LexemSubType.algDo, requiredLangLexems));
+                                }
                                 returnFileLexems.Add(new Lexem("\n", LexemType.Divider, LexemSubType.carriageReturn));
                                 returnFileLexems.Add(FindLexemWithSubType(LexemSubType.blockStart, requiredLangLexems));
                                 returnFileLexems.Add(new Lexem("\n", LexemType.Divider, LexemSubType.carriageReturn));
@@ -1082,9 +1104,11 @@ namespace ProgrammingLanguagesConverter
                                 {
                                     // A terminator is added only after a real statement lexem. It
                                     // is never added after a space, a newline, a block brace, an
-                                    // else or a placeholder whose Type is the enum default.
+                                    // else or a placeholder whose Type is the enum default. A
+                                    // closing bracket outside a subprogram header ends a
+                                    // statement and gets one.
                                     if (returnFileLexems.Count > 0
-                                        && returnFileLexems[returnFileLexems.Count - 1].Type != default(LexemType)
+                                        && (returnFileLexems[returnFileLexems.Count - 1].Type != default(LexemType) || f_isStatementClosed)
                                         && returnFileLexems[returnFileLexems.Count - 1].SubType != LexemSubType.spaceSymbol
                                         && returnFileLexems[returnFileLexems.Count - 1].Content != "\n"
                                         && returnFileLexems[returnFileLexems.Count - 1].SubType != LexemSubType.blockStart
@@ -1095,14 +1119,17 @@ namespace ProgrammingLanguagesConverter
                                     }
                                     returnFileLexems.Add(lexemsToConvert);
                                     // A Basic "do" loop is rendered once as "repeat", newline,
-                                    // block start, newline when the target requires a block in
-                                    // repeat.
-                                    if (!f_isRepeatBlockOpened && requiredLang.BStrictlyBlockInRepeat)
+                                    // and block start, newline when the target requires a block
+                                    // in repeat.
+                                    if (!f_isRepeatBlockOpened)
                                     {
                                         returnFileLexems.Add(FindLexemWithSubType(LexemSubType.algRepeat, requiredLangLexems));
                                         returnFileLexems.Add(lexemsToConvert);
-                                        returnFileLexems.Add(FindLexemWithSubType(LexemSubType.blockStart, requiredLangLexems));
-                                        returnFileLexems.Add(lexemsToConvert);
+                                        if (requiredLang.BStrictlyBlockInRepeat)
+                                        {
+                                            returnFileLexems.Add(FindLexemWithSubType(LexemSubType.blockStart, requiredLangLexems));
+                                            returnFileLexems.Add(lexemsToConvert);
+                                        }
                                         f_isRepeatBlockOpened = true;
                                     }
                                     continue;
@@ -1112,6 +1139,7 @@ namespace ProgrammingLanguagesConverter
                                     if (requiredLang.BStrictlyStamples != false)
                                     {
                                         returnFileLexems.Add(FindLexemWithSubType(LexemSubType.stampleCloseSymbol, requiredLangLexems));
+                                        f_isStatementClosed = true;
                                     }
                                     f_isRepeatFirstWord = false;
                                     f_isRepeatBlockOpened = false;
@@ -1119,7 +1147,7 @@ namespace ProgrammingLanguagesConverter
                                 }
                             }
                             if (returnFileLexems.Count > 0
-                                && returnFileLexems[returnFileLexems.Count - 1].Type != default(LexemType)
+                                && (returnFileLexems[returnFileLexems.Count - 1].Type != default(LexemType) || f_isStatementClosed)
                                 && returnFileLexems[returnFileLexems.Count - 1].SubType != LexemSubType.spaceSymbol
                                 && returnFileLexems[returnFileLexems.Count - 1].Content != "\n"
                                 && returnFileLexems[returnFileLexems.Count - 1].SubType != LexemSubType.blockStart
@@ -1317,7 +1345,8 @@ namespace ProgrammingLanguagesConverter
                         else if (lexemsToConvert.SubType == LexemSubType.procedure || lexemsToConvert.SubType == LexemSubType.function)
                         {
                             // In Basic, "end" sets f_isDim, so "end sub" or "end function" lands
-                            // here. It only resets the insertion point and the block depth.
+                            // here. It resets the insertion point, the block depth, the flag and
+                            // the current subprogram.
                             if (f_isDim)
                             {
                                 if (requiredLang.Name == "C")
@@ -1325,11 +1354,14 @@ namespace ProgrammingLanguagesConverter
                                 else
                                     languageLexemIndex = 0;
                                 blockDepth = 0;
+                                f_isDim = false;
+                                currentFunctionType = LexemSubType.any;
                                 continue;
                             }
                             if (requiredLang.Name == "Pascal")
                             {
-                                variablesOutputLocation = languageLexemIndex;
+                                // The header goes at the end, after the previous subprogram's body.
+                                variablesOutputLocation = returnFileLexems.Count;
                                 languageLexemIndex = 0;
                                 returnFileLexems.Insert(variablesOutputLocation++, new Lexem("\n", LexemType.Divider, LexemSubType.carriageReturn));
                                 returnFileLexems.Insert(variablesOutputLocation++, FindLexemWithSubType(lexemsToConvert.SubType, requiredLangLexems));
@@ -1405,7 +1437,9 @@ namespace ProgrammingLanguagesConverter
                         }
                         else if (lexemsToConvert.SubType == LexemSubType.write || lexemsToConvert.SubType == LexemSubType.writeln)
                         {
+                            // A variable of an if or while header before it opened no index.
                             f_prefencijaArray = 0;
+                            f_isArrayIndex = false;
                             returnFileLexems.Add(FindLexemWithSubType(LexemSubType.write, requiredLangLexems));
                             f_isWriteVariable = true;
                             if (lexemsToConvert.SubType == LexemSubType.writeln)
@@ -1423,6 +1457,7 @@ namespace ProgrammingLanguagesConverter
                         else if (lexemsToConvert.SubType == LexemSubType.read || lexemsToConvert.SubType == LexemSubType.readln)
                         {
                             f_prefencijaArray = 0;
+                            f_isArrayIndex = false;
                             returnFileLexems.Add(FindLexemWithSubType(LexemSubType.read, requiredLangLexems));
                             f_isReadVariable = true;
                             f_stampleOpen = 0;
@@ -1596,7 +1631,8 @@ namespace ProgrammingLanguagesConverter
                                         returnFileLexems.Insert(returnFileLexems.Count - 2,
                                             FindLexemWithSubType(LexemSubType.stampleCloseSymbol, requiredLangLexems));
                                     }
-                                    if (requiredLang.BNeedCloser && !sourceLang.BNeedCloser)
+                                    // Basic's While takes no Do.
+                                    if (requiredLang.BNeedCloser && !sourceLang.BNeedCloser && requiredLang.Name != "Basic")
                                     {
                                         returnFileLexems.Insert(returnFileLexems.Count - 1,
                                             FindLexemWithSubType(LexemSubType.spaceSymbol, requiredLangLexems));
@@ -1706,9 +1742,9 @@ namespace ProgrammingLanguagesConverter
                                 {
                                     // Until and while conditions have opposite meaning when the
                                     // two languages disagree on BInversedRepeat, so each
-                                    // comparison is inverted. '=' and '<>' swap, '>' becomes an
-                                    // equality lexem followed by '<', '<' becomes an equality
-                                    // lexem followed by '>', and/or swap, and 'not' is dropped.
+                                    // comparison is inverted. '=' and '<>' swap, '>' becomes '<'
+                                    // followed by the target's single '=' sign ('<='), '<'
+                                    // becomes '>=' the same way, and/or swap, and 'not' is dropped.
                                     switch (lexemsToConvert.SubType)
                                     {
                                         case LexemSubType.mathEqual:
@@ -1724,18 +1760,18 @@ namespace ProgrammingLanguagesConverter
                                                 returnFileLexems.Add(FindLexemWithSubType(LexemSubType.mathEqual, requiredLangLexems));
                                             break;
                                         case LexemSubType.mathMore:
-                                            if (requiredLang.Name == "Basic")
-                                                returnFileLexems.Add(FindLexemWithSubType(LexemSubType.logicAssign, requiredLangLexems));
-                                            else
-                                                returnFileLexems.Add(FindLexemWithSubType(LexemSubType.mathEqual, requiredLangLexems));
                                             returnFileLexems.Add(FindLexemWithSubType(LexemSubType.mathLess, requiredLangLexems));
+                                            if (requiredLang.Name == "Pascal")
+                                                returnFileLexems.Add(FindLexemWithSubType(LexemSubType.mathEqual, requiredLangLexems));
+                                            else
+                                                returnFileLexems.Add(FindLexemWithSubType(LexemSubType.logicAssign, requiredLangLexems));
                                             break;
                                         case LexemSubType.mathLess:
-                                            if (requiredLang.Name == "Basic")
-                                                returnFileLexems.Add(FindLexemWithSubType(LexemSubType.logicAssign, requiredLangLexems));
-                                            else
-                                                returnFileLexems.Add(FindLexemWithSubType(LexemSubType.mathEqual, requiredLangLexems));
                                             returnFileLexems.Add(FindLexemWithSubType(LexemSubType.mathMore, requiredLangLexems));
+                                            if (requiredLang.Name == "Pascal")
+                                                returnFileLexems.Add(FindLexemWithSubType(LexemSubType.mathEqual, requiredLangLexems));
+                                            else
+                                                returnFileLexems.Add(FindLexemWithSubType(LexemSubType.logicAssign, requiredLangLexems));
                                             break;
                                         case LexemSubType.logicAnd:
                                             returnFileLexems.Add(FindLexemWithSubType(LexemSubType.logicOr, requiredLangLexems));
@@ -1870,9 +1906,14 @@ namespace ProgrammingLanguagesConverter
                                                 // read, goes before the name, and it becomes
                                                 // currentFunctionType for later return handling. A
                                                 // terminator inside the parentheses separates
-                                                // parameter groups.
+                                                // parameter groups. After a parameter list the name
+                                                // and parentheses are written already, so the type
+                                                // goes before the name and the header is complete.
                                                 if (f_stampleOpen == 0)
                                                 {
+                                                    bool f_hasParameters = variablesOutput.Count == 0;
+                                                    if (f_hasParameters)
+                                                        variablesOutputLocation = returnFileLexems.LastIndexOf(ifAssignIsAFunction);
                                                     if (!(currentTypeOfVariable == LexemSubType.any))
                                                     {
                                                         returnFileLexems.Insert(variablesOutputLocation++, FindLexemWithSubType(currentTypeOfVariable, requiredLangLexems));
@@ -1885,9 +1926,14 @@ namespace ProgrammingLanguagesConverter
                                                         returnFileLexems.Insert(variablesOutputLocation++, FindLexemWithSubType(LexemSubType.spaceSymbol, requiredLangLexems));
                                                         currentFunctionType = LexemSubType.typeVoid;
                                                     }
-                                                    returnFileLexems.Insert(variablesOutputLocation++, variablesOutput[0]);
-                                                    returnFileLexems.Insert(variablesOutputLocation++, FindLexemWithSubType(LexemSubType.stampleOpenSymbol, requiredLangLexems));
-                                                    returnFileLexems.Insert(variablesOutputLocation++, FindLexemWithSubType(LexemSubType.stampleCloseSymbol, requiredLangLexems));
+                                                    if (f_hasParameters)
+                                                        variablesOutputLocation = returnFileLexems.Count;
+                                                    else
+                                                    {
+                                                        returnFileLexems.Insert(variablesOutputLocation++, variablesOutput[0]);
+                                                        returnFileLexems.Insert(variablesOutputLocation++, FindLexemWithSubType(LexemSubType.stampleOpenSymbol, requiredLangLexems));
+                                                        returnFileLexems.Insert(variablesOutputLocation++, FindLexemWithSubType(LexemSubType.stampleCloseSymbol, requiredLangLexems));
+                                                    }
                                                     f_badAfterProcedureAssign = false;
                                                     languageLexemIndex = returnFileLexems.Count + 1;
                                                 }
@@ -2001,6 +2047,7 @@ namespace ProgrammingLanguagesConverter
                                                 returnFileLexems.Insert(variablesOutputLocation++, FindLexemWithSubType(LexemSubType.spaceSymbol, requiredLangLexems));
                                                 returnFileLexems.Insert(variablesOutputLocation++, variablesOutput[0]);
                                                 returnFileLexems.Insert(variablesOutputLocation++, lexemsToConvert);
+                                                ifAssignIsAFunction = variablesOutput[0]; // на случай, если присвоение в функции
                                                 isVariableDef = false;
                                                 variablesOutput.Clear();
                                             }
@@ -2015,11 +2062,19 @@ namespace ProgrammingLanguagesConverter
                                                     variablesOutput.Clear();
                                                 }
                                                 returnFileLexems.Insert(variablesOutputLocation++, lexemsToConvert);
+                                                currentTypeOfVariable = LexemSubType.any;
                                             }
                                             else if (lexemsToConvert.SubType == LexemSubType.carriageReturn)
                                             {
-                                                returnFileLexems.Insert(variablesOutputLocation++, FindLexemWithSubType(LexemSubType.colonSymbol, requiredLangLexems));
-                                                returnFileLexems.Insert(variablesOutputLocation++, FindLexemWithSubType(currentTypeOfVariable, requiredLangLexems));
+                                                // Only a function has a return type; a procedure
+                                                // counts as void.
+                                                if (currentTypeOfVariable == LexemSubType.any)
+                                                    currentTypeOfVariable = LexemSubType.typeVoid;
+                                                else
+                                                {
+                                                    returnFileLexems.Insert(variablesOutputLocation++, FindLexemWithSubType(LexemSubType.colonSymbol, requiredLangLexems));
+                                                    returnFileLexems.Insert(variablesOutputLocation++, FindLexemWithSubType(currentTypeOfVariable, requiredLangLexems));
+                                                }
                                                 returnFileLexems.Insert(variablesOutputLocation++, FindLexemWithSubType(LexemSubType.endOfLine, requiredLangLexems));
                                                 returnFileLexems.Insert(variablesOutputLocation++, lexemsToConvert);
                                                 returnFileLexems.Insert(variablesOutputLocation++, FindLexemWithSubType(LexemSubType.blockStart, requiredLangLexems));
@@ -2065,9 +2120,10 @@ namespace ProgrammingLanguagesConverter
                                             }
                                             else if (lexemsToConvert.SubType == LexemSubType.carriageReturn)
                                             {
-                                                // A return type read after Basic parameters is
-                                                // inserted back at languageLexemIndex, the position
-                                                // recorded when the parenthesis opened.
+                                                // A return type read after Basic parameters, or
+                                                // void when none was read, is inserted back at
+                                                // languageLexemIndex, the position recorded when
+                                                // the parenthesis opened.
                                                 if (!(currentTypeOfVariable == LexemSubType.any))
                                                 {
                                                     returnFileLexems.Add(new Lexem("\n", LexemType.Divider, LexemSubType.carriageReturn));
@@ -2078,7 +2134,7 @@ namespace ProgrammingLanguagesConverter
                                                 else
                                                 {
                                                     returnFileLexems.Add(new Lexem("\n", LexemType.Divider, LexemSubType.carriageReturn));
-                                                    returnFileLexems.Insert(languageLexemIndex, FindLexemWithSubType(LexemSubType.spaceSymbol, requiredLangLexems));
+                                                    returnFileLexems.Insert(languageLexemIndex, FindLexemWithSubType(LexemSubType.typeVoid, requiredLangLexems));
                                                     returnFileLexems.Add(FindLexemWithSubType(LexemSubType.spaceSymbol, requiredLangLexems));
                                                     currentTypeOfVariable = LexemSubType.any;
                                                 }
@@ -2176,9 +2232,11 @@ namespace ProgrammingLanguagesConverter
                                         if (lexemsToConvert.SubType == LexemSubType.stampleOpenSymbol)
                                         {
                                             // A Basic index uses parentheses. With no '[' seen,
-                                            // '(' after a variable becomes '[' in the target.
-                                            if (sourceLang.Name == "Basic")
+                                            // '(' after an array name becomes '[' in the target,
+                                            // and its ')' becomes ']'; a call keeps both.
+                                            if (sourceLang.Name == "Basic" && basicArrayNames.Contains(returnFileLexems[returnFileLexems.Count - 1].Content))
                                             {
+                                                f_isBasicIndex = true;
                                                 returnFileLexems.Add(FindLexemWithSubType(LexemSubType.squareStampleOpen, requiredLangLexems));
                                                 continue;
                                             }
@@ -2187,7 +2245,8 @@ namespace ProgrammingLanguagesConverter
                                         {
                                             f_isArrayIndex = false;
                                             f_prefencijaArray = 0;
-                                            returnFileLexems.Add(FindLexemWithSubType(LexemSubType.stampleCloseSymbol, requiredLangLexems));
+                                            returnFileLexems.Add(FindLexemWithSubType(f_isBasicIndex ? LexemSubType.squareStampleClose : LexemSubType.stampleCloseSymbol, requiredLangLexems));
+                                            f_isBasicIndex = false;
                                             continue;
                                         }
                                     }
@@ -2311,6 +2370,8 @@ namespace ProgrammingLanguagesConverter
                                             f_isArrayDef = true;
                                             arrayDefLocation = languageLexemIndex;
                                             isVariableDef = false;
+                                            foreach (Lexem variableLexem in variablesOutput)
+                                                basicArrayNames.Add(variableLexem.Content);
                                         }
                                     }
                                     continue;
@@ -2440,10 +2501,18 @@ namespace ProgrammingLanguagesConverter
                                             continue;
                                         }
                                     }
-                                    // For a C source, string literal contents in scanf are format
-                                    // text and are dropped.
-                                    if (sourceLang.Name == "C" && f_stringOpen)
+                                    // For a C source, scanf's format string is dropped: its
+                                    // quotes, its text and the comma after it.
+                                    if (sourceLang.Name == "C" && (f_stringOpen || lexemsToConvert.SubType == LexemSubType.stringOpen))
+                                    {
+                                        f_isScanfFormat = true;
                                         continue;
+                                    }
+                                    if (f_isScanfFormat && lexemsToConvert.SubType == LexemSubType.commaSymbol)
+                                    {
+                                        f_isScanfFormat = false;
+                                        continue;
+                                    }
                                     if (f_prefencijaArray > 0)
                                     {
                                         if (lexemsToConvert.SubType == LexemSubType.stampleOpenSymbol)
@@ -2654,6 +2723,7 @@ namespace ProgrammingLanguagesConverter
                         bool f_variableDefinitionCompleted = false;
                         bool f_isSubDef = false;
                         int varBlockLocation = 0;
+                        int stampleDepth = 0; // parameter lists hold no var block
                         for (int i = 0; i < returnFileLexems.Count; i++)
                         {
                             // Every block end after the first one since the last else gets a
@@ -2680,18 +2750,27 @@ namespace ProgrammingLanguagesConverter
                             {
                                 f_isSubDef = true;
                             }
+                            else if (returnFileLexems[i].SubType == LexemSubType.stampleOpenSymbol)
+                            {
+                                stampleDepth++;
+                            }
+                            else if (returnFileLexems[i].SubType == LexemSubType.stampleCloseSymbol)
+                            {
+                                stampleDepth--;
+                            }
                             else if (returnFileLexems[i].SubType == LexemSubType.endOfLine)
                             {
-                                if (f_isSubDef)
+                                if (f_isSubDef && stampleDepth == 0)
                                 {
                                     f_isSubDef = false;
                                     f_variableDefinitionCompleted = false;
                                 }
                             }
-                            // A var keyword is inserted before the first "name :" pair. It is
-                            // inserted again after each procedure or function header ends with its
-                            // terminator, so every subprogram gets its own var block.
-                            if (f_variableDefinitionCompleted == false)
+                            // A var keyword is inserted before the first "name :" pair outside
+                            // parentheses. It is inserted again after each procedure or function
+                            // header ends with its terminator, so every subprogram gets its own var
+                            // block.
+                            if (f_variableDefinitionCompleted == false && stampleDepth == 0)
                             {
                                 if (returnFileLexems[i].SubType == LexemSubType.variable)
                                 {
