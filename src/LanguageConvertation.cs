@@ -1310,8 +1310,9 @@ namespace ProgrammingLanguagesConverter
                         }
                         else if (lexemsToConvert.SubType == LexemSubType.mathEqual)
                         {
-                            // For a Basic target, '==' is written with the single '=' lexem.
-                            if (requiredLang.Name == "Basic")
+                            // For a Basic target, '==' is written with the single '=' lexem,
+                            // unless a loop-end condition is being inverted below.
+                            if (requiredLang.Name == "Basic" && !(f_isRepeatEndStarted && sourceLang.BInversedRepeat != requiredLang.BInversedRepeat))
                             {
                                 returnFileLexems.Add(FindLexemWithSubType(LexemSubType.logicAssign, requiredLangLexems));
                                 continue;
@@ -1748,6 +1749,7 @@ namespace ProgrammingLanguagesConverter
                                     switch (lexemsToConvert.SubType)
                                     {
                                         case LexemSubType.mathEqual:
+                                        case LexemSubType.logicAssign: // Basic's '=' in a condition
                                             returnFileLexems.Add(FindLexemWithSubType(LexemSubType.mathUnequal, requiredLangLexems));
                                             break;
                                         case LexemSubType.mathUnequal:
@@ -1785,6 +1787,12 @@ namespace ProgrammingLanguagesConverter
                                             returnFileLexems.Add(FindLexemWithSubType(lexemsToConvert.SubType, requiredLangLexems));
                                             break;
                                     }
+                                    continue;
+                                }
+                                // Inside a Basic condition '=' is comparison.
+                                if (f_isRepeatEndStarted && lexemsToConvert.SubType == LexemSubType.logicAssign && sourceLang.Name == "Basic")
+                                {
+                                    returnFileLexems.Add(FindLexemWithSubType(LexemSubType.mathEqual, requiredLangLexems));
                                     continue;
                                 }
                                 // When the target has no block in repeat, the source braces inside
