@@ -76,10 +76,14 @@ namespace ProgrammingLanguagesConverter
             //Дивиженм везде курсор и разукрашиваем что надо
             int idx = 0;
 
-            // Offsets count characters of the box text, so the lexem contents must join up to
-            // exactly that text; any mismatch moves the bold onto the wrong characters.
+            // Offsets count characters of the box text. SyntaxAnalyzer drops runs of spaces and
+            // the quote characters, so each lexem is looked up from the offset on.
+            string text = target.Text;
             foreach (var item in source)
             {
+                int found = idx < text.Length ? text.IndexOf(item.Content, idx, StringComparison.OrdinalIgnoreCase) : -1;
+                if (found >= 0)
+                    idx = found;
                 if (item.Type == LexemType.Keyword || item.Type == LexemType.VarType)
                 {
                     target.Select(idx, item.Content.Length);
@@ -252,6 +256,15 @@ namespace ProgrammingLanguagesConverter
             if (sourceTypeComboBox.SelectedItem == convertionTypeComboBox.SelectedItem)//если не нужно ничего переводить
             {
                 convertedFileRichTextBox.Text = sourceFileRichTextBox.Text;
+                // Save writes the copy: its lines with a "\n" entry between them.
+                outputFile.Clear();
+                string[] lines = convertedFileRichTextBox.Text.Split('\n');
+                for (int line = 0; line < lines.Length; line++)
+                {
+                    if (line > 0)
+                        outputFile.Add("\n");
+                    outputFile.Add(lines[line]);
+                }
                 syntaxHighlight(convertedFileRichTextBox, sourceFileLexem);//Подсвечивание ключевых слов в "поле кода"
                 return;//чтобы не делать конвертации
             }
@@ -357,7 +370,9 @@ namespace ProgrammingLanguagesConverter
 
         private void sourceTypeComboBox_SelectedIndexChanged(object sender, EventArgs e)
         {
+            // A new source language makes the cached translation stale too.
             bSourceTypeLangChanged = true;
+            bTextChanged = true;
         }
 
         private void convertionTypeComboBox_SelectedIndexChanged(object sender, EventArgs e)
