@@ -81,9 +81,10 @@ namespace ProgrammingLanguagesConverter
                         string charAsString = new string(sourceFile[j][i], 1);
                         Lexem extraLexem3 = FindLexemByName(charAsString, dividers);
                         // The held divider is tried first, so a second "single" completes it.
-                        if (constLexem != null && FindLexemByName(constLexem + extraLexem3.Content, sourceLangLex).Ambiguousity == "double")
+                        Lexem pair = constLexem != null ? FindLexemByName(constLexem + extraLexem3.Content, sourceLangLex) : new Lexem();
+                        if (pair.Ambiguousity == "double")
                         {
-                            returnLexemsList.Add(FindLexemByName(constLexem + extraLexem3.Content, sourceLangLex));
+                            returnLexemsList.Add(pair);
                             constLexem = null;
                         }
                         else if (extraLexem3.Ambiguousity == "single")
