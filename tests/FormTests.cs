@@ -77,14 +77,16 @@ namespace ProgrammingLanguagesConverter
             return box.SelectionFont.Bold;
         }
 
-        private static string Write(string name, string text)
+        private const string PascalProgram = "program test;\nvar\n  a: integer;\nbegin\n  a := 1;\nend.\n";
+
+        // Writes PascalProgram to a file of this name and loads it through the Load button.
+        private static void LoadFile(Form1 form, string name)
         {
             string path = Path.Combine(Path.GetTempPath(), name);
-            File.WriteAllText(path, text);
-            return path;
+            File.WriteAllText(path, PascalProgram);
+            AnswerDialogs(1, path);
+            Find<Button>(form, "loadSourceFileButton").PerformClick();
         }
-
-        private const string PascalProgram = "program test;\nvar\n  a: integer;\nbegin\n  a := 1;\nend.\n";
 
         [Fact]
         public void LoadShowsTheFileWithItsLanguageAndBoldKeywords()
@@ -92,8 +94,7 @@ namespace ProgrammingLanguagesConverter
             using (var form = new Form1())
             {
                 form.Show();
-                AnswerDialogs(1, Write("load_test.pas", PascalProgram));
-                Find<Button>(form, "loadSourceFileButton").PerformClick();
+                LoadFile(form, "load_test.pas");
 
                 var box = Find<RichTextBox>(form, "sourceFileRichTextBox");
                 Assert.Equal("Pascal", Find<ComboBox>(form, "sourceTypeComboBox").SelectedItem);
@@ -115,8 +116,7 @@ namespace ProgrammingLanguagesConverter
                 var output = Find<RichTextBox>(form, "convertedFileRichTextBox");
                 var convert = Find<Button>(form, "ConvertionButton");
                 // A .txt file leaves the source list at C.
-                AnswerDialogs(1, Write("convert_test.txt", PascalProgram));
-                Find<Button>(form, "loadSourceFileButton").PerformClick();
+                LoadFile(form, "convert_test.txt");
                 Assert.Equal("C", source.SelectedItem);
                 target.SelectedItem = "Basic";
                 convert.PerformClick();
@@ -141,8 +141,7 @@ namespace ProgrammingLanguagesConverter
             using (var form = new Form1())
             {
                 form.Show();
-                AnswerDialogs(1, Write("save_test_source.pas", PascalProgram));
-                Find<Button>(form, "loadSourceFileButton").PerformClick();
+                LoadFile(form, "save_test_source.pas");
                 var target = Find<ComboBox>(form, "convertionTypeComboBox");
                 var output = Find<RichTextBox>(form, "convertedFileRichTextBox");
 
