@@ -125,9 +125,10 @@ namespace ProgrammingLanguagesConverter
             //Выбор языка автоматом в зависимости от расширения у файла
             var answer = "";
             // Walks back from the end to the last dot, e.g. "main.PAS" gives "PAS", lowercased to
-            // "pas". Unknown extensions leave the source language as it was.
+            // "pas". Unknown extensions, or a path with no dot, leave the source language as it
+            // was.
             int length = SourceFilePath.Length - 1;
-            while (SourceFilePath[length] != '.')
+            while (length >= 0 && SourceFilePath[length] != '.')
             {
                 answer = SourceFilePath[length] + answer;
                 length--;

@@ -308,7 +308,9 @@ namespace ProgrammingLanguagesConverter
                     if (lexemsToConvert.Type == LexemType.Variable) // если прочитанная лексема - переменная
                     {
                         Lexem returnLexem = lexemsToConvert;
-                        if (!(currentTypeOfVariable == LexemSubType.any))
+                        // A C type comes before its names. Pascal and Basic types come after them
+                        // and are set in the VarType branch, so an earlier line's type is stale.
+                        if (sourceLang.Name == "C" && !(currentTypeOfVariable == LexemSubType.any))
                         {
                             returnLexem.SubType = currentTypeOfVariable;
                         }
@@ -355,24 +357,22 @@ namespace ProgrammingLanguagesConverter
                                     // дописываем границы массива к соответствующим переменным
                                     for (int l = 0; l < variables.Count; l++)
                                     {
-                                        // Only '<'-marked array names take bounds. The first
-                                        // constant goes in at position 1, and the second at
-                                        // position 2 if position 1 already holds a digit. A bound
-                                        // with more than one digit shifts the name and breaks the
-                                        // later Substring(3) split.
+                                        // Only '<'-marked array names take bounds, each followed
+                                        // by a '.'. The first constant goes in at position 1, and
+                                        // the second after the first '.' if only one is there.
                                         if (variables[l].Content[0] == '<')
                                         {
                                             if (!Char.IsDigit( variables[l].Content[1]))
                                             {
                                                 Lexem buffer = variables[l];
-                                                buffer.Content = buffer.Content.Insert(1, lexemsToConvert.Content);
+                                                buffer.Content = buffer.Content.Insert(1, lexemsToConvert.Content + ".");
                                                 variables.RemoveAt(l);
                                                 variables.Insert(l, buffer);
                                             }
-                                            else if (!Char.IsDigit(variables[l].Content[2]))
+                                            else if (variables[l].Content.Split('.').Length == 2)
                                             {
                                                 Lexem buffer = variables[l];
-                                                buffer.Content = buffer.Content.Insert(2, lexemsToConvert.Content);
+                                                buffer.Content = buffer.Content.Insert(buffer.Content.IndexOf('.') + 1, lexemsToConvert.Content + ".");
                                                 variables.RemoveAt(l);
                                                 variables.Insert(l, buffer);
                                             }
@@ -429,8 +429,9 @@ namespace ProgrammingLanguagesConverter
                                 {
                                     LexemSubType variableType = LexemSubType.any;
                                     // The first entry with the same name supplies the type. The
-                                    // result is "%s" for a string or "%i" with "&" for an int. Any
-                                    // other type shows a message box and emits no format.
+                                    // result is "%s" for a string, or "%i", "%c", "%f" or "%lf" with
+                                    // "&". A name of unknown type shows a message box and emits no
+                                    // format.
                                     for (int i = 0; i < forFromTo.Count; i++)
                                     {
                                         if (forFromTo[i].Content == lexemsToConvert.Content)
@@ -446,6 +447,15 @@ namespace ProgrammingLanguagesConverter
                                             break;
                                         case LexemSubType.type32sInt:
                                             returnFileLexems.Add(new Lexem("\"%i\", &", LexemType.Variable, LexemSubType.any));
+                                            break;
+                                        case LexemSubType.typeChar:
+                                            returnFileLexems.Add(new Lexem("\"%c\", &", LexemType.Variable, LexemSubType.any));
+                                            break;
+                                        case LexemSubType.type32Float:
+                                            returnFileLexems.Add(new Lexem("\"%f\", &", LexemType.Variable, LexemSubType.any));
+                                            break;
+                                        case LexemSubType.type64Float:
+                                            returnFileLexems.Add(new Lexem("\"%lf\", &", LexemType.Variable, LexemSubType.any));
                                             break;
                                         default:
                                             MessageBox.Show("fd");
@@ -477,12 +487,20 @@ namespace ProgrammingLanguagesConverter
                                     {
                                         case LexemSubType.typeString:
                                             // The string format goes in at f_writeLn, the index
-                                            // saved when the previous string literal closed. The
-                                            // int format is simply appended.
-                                            returnFileLexems.Insert(f_writeLn, new Lexem("\"%s", LexemType.Variable, LexemSubType.any));
+                                            // saved when the previous string literal closed, or is
+                                            // appended when none closed. The other formats are
+                                            // simply appended.
+                                            returnFileLexems.Insert(f_writeLn > 0 ? f_writeLn : returnFileLexems.Count, new Lexem("\"%s", LexemType.Variable, LexemSubType.any));
                                             break;
                                         case LexemSubType.type32sInt:
                                             returnFileLexems.Add(new Lexem("\"%i", LexemType.Variable, LexemSubType.any));
+                                            break;
+                                        case LexemSubType.typeChar:
+                                            returnFileLexems.Add(new Lexem("\"%c", LexemType.Variable, LexemSubType.any));
+                                            break;
+                                        case LexemSubType.type32Float:
+                                        case LexemSubType.type64Float:
+                                            returnFileLexems.Add(new Lexem("\"%f", LexemType.Variable, LexemSubType.any));
                                             break;
                                         default:
                                             MessageBox.Show("fd");
@@ -758,10 +776,7 @@ namespace ProgrammingLanguagesConverter
                                         {
                                             returnFileLexems.Insert(insertLocation++, FindLexemWithSubType(LexemSubType.logicAssign, requiredLangLexems));
                                             returnFileLexems.Insert(insertLocation++, FindLexemWithSubType(LexemSubType.spaceSymbol, requiredLangLexems));
-                                            // The initializer is emitted after Reverse(). Calling
-                                            // it twice across lines would flip the order back, but
-                                            // the list is cleared after use.
-                                            variablesAssign.Reverse();
+                                            // The initializer is emitted in source order.
                                             foreach (Lexem assignLexem in variablesAssign)
                                             {
                                                 returnFileLexems.Insert(insertLocation++, assignLexem);
@@ -808,8 +823,9 @@ namespace ProgrammingLanguagesConverter
                                                     returnFileLexems.Insert(variablesOutputLocation++, FindLexemWithSubType(LexemSubType.spaceSymbol, requiredLangLexems));
                                                     returnFileLexems.Insert(variablesOutputLocation++, variableLexem);
                                                     returnFileLexems.Insert(variablesOutputLocation++, FindLexemWithSubType(LexemSubType.squareStampleOpen, requiredLangLexems));
-                                                    returnFileLexems.Insert(variablesOutputLocation++, arrayBounds[0]);
-                                                    returnFileLexems.Insert(variablesOutputLocation++, arrayBounds[1]);
+                                                    // The size is the lower bound plus the count.
+                                                    returnFileLexems.Insert(variablesOutputLocation++, new Lexem((Convert.ToInt32(arrayBounds[0].Content)
+                                                        + Convert.ToInt32(arrayBounds[1].Content)).ToString(), LexemType.Variable, LexemSubType.constant));
                                                     returnFileLexems.Insert(variablesOutputLocation++, FindLexemWithSubType(LexemSubType.squareStampleClose, requiredLangLexems));
                                                     returnFileLexems.Insert(variablesOutputLocation++, FindLexemWithSubType(LexemSubType.endOfLine, requiredLangLexems));
                                                     returnFileLexems.Insert(variablesOutputLocation++, FindLexemWithSubType(LexemSubType.spaceSymbol, requiredLangLexems));
@@ -981,7 +997,6 @@ namespace ProgrammingLanguagesConverter
                                     {
                                         returnFileLexems.Insert(insertLocation++, FindLexemWithSubType(LexemSubType.logicAssign, requiredLangLexems));
                                         returnFileLexems.Insert(insertLocation++, FindLexemWithSubType(LexemSubType.spaceSymbol, requiredLangLexems));
-                                        variablesAssign.Reverse();
                                         foreach (Lexem assignLexem in variablesAssign)
                                         {
                                             returnFileLexems.Insert(insertLocation++, assignLexem);
@@ -1010,13 +1025,14 @@ namespace ProgrammingLanguagesConverter
                                                 returnFileLexems.Insert(arrayDefLocation++, FindLexemWithSubType(LexemSubType.squareStampleOpen, requiredLangLexems));
                                                 // The C array size is the lower bound plus the
                                                 // count, one past the upper bound, so the source's
-                                                // indices stay valid: 1 To 5 gives 6.
-                                                // Both contents must parse as Int32, or Convert
+                                                // indices stay valid: 1 To 5 gives 6. A single
+                                                // bound is the upper one over 0: (10) gives 11.
+                                                // The contents must parse as Int32, or Convert
                                                 // throws FormatException.
                                                 Lexem arraySize = new Lexem()
                                                 {
                                                     Content = (Convert.ToInt32(arrayBounds[0].Content.ToString()) +
-                                                        Convert.ToInt32(arrayBounds[1].Content.ToString())).ToString(),
+                                                        (arrayBounds.Count > 1 ? Convert.ToInt32(arrayBounds[1].Content.ToString()) : 1)).ToString(),
                                                     Type = LexemType.Variable,
                                                     SubType = LexemSubType.constant,
                                                     Ambiguousity = "single"
@@ -1188,21 +1204,20 @@ namespace ProgrammingLanguagesConverter
                                             {
                                                 // A '<' prefix marks a global array collected from a
                                                 // Pascal source. Its content has the form '<', first
-                                                // bound digit, second bound digit, name. For
-                                                // example, "<15arr" gives the name "arr" via
-                                                // Substring(3) and the size 1+5 = 6. This only works
-                                                // when each bound is a single character.
+                                                // bound, '.', second bound, '.', name. For example,
+                                                // "<1.10.arr" gives the name "arr" and the size
+                                                // 10+1 = 11, one past the upper bound.
                                                 if(lexemTemp.Content[0] == '<')
                                                 {
+                                                    string[] bounds = lexemTemp.Content.Substring(1).Split('.');
                                                     Lexem balls = new Lexem();
-                                                    balls.Content = lexemTemp.Content.Substring(3);
+                                                    balls.Content = bounds[2];
                                                     returnFileLexems.Add(FindLexemWithSubType(lexemTemp.SubType, requiredLangLexems));
                                                     returnFileLexems.Add(FindLexemWithSubType(LexemSubType.spaceSymbol, requiredLangLexems));
                                                     returnFileLexems.Add(new Lexem(balls.Content, LexemType.Variable, LexemSubType.variable));
                                                     balls = new Lexem()
                                                     {
-                                                        Content = (Convert.ToInt32(lexemTemp.Content[1].ToString()) +
-                                                            Convert.ToInt32(lexemTemp.Content[2].ToString())).ToString(),
+                                                        Content = (Convert.ToInt32(bounds[1]) + 1).ToString(),
                                                         Type = LexemType.Variable,
                                                         SubType = LexemSubType.constant,
                                                         Ambiguousity = "single"
@@ -1444,6 +1459,7 @@ namespace ProgrammingLanguagesConverter
                             f_isArrayIndex = false;
                             returnFileLexems.Add(FindLexemWithSubType(LexemSubType.write, requiredLangLexems));
                             f_isWriteVariable = true;
+                            f_brainForWriteLn = false;
                             if (lexemsToConvert.SubType == LexemSubType.writeln)
                             {
                                 f_brainForWriteLn = true;
@@ -1921,8 +1937,7 @@ namespace ProgrammingLanguagesConverter
                                                 if (f_stampleOpen == 0)
                                                 {
                                                     bool f_hasParameters = variablesOutput.Count == 0;
-                                                    if (f_hasParameters)
-                                                        variablesOutputLocation = returnFileLexems.LastIndexOf(ifAssignIsAFunction);
+                                                    variablesOutputLocation = f_hasParameters ? returnFileLexems.LastIndexOf(ifAssignIsAFunction) : returnFileLexems.Count;
                                                     if (!(currentTypeOfVariable == LexemSubType.any))
                                                     {
                                                         returnFileLexems.Insert(variablesOutputLocation++, FindLexemWithSubType(currentTypeOfVariable, requiredLangLexems));
@@ -1942,6 +1957,8 @@ namespace ProgrammingLanguagesConverter
                                                         returnFileLexems.Insert(variablesOutputLocation++, variablesOutput[0]);
                                                         returnFileLexems.Insert(variablesOutputLocation++, FindLexemWithSubType(LexemSubType.stampleOpenSymbol, requiredLangLexems));
                                                         returnFileLexems.Insert(variablesOutputLocation++, FindLexemWithSubType(LexemSubType.stampleCloseSymbol, requiredLangLexems));
+                                                        ifAssignIsAFunction = variablesOutput[0]; // на случай, если присвоение в функции
+                                                        variablesOutput.Clear(); // the name is no local variable
                                                     }
                                                     f_badAfterProcedureAssign = false;
                                                     languageLexemIndex = returnFileLexems.Count + 1;
@@ -2716,12 +2733,13 @@ namespace ProgrammingLanguagesConverter
                     {
                         // The Pascal header takes slots 0–3: keyword, space, name and terminator.
                         // The newline at index 6 counts those four inserted lexems, so it lands
-                        // after the first two lexems of the translated body.
+                        // after the first two lexems of the translated body, or at the end of a
+                        // shorter one.
                         returnFileLexems.Insert(0, FindLexemWithSubType(LexemSubType.programStart, requiredLangLexems));
                         returnFileLexems.Insert(1, FindLexemWithSubType(LexemSubType.spaceSymbol, requiredLangLexems));
                         returnFileLexems.Insert(2, new Lexem("program_1", LexemType.Variable, LexemSubType.any));
                         returnFileLexems.Insert(3, FindLexemWithSubType(LexemSubType.endOfLine, requiredLangLexems));
-                        returnFileLexems.Insert(6, new Lexem("\n", LexemType.Divider, LexemSubType.carriageReturn));
+                        returnFileLexems.Insert(Math.Min(6, returnFileLexems.Count), new Lexem("\n", LexemType.Divider, LexemSubType.carriageReturn));
                         if (sourceLang.Name == "Basic")
                         {
                             returnFileLexems.Add(FindLexemWithSubType(LexemSubType.blockEnd, requiredLangLexems));
@@ -2834,9 +2852,9 @@ namespace ProgrammingLanguagesConverter
             int index = 1;
             // This removes empty-content lexems, which include every placeholder from
             // FindLexemWithSubType, and any newline or space directly after a newline. index stays
-            // in place after a removal so the element that shifted into that slot is checked too.
-            // The first lexem is never examined.
-            for (int i = 1; i < returnFileLexems.Count; i++)
+            // in place after a removal so the element that shifted into that slot is checked too,
+            // up to the last lexem. The first lexem is never examined.
+            for (int i = 1; index < returnFileLexems.Count; i++)
             {
                 if(returnFileLexems[index].Content == "" || returnFileLexems[index].Content == null)
                 {

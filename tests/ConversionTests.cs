@@ -177,6 +177,26 @@ Show(a)";
             AssertInOrder(Convert("Basic", "Pascal", "Dim arr(1 To 5) As Integer\narr(1) = 1"), "array[1..5] of integer;", "arr[1] := 1;");
             AssertInOrder(Convert("Pascal", "C", "var\n  a: integer;\n  arr: array[1..5] of integer;\n  brr: array[1..3] of integer;\nbegin\n  a := 1;\nend."),
                 "int a; int arr[6]; int brr[4];");
+            AssertInOrder(Convert("Basic", "C", "Dim arr(10) As Integer\narr(10) = 1"), "int arr[11];", "arr[10] = 1;");
+            AssertInOrder(Convert("Pascal", "C", "var\n  arr: array[1..10] of integer;\nbegin\n  arr[10] := 1;\nend."), "int arr[11];");
+        }
+
+        [Fact]
+        public void PascalSubprogramsKeepTheirLocalsToC()
+        {
+            string[] output = Convert("Pascal", "C", "program t;\nprocedure p;\nconst\n  k: integer = (1 + 2) * 3;\nvar\n  arr: array[1..10] of integer;\n"
+                + "begin\n  arr[1] := k;\nend;\nfunction f: integer;\nbegin\n  f := 1;\nend;\nbegin\n  p;\nend.");
+            string locals = output.Single(l => l.StartsWith("int arr[11]; const int k="));
+            AssertInOrder(output, "void p()", "{", locals, "arr[1] = k;", "}", "int f(){", "return 1;", "}");
+            // The initializer keeps its order (its values are not carried over).
+            Assert.True(locals.IndexOf('{') < locals.IndexOf('}'), locals);
+        }
+
+        [Fact]
+        public void ReadAndWriteToCFormatEachVariableByItsType()
+        {
+            AssertInOrder(Convert("Pascal", "C", "var\n  a: integer;\n  s: string;\n  r: real;\nbegin\n  readln(r);\n  writeln(s);\n  write(a);\nend."),
+                "void main()", "int a; char* s; double r;", "scanf(\"%lf\", &r);", "printf(\"%s \\n\", s);", "printf(\"%i\", a);");
         }
     }
 }
