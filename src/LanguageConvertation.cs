@@ -2854,7 +2854,7 @@ namespace ProgrammingLanguagesConverter
             // FindLexemWithSubType, and any newline or space directly after a newline. index stays
             // in place after a removal so the element that shifted into that slot is checked too,
             // up to the last lexem. The first lexem is never examined.
-            for (int i = 1; index < returnFileLexems.Count; i++)
+            while (index < returnFileLexems.Count)
             {
                 if(returnFileLexems[index].Content == "" || returnFileLexems[index].Content == null)
                 {
