@@ -16,7 +16,7 @@ namespace ProgrammingLanguagesConverter
         {
             int textLexemEnd = 0; // Конец лексемы
             int textLexemStart = 0; // Начало лексемы
-            string constLexem = null; // Первый символ возможной двойной лексемы
+            string heldDivider = null; // Первый символ возможной двойной лексемы
             List<Lexem> dividers = new List<Lexem>(); // Делители
             List<Lexem> returnLexemsList = new List<Lexem>(); // Лексемы с именами переменных, символов, строк и тд. 
             foreach (Lexem l in sourceLangLex)
@@ -47,68 +47,68 @@ namespace ProgrammingLanguagesConverter
                     }
                     else if (CheckLexemContaining(sourceFile[j][i], dividers))
                     {
-                        Lexem extraLexem = new Lexem();
+                        Lexem wordLexem = new Lexem();
                         textLexemEnd = i;
                         // An empty span between two adjacent dividers produces no word lexem. This
                         // also keeps FindLexemByName from seeing an empty name.
                         if (i > textLexemStart)
                         {
-                            extraLexem = FindLexemByName(sourceFile[j].Substring(textLexemStart, textLexemEnd - textLexemStart), sourceLangLex);
-                            if (constLexem != null)
+                            wordLexem = FindLexemByName(sourceFile[j].Substring(textLexemStart, textLexemEnd - textLexemStart), sourceLangLex);
+                            if (heldDivider != null)
                             {
-                                Lexem temp = FindLexemByName(constLexem + extraLexem.Content, sourceLangLex);
+                                Lexem wordPair = FindLexemByName(heldDivider + wordLexem.Content, sourceLangLex);
                                 // If the held first char and this lexem do not form a known
                                 // two-character lexem, both are emitted separately in their
                                 // original order.
-                                if (temp.Ambiguousity == "double")
+                                if (wordPair.Ambiguousity == "double")
                                 {
-                                    returnLexemsList.Add(temp);
+                                    returnLexemsList.Add(wordPair);
                                 }
                                 else
                                 {
-                                    returnLexemsList.Add(FindLexemByName(constLexem, sourceLangLex));
-                                    returnLexemsList.Add(extraLexem);
+                                    returnLexemsList.Add(FindLexemByName(heldDivider, sourceLangLex));
+                                    returnLexemsList.Add(wordLexem);
                                 }
-                                // constLexem is not reset per line, so a held divider at a line's
+                                // heldDivider is not reset per line, so a held divider at a line's
                                 // end pairs with the next line's first lexem.
-                                constLexem = null;
+                                heldDivider = null;
                             }
                             else
                             {
-                                returnLexemsList.Add(extraLexem);
+                                returnLexemsList.Add(wordLexem);
                             }
                         }
                         string charAsString = new string(sourceFile[j][i], 1);
-                        Lexem extraLexem3 = FindLexemByName(charAsString, dividers);
+                        Lexem dividerLexem = FindLexemByName(charAsString, dividers);
                         // The held divider is tried first, so a second "single" completes it.
-                        Lexem pair = constLexem != null ? FindLexemByName(constLexem + extraLexem3.Content, sourceLangLex) : new Lexem();
+                        Lexem pair = heldDivider != null ? FindLexemByName(heldDivider + dividerLexem.Content, sourceLangLex) : new Lexem();
                         if (pair.Ambiguousity == "double")
                         {
                             returnLexemsList.Add(pair);
-                            constLexem = null;
+                            heldDivider = null;
                         }
-                        else if (extraLexem3.Ambiguousity == "single")
+                        else if (dividerLexem.Ambiguousity == "single")
                         {
-                            if (constLexem != null)
-                                returnLexemsList.Add(FindLexemByName(constLexem, sourceLangLex));
-                            constLexem = extraLexem3.Content;
+                            if (heldDivider != null)
+                                returnLexemsList.Add(FindLexemByName(heldDivider, sourceLangLex));
+                            heldDivider = dividerLexem.Content;
                         }
-                        else if (constLexem != null)
+                        else if (heldDivider != null)
                         {
-                            returnLexemsList.Add(FindLexemByName(constLexem, sourceLangLex));
-                            returnLexemsList.Add(extraLexem3);
-                            constLexem = null;
+                            returnLexemsList.Add(FindLexemByName(heldDivider, sourceLangLex));
+                            returnLexemsList.Add(dividerLexem);
+                            heldDivider = null;
                         }
                         else
                         {
-                            if (extraLexem3.SubType == LexemSubType.stringOpen)
+                            if (dividerLexem.SubType == LexemSubType.stringOpen)
                             {
                                 // A string-open lexem is emitted with empty content, so the
                                 // printed quote comes from the target table rather than the
                                 // source.
-                                extraLexem3.Content = "";
+                                dividerLexem.Content = "";
                             }
-                            returnLexemsList.Add(extraLexem3);
+                            returnLexemsList.Add(dividerLexem);
                         }
                         textLexemStart = textLexemEnd = i + 1;
                     }
@@ -138,7 +138,7 @@ namespace ProgrammingLanguagesConverter
             bool f_isDim = false;
             bool f_theSameAssign = false;
             int arrayDefLocation = 0;
-            int f_prefencijaArray = 0;
+            int f_squareStampleOpen = 0;
             int f_stampleOpen = 0;
             int f_stampleClose = 0;
             List<Lexem> arrayBounds = new List<Lexem>();
@@ -157,14 +157,14 @@ namespace ProgrammingLanguagesConverter
             bool f_isArrayIndex = false;
             LexemSubType currentFunctionType = LexemSubType.any;
             int blockDepth = 0;
-            bool f_badAfterProcedureAssign = false;
-            Lexem ifAssignIsAFunction = new Lexem();
+            bool f_isSubprogramHeader = false;
+            Lexem functionName = new Lexem();
             bool f_isProgramHeader = false;
             bool f_isProgramStarted = false;
             bool f_isReadVariable = false;
             bool f_isWriteVariable = false;
             bool f_stringOpen = false;
-            bool f_brainForWriteLn = false;
+            bool f_isWriteLn = false;
             int f_writeLn = 0;
             bool f_isPreProc = false;
             bool f_isScanfFormat = false;
@@ -208,7 +208,7 @@ namespace ProgrammingLanguagesConverter
 
                     // рекрусия скобок (квадратных и круглых)
                     if (lexemsToConvert.SubType == LexemSubType.squareStampleOpen)
-                        f_prefencijaArray++;
+                        f_squareStampleOpen++;
                     else if (lexemsToConvert.SubType == LexemSubType.stampleOpenSymbol)
                         f_stampleOpen++;
                     else if (lexemsToConvert.SubType == LexemSubType.stampleCloseSymbol)
@@ -217,7 +217,7 @@ namespace ProgrammingLanguagesConverter
                     {
                         // A block start cancels any pending square-bracket count, so array
                         // indexing never spans into a block.
-                        f_prefencijaArray = 0;
+                        f_squareStampleOpen = 0;
                         blockDepth++;
                     }
                     else if (lexemsToConvert.SubType == LexemSubType.blockEnd)
@@ -255,7 +255,7 @@ namespace ProgrammingLanguagesConverter
                             // outside the functions and procedures opens "void main() {" in C.
                             // Variables collected before that point are then declared inside it.
                             if (lexemsToConvert.SubType != LexemSubType.function && lexemsToConvert.SubType != LexemSubType.procedure
-                                && lexemsToConvert.Type != LexemType.Divider && !f_badAfterProcedureAssign && currentFunctionType == LexemSubType.any)
+                                && lexemsToConvert.Type != LexemType.Divider && !f_isSubprogramHeader && currentFunctionType == LexemSubType.any)
                             {
                                 returnFileLexems.Add(FindLexemWithSubType(LexemSubType.typeVoid, requiredLangLexems));
                                 returnFileLexems.Add(FindLexemWithSubType(LexemSubType.spaceSymbol, requiredLangLexems));
@@ -295,7 +295,7 @@ namespace ProgrammingLanguagesConverter
                             // newlines are inserted at variablesOutputLocation around the begin.
                             if (lexemsToConvert.SubType != LexemSubType.varBlock && lexemsToConvert.SubType != LexemSubType.procedure
                                 && lexemsToConvert.SubType != LexemSubType.function && lexemsToConvert.Type != LexemType.Divider
-                                && !f_badAfterProcedureAssign && currentFunctionType == LexemSubType.any)
+                                && !f_isSubprogramHeader && currentFunctionType == LexemSubType.any)
                             {
                                 returnFileLexems.Insert(variablesOutputLocation, new Lexem("\n", LexemType.Divider, LexemSubType.carriageReturn));
                                 returnFileLexems.Add(FindLexemWithSubType(LexemSubType.blockStart, requiredLangLexems));
@@ -411,7 +411,7 @@ namespace ProgrammingLanguagesConverter
                             }
                             forInitializingLexems.Add(forLexem);
                         }
-                        else if (f_badAfterProcedureAssign)
+                        else if (f_isSubprogramHeader)
                         {
                             variablesOutput.Add(lexemsToConvert);
                         }
@@ -425,7 +425,7 @@ namespace ProgrammingLanguagesConverter
                         {
                             if (requiredLang.Name == "C")
                             {
-                                if (!f_stringOpen && f_prefencijaArray == 0)
+                                if (!f_stringOpen && f_squareStampleOpen == 0)
                                 {
                                     LexemSubType variableType = LexemSubType.any;
                                     // The first entry with the same name supplies the type. The
@@ -472,7 +472,7 @@ namespace ProgrammingLanguagesConverter
                         {
                             if (requiredLang.Name == "C")
                             {
-                                if (!f_stringOpen && f_prefencijaArray == 0)
+                                if (!f_stringOpen && f_squareStampleOpen == 0)
                                 {
                                     LexemSubType variableType = LexemSubType.any;
                                     for (int i = 0; i < forFromTo.Count; i++)
@@ -508,7 +508,7 @@ namespace ProgrammingLanguagesConverter
                                     }
                                     // writeln is rendered as printf with a trailing "\n" inside
                                     // the format string.
-                                    if (f_brainForWriteLn)
+                                    if (f_isWriteLn)
                                         returnFileLexems.Add(new Lexem(" \\n\", ", LexemType.Variable, LexemSubType.any));
                                     else
                                         returnFileLexems.Add(new Lexem("\", ", LexemType.Variable, LexemSubType.any));
@@ -525,7 +525,7 @@ namespace ProgrammingLanguagesConverter
                             if (!f_isArrayIndex)
                             {
                                 f_isArrayIndex = true;
-                                f_prefencijaArray = 0;
+                                f_squareStampleOpen = 0;
                             }
                             returnFileLexems.Add(lexemsToConvert);
                         }
@@ -913,7 +913,7 @@ namespace ProgrammingLanguagesConverter
                                                 returnFileLexems.Insert(languageLexemIndex + 5, FindLexemWithSubType(LexemSubType.spaceSymbol, requiredLangLexems));
                                                 break;
                                         }
-                                        f_prefencijaArray = 0;
+                                        f_squareStampleOpen = 0;
                                         arrayDefLocation = languageLexemIndex;
                                         f_isDim = false;
                                     }
@@ -948,7 +948,7 @@ namespace ProgrammingLanguagesConverter
                         }
                         else if (lexemsToConvert.SubType == LexemSubType.carriageReturn)
                         {
-                            bool f_isStatementClosed = !f_badAfterProcedureAssign && returnFileLexems.Count > 0
+                            bool f_isStatementClosed = !f_isSubprogramHeader && returnFileLexems.Count > 0
                                 && (returnFileLexems[returnFileLexems.Count - 1].SubType == LexemSubType.stampleCloseSymbol
                                     || returnFileLexems[returnFileLexems.Count - 1].SubType == LexemSubType.squareStampleClose);
                             // In Basic a read or write statement ends at the newline, so the call
@@ -1089,7 +1089,7 @@ namespace ProgrammingLanguagesConverter
                                             returnFileLexems.Insert(arrayDefLocation++, FindLexemWithSubType(LexemSubType.spaceSymbol, requiredLangLexems));
                                             break;
                                     }
-                                    f_prefencijaArray = 0;
+                                    f_squareStampleOpen = 0;
                                     arrayDefLocation = languageLexemIndex;
                                     f_isDim = false;
                                 }
@@ -1210,12 +1210,12 @@ namespace ProgrammingLanguagesConverter
                                                 if(lexemTemp.Content[0] == '<')
                                                 {
                                                     string[] bounds = lexemTemp.Content.Substring(1).Split('.');
-                                                    Lexem balls = new Lexem();
-                                                    balls.Content = bounds[2];
+                                                    Lexem arraySize = new Lexem();
+                                                    arraySize.Content = bounds[2];
                                                     returnFileLexems.Add(FindLexemWithSubType(lexemTemp.SubType, requiredLangLexems));
                                                     returnFileLexems.Add(FindLexemWithSubType(LexemSubType.spaceSymbol, requiredLangLexems));
-                                                    returnFileLexems.Add(new Lexem(balls.Content, LexemType.Variable, LexemSubType.variable));
-                                                    balls = new Lexem()
+                                                    returnFileLexems.Add(new Lexem(arraySize.Content, LexemType.Variable, LexemSubType.variable));
+                                                    arraySize = new Lexem()
                                                     {
                                                         Content = (Convert.ToInt32(bounds[1]) + 1).ToString(),
                                                         Type = LexemType.Variable,
@@ -1223,7 +1223,7 @@ namespace ProgrammingLanguagesConverter
                                                         Ambiguousity = "single"
                                                     };
                                                     returnFileLexems.Add(FindLexemWithSubType(LexemSubType.squareStampleOpen, requiredLangLexems));
-                                                    returnFileLexems.Add(balls);
+                                                    returnFileLexems.Add(arraySize);
                                                     returnFileLexems.Add(FindLexemWithSubType(LexemSubType.squareStampleClose, requiredLangLexems));
                                                     returnFileLexems.Add(FindLexemWithSubType(LexemSubType.endOfLine, requiredLangLexems));
                                                     returnFileLexems.Add(FindLexemWithSubType(LexemSubType.spaceSymbol, requiredLangLexems));
@@ -1273,7 +1273,7 @@ namespace ProgrammingLanguagesConverter
                                     languageLexemIndex = 0;
                                 }
 
-                                ifAssignIsAFunction = new Lexem();
+                                functionName = new Lexem();
                                 currentFunctionType = LexemSubType.any;
                             }
 
@@ -1384,10 +1384,10 @@ namespace ProgrammingLanguagesConverter
                                 returnFileLexems.Insert(variablesOutputLocation++, FindLexemWithSubType(lexemsToConvert.SubType, requiredLangLexems));
                             }
                             isVariableDef = false;
-                            // f_badAfterProcedureAssign makes the following lexems be read as a
+                            // f_isSubprogramHeader makes the following lexems be read as a
                             // subprogram header, with name, parameters and return type, until the
                             // header ends.
-                            f_badAfterProcedureAssign = true;
+                            f_isSubprogramHeader = true;
                             currentTypeOfVariable = LexemSubType.any;
                             f_stampleOpen = 0;
                             continue;
@@ -1402,7 +1402,7 @@ namespace ProgrammingLanguagesConverter
                             // A return becomes an assignment to the function name for Pascal.
                             if (requiredLang.Name == "Pascal")
                             {
-                                returnFileLexems.Add(ifAssignIsAFunction);
+                                returnFileLexems.Add(functionName);
                                 returnFileLexems.Add(FindLexemWithSubType(LexemSubType.spaceSymbol, requiredLangLexems));
                                 returnFileLexems.Add(
                                     FindLexemWithSubType(LexemSubType.logicAssign, requiredLangLexems));
@@ -1418,20 +1418,20 @@ namespace ProgrammingLanguagesConverter
                                 // a C return. The name may be the last output lexem, or the second
                                 // to last when a space follows it. The second check reads Count-2,
                                 // so the output must already hold at least two lexems.
-                                if (returnFileLexems[returnFileLexems.Count - 1].Content == ifAssignIsAFunction.Content)
+                                if (returnFileLexems[returnFileLexems.Count - 1].Content == functionName.Content)
                                 {
                                     returnFileLexems.RemoveAt(returnFileLexems.Count - 1);
                                     returnFileLexems.Add(FindLexemWithSubType(LexemSubType.returnWord, requiredLangLexems));
                                     // Clearing the remembered function name means only the first
                                     // such assignment is turned into return.
-                                    ifAssignIsAFunction = new Lexem();
+                                    functionName = new Lexem();
                                     continue;
                                 }
-                                if (returnFileLexems[returnFileLexems.Count - 2].Content == ifAssignIsAFunction.Content)
+                                if (returnFileLexems[returnFileLexems.Count - 2].Content == functionName.Content)
                                 {
                                     returnFileLexems.RemoveAt(returnFileLexems.Count - 2);
                                     returnFileLexems.Add(FindLexemWithSubType(LexemSubType.returnWord, requiredLangLexems));
-                                    ifAssignIsAFunction = new Lexem();
+                                    functionName = new Lexem();
                                     continue;
                                 }
                             }
@@ -1455,14 +1455,14 @@ namespace ProgrammingLanguagesConverter
                         else if (lexemsToConvert.SubType == LexemSubType.write || lexemsToConvert.SubType == LexemSubType.writeln)
                         {
                             // A variable of an if or while header before it opened no index.
-                            f_prefencijaArray = 0;
+                            f_squareStampleOpen = 0;
                             f_isArrayIndex = false;
                             returnFileLexems.Add(FindLexemWithSubType(LexemSubType.write, requiredLangLexems));
                             f_isWriteVariable = true;
-                            f_brainForWriteLn = false;
+                            f_isWriteLn = false;
                             if (lexemsToConvert.SubType == LexemSubType.writeln)
                             {
-                                f_brainForWriteLn = true;
+                                f_isWriteLn = true;
                             }
                             f_stampleOpen = 0;
                             f_stampleClose = 0;
@@ -1474,7 +1474,7 @@ namespace ProgrammingLanguagesConverter
                         }
                         else if (lexemsToConvert.SubType == LexemSubType.read || lexemsToConvert.SubType == LexemSubType.readln)
                         {
-                            f_prefencijaArray = 0;
+                            f_squareStampleOpen = 0;
                             f_isArrayIndex = false;
                             returnFileLexems.Add(FindLexemWithSubType(LexemSubType.read, requiredLangLexems));
                             f_isReadVariable = true;
@@ -1506,9 +1506,9 @@ namespace ProgrammingLanguagesConverter
                             if (lexemsToConvert.SubType == sourceLang.ForLoopLexems[sourceLang.ForLoopLexems.Count - 1].SubType
                                 || (lexemsToConvert.Content == "\n" && sourceLang.Name == "Basic"))
                             {
-                                foreach (Lexem lex in requiredLang.ForLoopLexems)
+                                foreach (Lexem templateLexem in requiredLang.ForLoopLexems)
                                 {
-                                    if (lex.SubType == LexemSubType.variable)
+                                    if (templateLexem.SubType == LexemSubType.variable)
                                     {
                                         if (forInitializingLexems.Count > 0 && forInitializingLexems[0].SubType == LexemSubType.variable)
                                         {
@@ -1519,7 +1519,7 @@ namespace ProgrammingLanguagesConverter
                                             returnFileLexems.Add(forInitializingLexems[0]);
                                         }
                                     }
-                                    else if (lex.SubType == LexemSubType.constant)
+                                    else if (templateLexem.SubType == LexemSubType.constant)
                                     {
                                         for (int j = 0; j < forInitializingLexems.Count; j++)
                                         {
@@ -1533,11 +1533,11 @@ namespace ProgrammingLanguagesConverter
                                     }
                                     else
                                     {
-                                        foreach (Lexem lex2 in requiredLangLexems)
+                                        foreach (Lexem targetLexem in requiredLangLexems)
                                         {
-                                            if (lex.SubType == lex2.SubType)
+                                            if (templateLexem.SubType == targetLexem.SubType)
                                             {
-                                                returnFileLexems.Add(lex2);
+                                                returnFileLexems.Add(targetLexem);
                                                 break;
                                             }
                                         }
@@ -1679,7 +1679,7 @@ namespace ProgrammingLanguagesConverter
                                 // same way as in plain statements. Square brackets become
                                 // parentheses for Basic, and extra dimensions become commas for
                                 // Basic and Pascal or "][" for C.
-                                if (f_prefencijaArray > 0)
+                                if (f_squareStampleOpen > 0)
                                 {
                                     if(lexemsToConvert.SubType == LexemSubType.stampleOpenSymbol)
                                     {
@@ -1691,10 +1691,10 @@ namespace ProgrammingLanguagesConverter
                                     }
                                     else if (lexemsToConvert.SubType == LexemSubType.squareStampleOpen)
                                     {
-                                        // f_prefencijaArray counts the '[' seen, so 1 is the
+                                        // f_squareStampleOpen counts the '[' seen, so 1 is the
                                         // opening of the first index and 2 or more is a further
                                         // dimension.
-                                        if(f_prefencijaArray <2)
+                                        if(f_squareStampleOpen <2)
                                         {
                                             if (requiredLang.Name == "Basic")
                                             {
@@ -1717,7 +1717,7 @@ namespace ProgrammingLanguagesConverter
                                         if(sourceLang.Name != "C")
                                         {
                                             f_isArrayIndex = false;
-                                            f_prefencijaArray = 0;
+                                            f_squareStampleOpen = 0;
                                             if (requiredLang.Name == "Basic")
                                             {
                                                 returnFileLexems.Add(FindLexemWithSubType(LexemSubType.stampleCloseSymbol, requiredLangLexems));
@@ -1820,7 +1820,7 @@ namespace ProgrammingLanguagesConverter
                             }
                             else
                             {
-                                if (f_badAfterProcedureAssign) // заголовок подпрограммы: параметры и тип
+                                if (f_isSubprogramHeader) // заголовок подпрограммы: параметры и тип
                                 {
                                     if (sourceLang.Name == "C")
                                     {
@@ -1848,7 +1848,7 @@ namespace ProgrammingLanguagesConverter
                                                     variablesOutput.Clear();
                                                 }
                                                 returnFileLexems.Insert(variablesOutputLocation, lexemsToConvert);
-                                                f_badAfterProcedureAssign = false;
+                                                f_isSubprogramHeader = false;
                                                 languageLexemIndex = returnFileLexems.Count + 1;
                                             }
                                         }
@@ -1880,7 +1880,7 @@ namespace ProgrammingLanguagesConverter
                                                     variablesOutput.Clear();
                                                 }
                                                 returnFileLexems.Insert(variablesOutputLocation, lexemsToConvert);
-                                                f_badAfterProcedureAssign = false;
+                                                f_isSubprogramHeader = false;
                                                 languageLexemIndex = returnFileLexems.Count + 1;
                                             }
                                         }
@@ -1899,10 +1899,10 @@ namespace ProgrammingLanguagesConverter
                                                 returnFileLexems.Insert(variablesOutputLocation++, variablesOutput[0]);
                                                 returnFileLexems.Insert(variablesOutputLocation++, FindLexemWithSubType(LexemSubType.spaceSymbol, requiredLangLexems));
                                                 returnFileLexems.Insert(variablesOutputLocation++, FindLexemWithSubType(LexemSubType.stampleOpenSymbol, requiredLangLexems));
-                                                ifAssignIsAFunction = variablesOutput[0]; // на случай, если присвоение в функции
+                                                functionName = variablesOutput[0]; // на случай, если присвоение в функции
                                                 for (int i = 0; i < forFromTo.Count; i++)
                                                 {
-                                                    if (forFromTo[i].Content == ifAssignIsAFunction.Content)
+                                                    if (forFromTo[i].Content == functionName.Content)
                                                     {
                                                         forFromTo.RemoveAt(i);
                                                         break;
@@ -1937,7 +1937,7 @@ namespace ProgrammingLanguagesConverter
                                                 if (f_stampleOpen == 0)
                                                 {
                                                     bool f_hasParameters = variablesOutput.Count == 0;
-                                                    variablesOutputLocation = f_hasParameters ? returnFileLexems.LastIndexOf(ifAssignIsAFunction) : returnFileLexems.Count;
+                                                    variablesOutputLocation = f_hasParameters ? returnFileLexems.LastIndexOf(functionName) : returnFileLexems.Count;
                                                     if (!(currentTypeOfVariable == LexemSubType.any))
                                                     {
                                                         returnFileLexems.Insert(variablesOutputLocation++, FindLexemWithSubType(currentTypeOfVariable, requiredLangLexems));
@@ -1957,10 +1957,10 @@ namespace ProgrammingLanguagesConverter
                                                         returnFileLexems.Insert(variablesOutputLocation++, variablesOutput[0]);
                                                         returnFileLexems.Insert(variablesOutputLocation++, FindLexemWithSubType(LexemSubType.stampleOpenSymbol, requiredLangLexems));
                                                         returnFileLexems.Insert(variablesOutputLocation++, FindLexemWithSubType(LexemSubType.stampleCloseSymbol, requiredLangLexems));
-                                                        ifAssignIsAFunction = variablesOutput[0]; // на случай, если присвоение в функции
+                                                        functionName = variablesOutput[0]; // на случай, если присвоение в функции
                                                         variablesOutput.Clear(); // the name is no local variable
                                                     }
-                                                    f_badAfterProcedureAssign = false;
+                                                    f_isSubprogramHeader = false;
                                                     languageLexemIndex = returnFileLexems.Count + 1;
                                                 }
                                                 else
@@ -1986,10 +1986,10 @@ namespace ProgrammingLanguagesConverter
                                                 returnFileLexems.Add(variablesOutput[0]);
                                                 returnFileLexems.Add(FindLexemWithSubType(LexemSubType.spaceSymbol, requiredLangLexems));
                                                 returnFileLexems.Add(FindLexemWithSubType(LexemSubType.stampleOpenSymbol, requiredLangLexems));
-                                                ifAssignIsAFunction = variablesOutput[0]; // на случай, если присвоение в функции
+                                                functionName = variablesOutput[0]; // на случай, если присвоение в функции
                                                 for (int i = 0; i < forFromTo.Count; i++)
                                                 {
-                                                    if (forFromTo[i].Content == ifAssignIsAFunction.Content)
+                                                    if (forFromTo[i].Content == functionName.Content)
                                                     {
                                                         forFromTo.RemoveAt(i);
                                                         break;
@@ -2033,7 +2033,7 @@ namespace ProgrammingLanguagesConverter
                                                         returnFileLexems.Insert(variablesOutputLocation, FindLexemWithSubType(LexemSubType.spaceSymbol, requiredLangLexems));
                                                         currentFunctionType = LexemSubType.typeVoid;
                                                     }
-                                                    f_badAfterProcedureAssign = false;
+                                                    f_isSubprogramHeader = false;
                                                     languageLexemIndex = returnFileLexems.Count + 1;
                                                 }
                                                 else
@@ -2073,7 +2073,7 @@ namespace ProgrammingLanguagesConverter
                                                 returnFileLexems.Insert(variablesOutputLocation++, FindLexemWithSubType(LexemSubType.spaceSymbol, requiredLangLexems));
                                                 returnFileLexems.Insert(variablesOutputLocation++, variablesOutput[0]);
                                                 returnFileLexems.Insert(variablesOutputLocation++, lexemsToConvert);
-                                                ifAssignIsAFunction = variablesOutput[0]; // на случай, если присвоение в функции
+                                                functionName = variablesOutput[0]; // на случай, если присвоение в функции
                                                 isVariableDef = false;
                                                 variablesOutput.Clear();
                                             }
@@ -2106,7 +2106,7 @@ namespace ProgrammingLanguagesConverter
                                                 returnFileLexems.Insert(variablesOutputLocation++, FindLexemWithSubType(LexemSubType.blockStart, requiredLangLexems));
                                                 returnFileLexems.Insert(variablesOutputLocation++, lexemsToConvert);
                                                 languageLexemIndex = returnFileLexems.Count + 1;
-                                                f_badAfterProcedureAssign = false;
+                                                f_isSubprogramHeader = false;
                                                 currentFunctionType = currentTypeOfVariable;
                                             }
                                         }
@@ -2167,7 +2167,7 @@ namespace ProgrammingLanguagesConverter
                                                 returnFileLexems.Add(new Lexem("\n", LexemType.Divider, LexemSubType.carriageReturn));
                                                 returnFileLexems.Add(FindLexemWithSubType(LexemSubType.blockStart, requiredLangLexems));
                                                 returnFileLexems.Add(new Lexem("\n", LexemType.Divider, LexemSubType.carriageReturn));
-                                                f_badAfterProcedureAssign = false;
+                                                f_isSubprogramHeader = false;
                                                 // currentTypeOfVariable was reset to any just above,
                                                 // so this test is always true and
                                                 // currentFunctionType ends up void.
@@ -2184,7 +2184,7 @@ namespace ProgrammingLanguagesConverter
                                 // Brackets are translated until the closer resets f_isArrayIndex.
                                 if (f_isArrayIndex) // обращение к элементу массива
                                 {
-                                    if (f_prefencijaArray > 0)
+                                    if (f_squareStampleOpen > 0)
                                     {
                                         if (lexemsToConvert.SubType == LexemSubType.stampleOpenSymbol)
                                         {
@@ -2196,7 +2196,7 @@ namespace ProgrammingLanguagesConverter
                                         }
                                         else if (lexemsToConvert.SubType == LexemSubType.squareStampleOpen)
                                         {
-                                            if (f_prefencijaArray < 2)
+                                            if (f_squareStampleOpen < 2)
                                             {
                                                 if (requiredLang.Name == "Basic")
                                                 {
@@ -2219,7 +2219,7 @@ namespace ProgrammingLanguagesConverter
                                             if (sourceLang.Name != "C")
                                             {
                                                 f_isArrayIndex = false;
-                                                f_prefencijaArray = 0;
+                                                f_squareStampleOpen = 0;
                                                 if (requiredLang.Name == "Basic")
                                                 {
                                                     returnFileLexems.Add(FindLexemWithSubType(LexemSubType.stampleCloseSymbol, requiredLangLexems));
@@ -2270,7 +2270,7 @@ namespace ProgrammingLanguagesConverter
                                         else if (lexemsToConvert.SubType == LexemSubType.stampleCloseSymbol)
                                         {
                                             f_isArrayIndex = false;
-                                            f_prefencijaArray = 0;
+                                            f_squareStampleOpen = 0;
                                             returnFileLexems.Add(FindLexemWithSubType(f_isBasicIndex ? LexemSubType.squareStampleClose : LexemSubType.stampleCloseSymbol, requiredLangLexems));
                                             f_isBasicIndex = false;
                                             continue;
@@ -2320,7 +2320,7 @@ namespace ProgrammingLanguagesConverter
                                             if (!f_isProgramHeader)
                                             {
                                                 isVariableDef = false;
-                                                f_badAfterProcedureAssign = true;
+                                                f_isSubprogramHeader = true;
                                                 f_stampleOpen = 1;
                                                 currentFunctionType = currentTypeOfVariable;
                                                 if (currentTypeOfVariable == LexemSubType.typeVoid)
@@ -2356,11 +2356,11 @@ namespace ProgrammingLanguagesConverter
                                                 returnFileLexems.Insert(variablesOutputLocation++, variablesOutput[0]);
                                                 returnFileLexems.Insert(variablesOutputLocation++, lexemsToConvert);
                                                 languageLexemIndex = variablesOutputLocation;
-                                                ifAssignIsAFunction = variablesOutput[0]; // на случай, если присвоение в функции
+                                                functionName = variablesOutput[0]; // на случай, если присвоение в функции
 
                                                 for (int i = 0; i < forFromTo.Count; i++)
                                                 {
-                                                    if (forFromTo[i].Content == ifAssignIsAFunction.Content)
+                                                    if (forFromTo[i].Content == functionName.Content)
                                                     {
                                                         forFromTo.RemoveAt(i);
                                                         break;
@@ -2408,7 +2408,7 @@ namespace ProgrammingLanguagesConverter
                                     // one writes the names and the first bound. Later ones add
                                     // only a bound, which is why f_isDim is set.
                                     if (lexemsToConvert.SubType == LexemSubType.commaSymbol
-                                        || (lexemsToConvert.SubType == LexemSubType.squareStampleOpen && f_prefencijaArray > 1))
+                                        || (lexemsToConvert.SubType == LexemSubType.squareStampleOpen && f_squareStampleOpen > 1))
                                     {
                                         if (!f_isDim)
                                         {
@@ -2539,7 +2539,7 @@ namespace ProgrammingLanguagesConverter
                                         f_isScanfFormat = false;
                                         continue;
                                     }
-                                    if (f_prefencijaArray > 0)
+                                    if (f_squareStampleOpen > 0)
                                     {
                                         if (lexemsToConvert.SubType == LexemSubType.stampleOpenSymbol)
                                         {
@@ -2551,7 +2551,7 @@ namespace ProgrammingLanguagesConverter
                                         }
                                         else if (lexemsToConvert.SubType == LexemSubType.squareStampleOpen)
                                         {
-                                            if (f_prefencijaArray < 2)
+                                            if (f_squareStampleOpen < 2)
                                             {
                                                 if (requiredLang.Name == "Basic")
                                                 {
@@ -2574,7 +2574,7 @@ namespace ProgrammingLanguagesConverter
                                             if (sourceLang.Name != "C")
                                             {
                                                 f_isArrayIndex = false;
-                                                f_prefencijaArray = 0;
+                                                f_squareStampleOpen = 0;
                                                 if (requiredLang.Name == "Basic")
                                                 {
                                                     returnFileLexems.Add(FindLexemWithSubType(LexemSubType.stampleCloseSymbol, requiredLangLexems));
@@ -2647,7 +2647,7 @@ namespace ProgrammingLanguagesConverter
                                             continue;
                                         }
                                     }
-                                    if (f_prefencijaArray > 0)
+                                    if (f_squareStampleOpen > 0)
                                     {
                                         if (lexemsToConvert.SubType == LexemSubType.stampleOpenSymbol)
                                         {
@@ -2659,7 +2659,7 @@ namespace ProgrammingLanguagesConverter
                                         }
                                         else if (lexemsToConvert.SubType == LexemSubType.squareStampleOpen)
                                         {
-                                            if (f_prefencijaArray < 2)
+                                            if (f_squareStampleOpen < 2)
                                             {
                                                 if (requiredLang.Name == "Basic")
                                                 {
@@ -2682,7 +2682,7 @@ namespace ProgrammingLanguagesConverter
                                             if (sourceLang.Name != "C")
                                             {
                                                 f_isArrayIndex = false;
-                                                f_prefencijaArray = 0;
+                                                f_squareStampleOpen = 0;
                                                 if (requiredLang.Name == "Basic")
                                                 {
                                                     returnFileLexems.Add(FindLexemWithSubType(LexemSubType.stampleCloseSymbol, requiredLangLexems));
