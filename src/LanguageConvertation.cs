@@ -1031,8 +1031,8 @@ namespace ProgrammingLanguagesConverter
                                                 // throws FormatException.
                                                 Lexem arraySize = new Lexem()
                                                 {
-                                                    Content = (Convert.ToInt32(arrayBounds[0].Content.ToString()) +
-                                                        (arrayBounds.Count > 1 ? Convert.ToInt32(arrayBounds[1].Content.ToString()) : 1)).ToString(),
+                                                    Content = (Convert.ToInt32(arrayBounds[0].Content) +
+                                                        (arrayBounds.Count > 1 ? Convert.ToInt32(arrayBounds[1].Content) : 1)).ToString(),
                                                     Type = LexemType.Variable,
                                                     SubType = LexemSubType.constant,
                                                     Ambiguousity = "single"
@@ -1121,11 +1121,11 @@ namespace ProgrammingLanguagesConverter
                                 {
                                     // A terminator is added only after a real statement lexem. It
                                     // is never added after a space, a newline, a block brace, an
-                                    // else or a placeholder whose Type is the enum default. A
+                                    // else or another Divider lexem. A
                                     // closing bracket outside a subprogram header ends a
                                     // statement and gets one.
                                     if (returnFileLexems.Count > 0
-                                        && (returnFileLexems[returnFileLexems.Count - 1].Type != default(LexemType) || f_isStatementClosed)
+                                        && (returnFileLexems[returnFileLexems.Count - 1].Type != LexemType.Divider || f_isStatementClosed)
                                         && returnFileLexems[returnFileLexems.Count - 1].SubType != LexemSubType.spaceSymbol
                                         && returnFileLexems[returnFileLexems.Count - 1].Content != "\n"
                                         && returnFileLexems[returnFileLexems.Count - 1].SubType != LexemSubType.blockStart
@@ -1164,7 +1164,7 @@ namespace ProgrammingLanguagesConverter
                                 }
                             }
                             if (returnFileLexems.Count > 0
-                                && (returnFileLexems[returnFileLexems.Count - 1].Type != default(LexemType) || f_isStatementClosed)
+                                && (returnFileLexems[returnFileLexems.Count - 1].Type != LexemType.Divider || f_isStatementClosed)
                                 && returnFileLexems[returnFileLexems.Count - 1].SubType != LexemSubType.spaceSymbol
                                 && returnFileLexems[returnFileLexems.Count - 1].Content != "\n"
                                 && returnFileLexems[returnFileLexems.Count - 1].SubType != LexemSubType.blockStart
@@ -1210,12 +1210,10 @@ namespace ProgrammingLanguagesConverter
                                                 if(lexemTemp.Content[0] == '<')
                                                 {
                                                     string[] bounds = lexemTemp.Content.Substring(1).Split('.');
-                                                    Lexem arraySize = new Lexem();
-                                                    arraySize.Content = bounds[2];
                                                     returnFileLexems.Add(FindLexemWithSubType(lexemTemp.SubType, requiredLangLexems));
                                                     returnFileLexems.Add(FindLexemWithSubType(LexemSubType.spaceSymbol, requiredLangLexems));
-                                                    returnFileLexems.Add(new Lexem(arraySize.Content, LexemType.Variable, LexemSubType.variable));
-                                                    arraySize = new Lexem()
+                                                    returnFileLexems.Add(new Lexem(bounds[2], LexemType.Variable, LexemSubType.variable));
+                                                    Lexem arraySize = new Lexem()
                                                     {
                                                         Content = (Convert.ToInt32(bounds[1]) + 1).ToString(),
                                                         Type = LexemType.Variable,
@@ -2897,19 +2895,14 @@ namespace ProgrammingLanguagesConverter
         }
         private static Lexem FindLexemByName(char name, List<Lexem> sourceLangLex)
         {
-            string tmpConst = null;
-            // Concatenating null with a char yields a one-character string.
-            tmpConst = tmpConst + name;
-            return FindLexemByName(tmpConst, sourceLangLex);
+            return FindLexemByName(name.ToString(), sourceLangLex);
         }
         private static bool CheckLexemContaining(char name, List<Lexem> sourceLangLex)
         {
-            string tmpConst = null;
-            tmpConst = tmpConst + name;
             foreach (Lexem l in sourceLangLex)
             {
                 // Divider matching is case-sensitive, unlike FindLexemByName.
-                if (tmpConst == l.Content)
+                if (name.ToString() == l.Content)
                 {
                     return true;
                 }
