@@ -44,15 +44,8 @@ namespace ProgrammingLanguagesConverter
             }
         }
 
-        private string saveToFilePath;
-
         //Путь сохранения
-        private string SaveToFilePath
-        {
-            get => saveToFilePath;
-
-            set => saveToFilePath = value;
-        }
+        private string SaveToFilePath { get; set; }
 
         public Form1()
         {
@@ -106,15 +99,13 @@ namespace ProgrammingLanguagesConverter
             FileSearcher.Filter = "Файлы исходного кода|*.txt;*.pas;*.c;*.bas";
             // Cancelling the dialog leaves the current path and text as they were.
             if (FileSearcher.ShowDialog() != DialogResult.OK) return;
-            {
-                SourceFilePath = FileSearcher.FileName;
-            }
-            StreamReader outputSRead = null;
+            SourceFilePath = FileSearcher.FileName;
+            StreamReader sourceSRead = null;
             sourceFile = new List<string>();
             try
             {
                 // Encoding.Default is the system ANSI code page, not UTF-8.
-                outputSRead = new StreamReader(SourceFilePath, Encoding.Default);
+                sourceSRead = new StreamReader(SourceFilePath, Encoding.Default);
             }
             catch
             {
@@ -123,19 +114,19 @@ namespace ProgrammingLanguagesConverter
                 return;
             }
             //Выбор языка автоматом в зависимости от расширения у файла
-            var answer = "";
+            var extension = "";
             // Walks back from the end to the last dot, e.g. "main.PAS" gives "PAS", lowercased to
             // "pas". Unknown extensions, or a path with no dot, leave the source language as it
             // was.
-            int length = SourceFilePath.Length - 1;
-            while (length >= 0 && SourceFilePath[length] != '.')
+            int position = SourceFilePath.Length - 1;
+            while (position >= 0 && SourceFilePath[position] != '.')
             {
-                answer = SourceFilePath[length] + answer;
-                length--;
+                extension = SourceFilePath[position] + extension;
+                position--;
             }
             // Changing the selection raises SelectedIndexChanged, which sets
             // bSourceTypeLangChanged, so the settings below are reloaded for the new language.
-            switch (answer.ToLower())
+            switch (extension.ToLower())
             {
                 case "c":
                     {
@@ -156,14 +147,14 @@ namespace ProgrammingLanguagesConverter
             //заполнение исходного листа содержимым файла
             while (true)
             {
-                var line = outputSRead.ReadLine();
+                var line = sourceSRead.ReadLine();
                 if (line == null)
                 {
                     break;
                 }
                 sourceFile.Add(line);
             }
-            outputSRead.Close();
+            sourceSRead.Close();
             // Each Text assignment raises TextChanged and sets bTextChanged, so the next
             // conversion reparses this text.
             sourceFileRichTextBox.Text = "";
@@ -322,9 +313,7 @@ namespace ProgrammingLanguagesConverter
                     }
             }
             if (FileSearcher.ShowDialog() != DialogResult.OK) return;
-            {
-                SaveToFilePath = FileSearcher.FileName;
-            }
+            SaveToFilePath = FileSearcher.FileName;
             StreamWriter outputSWrite = null;
             sourceFile = new List<string>();
             try
