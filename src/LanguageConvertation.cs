@@ -2899,16 +2899,8 @@ namespace ProgrammingLanguagesConverter
         }
         private static bool CheckLexemContaining(char name, List<Lexem> sourceLangLex)
         {
-            foreach (Lexem l in sourceLangLex)
-            {
-                // Divider matching is case-sensitive, unlike FindLexemByName.
-                if (name.ToString() == l.Content)
-                {
-                    return true;
-                }
-
-            }
-            return false;
+            // Divider matching is case-sensitive, unlike FindLexemByName.
+            return CheckLexemContaining(name.ToString(), sourceLangLex);
         }
         private static bool CheckLexemContaining(string name, List<Lexem> sourceLangLex)
         {
